@@ -1,0 +1,52 @@
+namespace LSSSWALib {
+    internal sealed class _DLSSSWAEvents_EventProvider : global::LSSSWALib._DLSSSWAEvents_Event, global::System.IDisposable {
+        
+        private global::System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
+        
+        private global::System.Collections.ArrayList m_aEventSinkHelpers;
+        
+        private global::System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+        
+        private void Init() {
+            global::System.Runtime.InteropServices.ComTypes.IConnectionPoint pCP;
+            // This GUID selects which outgoing interface's connection point the container returns.
+            global::System.Guid g = new global::System.Guid(new byte[] {
+                        91,
+                        60,
+                        186,
+                        18,
+                        179,
+                        103,
+                        2,
+                        74,
+                        179,
+                        63,
+                        112,
+                        245,
+                        209,
+                        213,
+                        71,
+                        102});
+            pCP = null;
+            // A failing HRESULT from FindConnectionPoint surfaces as an exception, so the sink
+            // list below is then never created.
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCP);
+            this.m_ConnectionPoint = ((global::System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCP));
+            this.m_aEventSinkHelpers = new global::System.Collections.ArrayList();
+        }
+        
+        /// <summary>
+        /// Only stores the container. The connection point is looked up later, in Init. A null
+        /// parent is stored as null.
+        /// </summary>
+        public _DLSSSWAEvents_EventProvider(object parent) {
+            this.m_ConnectionPointContainer = ((global::System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(parent));
+        }
+        
+        public void Dispose() {
+            this.Finalize();
+            // Stops the finalizer from running again after the explicit call above.
+            global::System.GC.SuppressFinalize(this);
+        }
+    }
+}

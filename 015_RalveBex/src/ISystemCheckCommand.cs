@@ -1,0 +1,14 @@
+namespace RalveBex
+{
+    /// <summary>
+    /// システムチェックコマンドのインターフェイスです。
+    /// </summary>
+    internal interface ISystemCheckCommand
+    {
+        /// <summary>
+        /// 推定時間を取得します。
+        /// </summary>
+        /// <returns>推定時間</returns>
+        uint GetEstimatedTime();
+    }
+}
