@@ -20,10 +20,9 @@ namespace Landavel.IO.Axel
         {
             var directoryInfo = new DirectoryInfo(Path.Combine(i_folderName, RAWDATA_FOLDER));
             var regex = new Regex(@"MsData[0-3]");
-            // Takes the last match and reads the digit at character 6, right after "MsData", so
-            // only functions 0 to 3 are counted. The result depends on the order in which files
-            // are listed.
-            var fileInfo = directoryInfo.GetFiles().Where(file => regex.IsMatch(Path.GetFileNameWithoutExtension(file.Name))).Distinct().LastOrDefault();
+            // Takes the last match by name and reads the digit at character 6, right after "MsData", so
+            // only functions 0 to 3 are counted.
+            var fileInfo = directoryInfo.GetFiles().Where(file => regex.IsMatch(Path.GetFileNameWithoutExtension(file.Name))).Distinct().OrderBy(file => file.Name).LastOrDefault();
             return fileInfo != null ? int.Parse(fileInfo.Name[6].ToString()) + 1 : 0;
         }
 

@@ -107,11 +107,9 @@ namespace SOLLEVEL.File
         {
             public int Compare(IndexRange i_x, IndexRange i_y)
             {
-                // Ranges equal by IsEqualTo compare 0; equal starts with different ends compare -1
-                // in both directions, so their order is not fixed.
+                // Ranges equal by IsEqualTo compare 0; others are ordered by their start.
                 if (i_x.IsEqualTo(i_y)) return 0;
-                else if (i_x.StartIndex > i_y.StartIndex) return 1;
-                else return -1;
+                else return i_x.StartIndex.CompareTo(i_y.StartIndex);
             }
         }
     }
