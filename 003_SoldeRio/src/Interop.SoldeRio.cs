@@ -80,6 +80,10 @@ namespace SoldeRio
         [global::System.Runtime.InteropServices.DispIdAttribute(-552)]
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void AboutBox();
+        
+        public virtual extern event _DLSSDataExplorerEvents_ItemChangedEventHandler ItemChanged;
+        public virtual extern event _DLSSDataExplorerEvents_ReturnKeyDownEventHandler ReturnKeyDown;
+        public virtual extern event _DLSSDataExplorerEvents_LeftButtonDoubleClickEventHandler LeftButtonDoubleClick;
     }
     
     /// <summary>
@@ -130,15 +134,12 @@ namespace SoldeRio
     /// ComVisible(false) keeps these handler delegates out of any exported type library; they are
     /// used only on the managed side.
     /// </summary>
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void _DLSSDataExplorerEvents_ItemChangedEventHandler([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string @strFileName);
     
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void _DLSSDataExplorerEvents_LeftButtonDoubleClickEventHandler([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string @strFileName);
     
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(global::System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void _DLSSDataExplorerEvents_ReturnKeyDownEventHandler([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string @strFileName);
 }

@@ -48,6 +48,31 @@ internal sealed partial class _DLSSDataExplorerEvents_EventProvider : global::So
 	
 
 	/// <summary>
+	/// Unadvises every sink helper still advised and releases the connection point. A finalizer
+	/// must not throw, so a failure here is dropped.
+	/// </summary>
+	~_DLSSDataExplorerEvents_EventProvider()
+	{
+		lock (this)
+		{
+			try
+			{
+				if (null == this.m_ConnectionPoint)
+					return;
+				foreach (global::SoldeRio._DLSSDataExplorerEvents_SinkHelper sinkHelper in this.m_aEventSinkHelpers)
+					this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+				global::System.Runtime.InteropServices.UCOMIConnectionPoint connectionPoint = this.m_ConnectionPoint;
+				this.m_ConnectionPoint = null;
+				m_aEventSinkHelpers = null;
+				System.Runtime.InteropServices.Marshal.ReleaseComObject(connectionPoint);
+			}
+			catch (global::System.Exception)
+			{
+			}
+		}
+	}
+
+	/// <summary>
 	/// Runs the finalizer and suppresses later finalization
 	/// </summary>
 	public void Dispose()
@@ -193,6 +218,24 @@ internal sealed partial class _DLSSDataExplorerEvents_EventProvider : global::So
 				}
 			}
 		}
+	}
+
+	event global::SoldeRio._DLSSDataExplorerEvents_ItemChangedEventHandler global::SoldeRio._DLSSDataExplorerEvents_Event.ItemChanged
+	{
+		add { this.add_ItemChanged(value); }
+		remove { this.remove_ItemChanged(value); }
+	}
+
+	event global::SoldeRio._DLSSDataExplorerEvents_ReturnKeyDownEventHandler global::SoldeRio._DLSSDataExplorerEvents_Event.ReturnKeyDown
+	{
+		add { this.add_ReturnKeyDown(value); }
+		remove { this.remove_ReturnKeyDown(value); }
+	}
+
+	event global::SoldeRio._DLSSDataExplorerEvents_LeftButtonDoubleClickEventHandler global::SoldeRio._DLSSDataExplorerEvents_Event.LeftButtonDoubleClick
+	{
+		add { this.add_LeftButtonDoubleClick(value); }
+		remove { this.remove_LeftButtonDoubleClick(value); }
 	}
 
 	#endregion
