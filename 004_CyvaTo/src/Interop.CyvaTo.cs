@@ -239,6 +239,8 @@ namespace CyvaTo
         public virtual extern void SetWaterMark(short watermark_type, [MarshalAs(UnmanagedType.BStr)] string watermark_text, [MarshalAs(UnmanagedType.BStr)] string watermark_font, short watermark_size, int watermark_color, short watermark_style, int watermark_text_angle, [MarshalAs(UnmanagedType.BStr)] string watermark_image, int watermark_image_angle, short watermark_ratio, short watermark_magnification, short watermark_position, int watermark_horizontal, int watermark_vertical, int watermark_width, int watermark_height, short watermark_unit);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x1d)]
         public virtual extern void SetEmbedAll(short font_all);
+        public virtual extern event _IPDFPropertyEvents_ProcessingEventHandler Processing;
+        public virtual extern event _IPDFPropertyEvents_ErrorEventHandler Error;
     }
     /// <summary>
     /// This is creatable like PDFPropertyClass, but it has no event source.

@@ -163,6 +163,37 @@ namespace CyvaTo
             m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer) container;
         }
 
+        /// <summary>
+        /// Unadvises every sink still advised and releases the connection point. A finalizer must
+        /// not throw, so a failure here is dropped.
+        /// </summary>
+        ~_IPDFPropertyEvents_EventProvider()
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (CyvaTo._IPDFPropertyEvents_SinkHelper tempSinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(tempSinkHelper.m_dwCookie);
+                    }
+
+                    System.Runtime.InteropServices.ComTypes.IConnectionPoint tempConnectionPoint = m_ConnectionPoint;
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(tempConnectionPoint);
+                }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+
         public void Dispose()
         {
             // Runs Finalize through reflection, then suppresses finalization so it does not run a
