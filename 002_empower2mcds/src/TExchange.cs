@@ -40,7 +40,7 @@ namespace empower2mcds {
                     foreach (var wFile in aProcessedList.Where(x => !x.EndsWith(".mcds")).ToList()) {
                         // The first folder seeds the common prefix; each later one shortens it
                         // segment by segment.
-                        wCommonDeepestDirectory= GetCommonDeepestDirectory(wCommonDeepestDirectory, wFile.Split('\\').ToList(), wIsVirgin);
+                        wCommonDeepestDirectory= GetCommonDeepestDirectory(wCommonDeepestDirectory, wFile.Split('\\', '/').ToList(), wIsVirgin);
                         wIsVirgin = false;
                         wDirectories.Add(wFile.Replace("\\", "/"));
                     }

@@ -39,7 +39,7 @@ namespace empower2mcds.Mcds
             SubProjects = new List<TProject>();
             Path = new List<string>();
             Count = 0;
-            Project = (Project)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("19F37CF2-C7C2-11D0-8714-0020AFEE2C2A")));
+            Project = new Project();
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace empower2mcds.Mcds
             SubProjects = new List<TProject>();
             Path = aPath;
             Count = 0;
-            Project = (Project)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("19F37CF2-C7C2-11D0-8714-0020AFEE2C2A")));
+            Project = new Project();
         }
 
         /// <summary>
@@ -178,10 +178,10 @@ namespace empower2mcds.Mcds
                     if (session.IsLogged)
                     {
                         var counter = 0;
-                        var injViewer = (InjectionViewer)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("E504B928-FF94-4294-B4F3-D4807D3BC0FA")));
+                        var injViewer = new InjectionViewer();
                         injViewer.Criteria = mtkCriteria.mtkSearch;
                         var searchFields = injViewer.SearchFields;
-                        var field = (SearchField)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("FFF5F583-FD3F-11D0-8736-0020AFEE2C2A")));
+                        var field = new SearchField();
                         field.Operator = mtkOperator.mtkGT;
                         // "InjectionId greater than -1" serves as a match-all condition.
                         field.Condition = "-1";
@@ -253,10 +253,10 @@ namespace empower2mcds.Mcds
                         var counter = 0;
                         foreach (var injectionId in aInjectionIds)
                         {
-                            var injViewer = (InjectionViewer)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("E504B928-FF94-4294-B4F3-D4807D3BC0FA")));
+                            var injViewer = new InjectionViewer();
                             injViewer.Criteria = mtkCriteria.mtkSearch;
                             var searchFields = injViewer.SearchFields;
-                            var field = (SearchField)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("FFF5F583-FD3F-11D0-8736-0020AFEE2C2A")));
+                            var field = new SearchField();
                             field.Operator = mtkOperator.mtkEQ;
                             field.Condition = Convert.ToString(injectionId);
                             field.Name = "InjectionId";
