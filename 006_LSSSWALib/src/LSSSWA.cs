@@ -154,4 +154,12 @@ namespace LSSSWALib
 		[DispId(15)]
 		int GetRemainingDays([In] int lLiceseForm, [In, Out] ref int plDays, [In, Out] ref int plState);
 	}
+	/// <summary>
+	/// Coclass interface: `new LSSSWA()` creates LSSSWAClass. It carries the GUID of _DLSSSWA, the
+	/// class's default interface.
+	/// </summary>
+	[ComImport, Guid("73433A14-0261-48F7-AB64-364200299BD9"), CoClass(typeof(LSSSWAClass))]
+	public interface LSSSWA : _DLSSSWA, _DLSSSWAEvents_Event
+	{
+	}
 }

@@ -43,8 +43,32 @@ namespace LSSSWALib {
             this.m_ConnectionPointContainer = ((global::System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(parent));
         }
         
+        /// <summary>
+        /// Unadvises every sink helper still advised and releases the connection point. A finalizer
+        /// must not throw, so a failure here is dropped.
+        /// </summary>
+        ~_DLSSSWAEvents_EventProvider() {
+            global::System.Threading.Monitor.Enter(this);
+            try {
+                if ((this.m_ConnectionPoint != null)) {
+                    foreach (global::LSSSWALib._DLSSSWAEvents_SinkHelper sinkHelper in this.m_aEventSinkHelpers) {
+                        this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    global::System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = this.m_ConnectionPoint;
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                    global::System.Runtime.InteropServices.Marshal.ReleaseComObject(connectionPoint);
+                }
+            }
+            catch (global::System.Exception) {
+            }
+            finally {
+                global::System.Threading.Monitor.Exit(this);
+            }
+        }
+        
         public void Dispose() {
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             // Stops the finalizer from running again after the explicit call above.
             global::System.GC.SuppressFinalize(this);
         }
