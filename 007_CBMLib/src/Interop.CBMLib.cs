@@ -678,5 +678,15 @@ namespace CBMLib {
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(-552)]
         public virtual extern void AboutBox();
+        
+        public virtual extern event _DCBMEvents_OnStartEventHandler OnStart;
+        public virtual extern event _DCBMEvents_OnStopEventHandler OnStop;
+        public virtual extern event _DCBMEvents_OnErrorEventHandler OnError;
+        public virtual extern event _DCBMEvents_OnProgStartEventHandler OnProgStart;
+        public virtual extern event _DCBMEvents_OnProgStopEventHandler OnProgStop;
+        public virtual extern event _DCBMEvents_OnRackChangedEventHandler OnRackChanged;
+        public virtual extern event _DCBMEvents_OnCommErrorEventHandler OnCommError;
+        public virtual extern event _DCBMEvents_OnDebugEventHandler OnDebug;
+        public virtual extern event _DCBMEvents_OnUnexpectedStopEventHandler OnUnexpectedStop;
     }
 }

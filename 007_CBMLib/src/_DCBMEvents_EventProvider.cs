@@ -404,13 +404,82 @@ internal sealed partial class _DCBMEvents_EventProvider : _DCBMEvents_Event, Sys
   {
     this.m_ConnectionPointContainer = (IConnectionPointContainer)pContainer;
   }
+  /// <summary>
+  /// Unadvises every sink helper still advised and releases the connection point. A finalizer must
+  /// not throw, so a failure here is dropped.
+  /// </summary>
+  ~_DCBMEvents_EventProvider()
+  {
+    lock(this)
+    {
+      try
+      {
+        if(this.m_ConnectionPoint == null)
+          return;
+        foreach(_DCBMEvents_SinkHelper eventSinkHelper in this.m_aEventSinkHelpers)
+          this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
+        IConnectionPoint pConPt = this.m_ConnectionPoint;
+        this.m_ConnectionPoint = null;
+        this.m_aEventSinkHelpers = null;
+        System.Runtime.InteropServices.Marshal.ReleaseComObject(pConPt);
+      }
+      catch(Exception)
+      {
+      }
+    }
+  }
   public void Dispose()
   {
-    Finalize();
+    typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
     System.GC.SuppressFinalize(this);
   }
   IConnectionPointContainer m_ConnectionPointContainer;
   System.Collections.ArrayList m_aEventSinkHelpers;
   IConnectionPoint m_ConnectionPoint;
+  event _DCBMEvents_OnStartEventHandler _DCBMEvents_Event.OnStart
+  {
+    add { this.add_OnStart(value); }
+    remove { this.remove_OnStart(value); }
+  }
+  event _DCBMEvents_OnStopEventHandler _DCBMEvents_Event.OnStop
+  {
+    add { this.add_OnStop(value); }
+    remove { this.remove_OnStop(value); }
+  }
+  event _DCBMEvents_OnErrorEventHandler _DCBMEvents_Event.OnError
+  {
+    add { this.add_OnError(value); }
+    remove { this.remove_OnError(value); }
+  }
+  event _DCBMEvents_OnProgStartEventHandler _DCBMEvents_Event.OnProgStart
+  {
+    add { this.add_OnProgStart(value); }
+    remove { this.remove_OnProgStart(value); }
+  }
+  event _DCBMEvents_OnProgStopEventHandler _DCBMEvents_Event.OnProgStop
+  {
+    add { this.add_OnProgStop(value); }
+    remove { this.remove_OnProgStop(value); }
+  }
+  event _DCBMEvents_OnRackChangedEventHandler _DCBMEvents_Event.OnRackChanged
+  {
+    add { this.add_OnRackChanged(value); }
+    remove { this.remove_OnRackChanged(value); }
+  }
+  event _DCBMEvents_OnCommErrorEventHandler _DCBMEvents_Event.OnCommError
+  {
+    add { this.add_OnCommError(value); }
+    remove { this.remove_OnCommError(value); }
+  }
+  event _DCBMEvents_OnDebugEventHandler _DCBMEvents_Event.OnDebug
+  {
+    add { this.add_OnDebug(value); }
+    remove { this.remove_OnDebug(value); }
+  }
+  event _DCBMEvents_OnUnexpectedStopEventHandler _DCBMEvents_Event.OnUnexpectedStop
+  {
+    add { this.add_OnUnexpectedStop(value); }
+    remove { this.remove_OnUnexpectedStop(value); }
+  }
 }
 }
