@@ -88,18 +88,17 @@ namespace openlab2mcds.Mcds
                     var directoryPath = Path.Combine(aDirectoryPath, directory.Name);
 
                     TFileSystem.SetupDirectory(directoryPath);
-                    // The shared metadata list carries the relative subfolder path; nesting
-                    // appends to it, e.g. "A" then "A\B".
-                    TMetadata foundMetadata = aMcdsMetadata.Where(x => x.Key == "Subdirectory").FirstOrDefault();
+                    // Each subfolder gets its own copy of the metadata list carrying its relative
+                    // path; nesting appends to it, e.g. "A" then "A\B".
+                    List<TMetadata> subdirectoryMetadata = new List<TMetadata>(aMcdsMetadata);
+                    TMetadata foundMetadata = subdirectoryMetadata.Where(x => x.Key == "Subdirectory").FirstOrDefault();
                     if (foundMetadata != null)
                     {
-                        TBase.AddMetadata(ref aMcdsMetadata, "Subdirectory", Path.Combine(foundMetadata.Value, directory.Name));
+                        TBase.AddMetadata(ref subdirectoryMetadata, "Subdirectory", Path.Combine(foundMetadata.Value, directory.Name));
                     }
                     else
-                        TBase.AddMetadata(ref aMcdsMetadata, "Subdirectory", directory.Name);
-                    // Recursion passes the same aMcdsMetadata list, so the "Subdirectory" entry
-                    // set here is what nested files record.
-                    subdirectoryCount = Process(directory, directoryPath, aOptions, aMcdsMetadata, ref aProcessedList);
+                        TBase.AddMetadata(ref subdirectoryMetadata, "Subdirectory", directory.Name);
+                    subdirectoryCount = Process(directory, directoryPath, aOptions, subdirectoryMetadata, ref aProcessedList);
                     if (retVal < subdirectoryCount)
                         retVal = subdirectoryCount;
                 }

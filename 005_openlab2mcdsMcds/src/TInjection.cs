@@ -66,6 +66,7 @@ namespace openlab2mcds.Mcds
                 if (hasUVraw)
                 {
                     T2DChannelUVRaw.Process(channelNumber, channels, injectionLocation, aWriter);
+                    channelNumber += T2DChannelUVRaw.GetUVChannelsCount(injectionLocation);
                 }
                 else
                 {

@@ -57,7 +57,7 @@ namespace openlab2mcds {
                     sw.Write(GetQuotedText("directories") + ":[");
                     List<string> directories = new List<string>();
                     foreach (string aPathElement in aProcessedList.Where(x => !x.EndsWith(".mcds")).ToList()) {
-                        commonDeepest = GetCommonDeepestDirectory(commonDeepest, aPathElement.Split('\\').ToList(), isVirgin);
+                        commonDeepest = GetCommonDeepestDirectory(commonDeepest, aPathElement.Split('\\', '/').ToList(), isVirgin);
                         isVirgin = false;
                         directories.Add(aPathElement.Replace("\\", "/"));
                     }

@@ -202,7 +202,6 @@ namespace openlab2mcds.Mcds
 			TBase.AddMetadata( ref Metadata, "YUnit", aSpectrumData.YUnit.ToString(), true );
 			TBase.AddMetadata( ref Metadata, "Time", aSpectrumData.Time, true ); 
 			TBase.AddMetadata( ref Metadata, "TimeUnit", aSpectrumData.TimeUnit, true );          
-			TBase.AddMetadata( ref Metadata, "TimeUnit", aSpectrumData.TimeUnit, true );  
 
 			TBase.WriteMetadata( ref Metadata, aWriter );
 
