@@ -604,5 +604,46 @@ namespace LansaRio
         public virtual extern int ViewNavigator(int item);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(8)]
         public virtual extern int ViewToolbar(int item);
+        public virtual extern event _IGalmeZoControlEvents_OnFormSetFocusEventHandler OnFormSetFocus;
+        public virtual extern event _IGalmeZoControlEvents_OnFormKillFocusEventHandler OnFormKillFocus;
+        public virtual extern event _IGalmeZoControlEvents_OnFormTextChangedEventHandler OnFormTextChanged;
+        public virtual extern event _IGalmeZoControlEvents_OnFormTextUpdateEventHandler OnFormTextUpdate;
+        public virtual extern event _IGalmeZoControlEvents_OnFormMaxTextEventHandler OnFormMaxText;
+        public virtual extern event _IGalmeZoControlEvents_OnFormSelChangedEventHandler OnFormSelChanged;
+        public virtual extern event _IGalmeZoControlEvents_OnFormDubleClickedEventHandler OnFormDubleClicked;
+        public virtual extern event _IGalmeZoControlEvents_OnFormSelEndCancelEventHandler OnFormSelEndCancel;
+        public virtual extern event _IGalmeZoControlEvents_OnFormClickedEventHandler OnFormClicked;
+        public virtual extern event _IGalmeZoControlEvents_OnPageMovedEventHandler OnPageMoved;
+        public virtual extern event _IGalmeZoControlEvents_OnViewKeyDownEventHandler OnViewKeyDown;
+        public virtual extern event _IGalmeZoControlEvents_OnMagChangedEventHandler OnMagChanged;
+        public virtual extern event _IGalmeZoControlEvents_OnPasswordRequiredEventHandler OnPasswordRequired;
+        public virtual extern event _IGalmeZoControlEvents_OnViewFormClickEventHandler OnViewFormClick;
+        public virtual extern event _IGalmeZoControlEvents_OnTextSelectEventHandler OnTextSelect;
+        public virtual extern event _IGalmeZoControlEvents_OnChangeNaviViewModeEventHandler OnChangeNaviViewMode;
+        public virtual extern event _IGalmeZoControlEvents_OnRenderingWarningEventHandler OnRenderingWarning;
+        public virtual extern event _IGalmeZoControlEvents_OnEnableUndoEventHandler OnEnableUndo;
+        public virtual extern event _IGalmeZoControlEvents_OnSignedEventHandler OnSigned;
+        public virtual extern event _IGalmeZoControlEvents_OnSetStatusBarSigStatusEventHandler OnSetStatusBarSigStatus;
+        public virtual extern event _IGalmeZoControlEvents_DoAnnotationCallEventHandler DoAnnotationCall;
+        public virtual extern event _IGalmeZoControlEvents_OnPageEditEventHandler OnPageEdit;
+        public virtual extern event _IGalmeZoControlEvents_OnViewPointFormDataEventHandler OnViewPointFormData;
+        public virtual extern event _IGalmeZoControlEvents_OnSnapShotEventEventHandler OnSnapShotEvent;
+        public virtual extern event _IGalmeZoControlEvents_OnURIActionClickedEventHandler OnURIActionClicked;
+        public virtual extern event _IGalmeZoControlEvents_OnProcessingTimeoutEventHandler OnProcessingTimeout;
+        public virtual extern event _IGalmeZoControlEvents_OnProcessingPageEventHandler OnProcessingPage;
+        public virtual extern event _IGalmeZoControlEvents_OnProcessingPageResultEventHandler OnProcessingPageResult;
+        public virtual extern event _IGalmeZoControlEvents_PrintingPageEventHandler PrintingPage;
+        public virtual extern event _IGalmeZoControlEvents_OnFocusEventHandler OnFocus;
+        public virtual extern event _IGalmeZoControlEvents_OnLButtonDownEventHandler OnLButtonDown;
+        public virtual extern event _IGalmeZoControlEvents_OnScrollEventHandler OnScroll;
+        public virtual extern event _IGalmeZoControlEvents_OnViewRotateChangedEventHandler OnViewRotateChanged;
+        public virtual extern event _IGalmeZoControlEvents_OnAreaSelectEventHandler OnAreaSelect;
+        public virtual extern event _IGalmeZoControlEvents_OnInkStrokedEventHandler OnInkStroked;
+        public virtual extern event _IGalmeZoControlEvents_OnInkStrokedTimerEventHandler OnInkStrokedTimer;
+        public virtual extern event _IGalmeZoControlEvents_OnSelectedFormFieldEventHandler OnSelectedFormField;
+        public virtual extern event _IGalmeZoControlEvents_OnInkDecryptPasswordRequiredEventHandler OnInkDecryptPasswordRequired;
+        public virtual extern event _IGalmeZoControlEvents_OnEventStubEventHandler OnEventStub;
+        public virtual extern event _IGalmeZoControlEvents_OnFormPushButtonClickedEventHandler OnFormPushButtonClicked;
+        public virtual extern event _IGalmeZoControlEvents_OnCreatedFormsEventHandler OnCreatedForms;
     }
 }

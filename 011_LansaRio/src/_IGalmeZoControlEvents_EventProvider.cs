@@ -2655,12 +2655,42 @@ namespace LansaRio
         }
         
         /// <summary>
+        /// Unadvises every sink helper still advised and releases the connection point. A finalizer
+        /// must not throw, so a failure here is dropped.
+        /// </summary>
+        ~_IGalmeZoControlEvents_EventProvider()
+        {
+            Monitor.Enter(this);
+            try
+            {
+                if ((m_ConnectionPoint != null))
+                {
+                    foreach (_IGalmeZoControlEvents_SinkHelper tmpSinkHelper in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
+                    }
+                    IConnectionPoint tmpConnectionPoint = m_ConnectionPoint;
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                    Marshal.ReleaseComObject(tmpConnectionPoint);
+                }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
+        }
+        
+        /// <summary>
         /// Runs Finalize directly, then SuppressFinalize so the garbage collector does not run it a
         /// second time on this instance.
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
         
