@@ -150,7 +150,6 @@ namespace RalveBex
 						case CommunicationEngineState.TransitionToStandby:
 						case CommunicationEngineState.TransitionToSCInjection:
 						case CommunicationEngineState.TransitionToSCPeakMonitor:
-						case CommunicationEngineState.Standby:
 						case CommunicationEngineState.SCInjection:
 						case CommunicationEngineState.NonCommunicationTest:
 						case CommunicationEngineState.WarmUp:
@@ -167,8 +166,12 @@ namespace RalveBex
 							throw new System.ArgumentException( "Invalid CE State." );
 						}
 						default:
-							// A state not listed above leaves err as E_UNDEF, but the state is
-							// still set to Undefined below.
+							// Any other state of an opened port (a started engine: Standby, Ready,
+							// peak monitor, ...) is closed like Connected.
+							if ( _ceState.Value.IsPortOpened() )
+							{
+								goto case CommunicationEngineState.Connected;
+							}
 							break;
 					}
 				}
