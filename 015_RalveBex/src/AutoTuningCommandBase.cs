@@ -3,7 +3,6 @@ using RalveBex.Device;
 using System.Threading;
 using System;
 using Reactive.Bindings;
-using base_df_CS;
 using System.Linq;
 
 namespace RalveBex
@@ -42,10 +41,10 @@ namespace RalveBex
         /// These are the kV limits the detector voltage loop keeps within. Stepping outside 0.1 to
         /// 3.5 ends the tuning with an error.
         /// </summary>
-        protected readonly float DETECTOR_VOLTAGE_MAX_0_1KV = 3.5f;
-        protected readonly float DETECTOR_VOLTAGE_MIN_0_1KV = 0.1f;
+        protected const float DETECTOR_VOLTAGE_MAX_0_1KV = 3.5f;
+        protected const float DETECTOR_VOLTAGE_MIN_0_1KV = 0.1f;
 
-        protected readonly uint OFFSET_MAX = 9999;
+        protected const uint OFFSET_MAX = 9999;
 
         protected ReactivePropertySlim<ChangeManualTuningStateNotify> _ChangeManualTuningStateNotify;
 

@@ -2,7 +2,6 @@ using RalveBex;
 using RalveBex.Device;
 using System.Threading;
 using System.Collections.Generic;
-using base_df_CS;
 using System;
 using System.Diagnostics;
 

@@ -2,7 +2,6 @@ using RalveBex;
 using RalveBex.Device;
 using System.Collections.Generic;
 using System.Threading;
-using base_df_CS;
 using System.Linq;
 
 namespace RalveBex

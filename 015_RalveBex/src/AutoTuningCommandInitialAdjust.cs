@@ -96,8 +96,8 @@ namespace RalveBex
             CheckError(voltageTableSetList.Item1, _logger);
 
             var voltageTableList = voltageTableSetList.Item2;
-            _logger.WriteComment(AutoTuningOutputLogger.GetVoltageTable(voltageTableList.TablePositive, isPosiMode: true));
-            _logger.WriteComment(AutoTuningOutputLogger.GetVoltageTable(voltageTableList.TableNegative, isPosiMode: false));
+            _logger.WriteComment(AutoTuningOutputLogger.GetVoltageTable(voltageTableList.TablePositive, isPosi: true));
+            _logger.WriteComment(AutoTuningOutputLogger.GetVoltageTable(voltageTableList.TableNegative, isPosi: false));
 
             // チューニングパラメータ取得
             ErrorCodeDefinition.ErrorCode errorCode;
@@ -129,8 +129,8 @@ namespace RalveBex
 
             // 電圧テーブルと現在パラメータを記憶
             CommonParameter.SetCommonTuningParameter(tuningParam);
-            CommonParameter.SetCommonVoltageTable(isPosiMode: true, table: voltageTableList.TablePositive);
-            CommonParameter.SetCommonVoltageTable(isPosiMode: false, table: voltageTableList.TableNegative);
+            CommonParameter.SetCommonVoltageTable(isPositive: true, voltageTable: voltageTableList.TablePositive);
+            CommonParameter.SetCommonVoltageTable(isPositive: false, voltageTable: voltageTableList.TableNegative);
 
             ts = sw.Elapsed;
             _logger.WriteComment("[End]" + ts.Minutes + "分" + ts.Seconds + "秒");
@@ -198,14 +198,14 @@ namespace RalveBex
             }
 
             // 電圧テーブル取得
-            var voltageTableList = _instrumentCommonFunctions.InitializeVoltageTable(fquantCorrect: true);
+            var voltageTableList = _instrumentCommonFunctions.InitializeVoltageTable(isInitial: true);
             CheckError(voltageTableList.Item1, _logger);
 
             // The probe voltage is set on the tables passed in from Execute, which are the ones
             // later sent and stored. The freshly initialized tables only serve as the source for
             // the cleared lists.
-            voltageTableSetList.TablePositive.MsVoltageTable.SetConstVoltage(CoMSVoltageID.MainProbe_kV, AutoTuningCommandInitialAdjust.TargetMainProbeHvPosi);
-            voltageTableSetList.TableNegative.MsVoltageTable.SetConstVoltage(CoMSVoltageID.MainProbe_kV, AutoTuningCommandInitialAdjust.TargetMainProbeHvNega);
+            voltageTableSetList.TablePositive.MsVoltageTable.SetConstVoltage(CoMSVoltageID.MainProbeHV, AutoTuningCommandInitialAdjust.TargetMainProbeHvPosi);
+            voltageTableSetList.TableNegative.MsVoltageTable.SetConstVoltage(CoMSVoltageID.MainProbeHV, AutoTuningCommandInitialAdjust.TargetMainProbeHvNega);
 
             var itemList = requestItem.GetItemList();
             // Each requested tuning item resets only its own part of the tables. Any combination
@@ -239,7 +239,7 @@ namespace RalveBex
                     {
                         voltageTableSetList.TablePositive.MsVoltageTable.CalibrationTable.ResolutionTableUnitList.Add(voltageTableList.Item2.TablePositive.MsVoltageTable.CalibrationTable.ResolutionTableUnitList[0].Clone());
                     }
-                    _logger.WriteComment(AutoTuningOutputLogger.GetResolutionTableUnitList(voltageTableSetList.TablePositive.MsVoltageTable.CalibrationTable, isPosiMode: true));
+                    _logger.WriteComment(AutoTuningOutputLogger.GetResolutionTableUnitList(voltageTableSetList.TablePositive.MsVoltageTable.CalibrationTable, isPosi: true));
                 }
 
                 if (voltageTableList.Item2.TableNegative.MsVoltageTable.CalibrationTable.ResolutionTableUnitList.Count > 0)
@@ -251,7 +251,7 @@ namespace RalveBex
                     {
                         voltageTableSetList.TableNegative.MsVoltageTable.CalibrationTable.ResolutionTableUnitList.Add(voltageTableList.Item2.TableNegative.MsVoltageTable.CalibrationTable.ResolutionTableUnitList[0].Clone());
                     }
-                    _logger.WriteComment(AutoTuningOutputLogger.GetResolutionTableUnitList(voltageTableSetList.TableNegative.MsVoltageTable.CalibrationTable, isPosiMode: false));
+                    _logger.WriteComment(AutoTuningOutputLogger.GetResolutionTableUnitList(voltageTableSetList.TableNegative.MsVoltageTable.CalibrationTable, isPosi: false));
                 }
             }
             if (itemList.Contains(TuningItem.Mzcalibration))
@@ -266,7 +266,7 @@ namespace RalveBex
                     {
                         voltageTableSetList.TablePositive.MsVoltageTable.CalibrationTable.RfTableList.Add(voltageTableList.Item2.TablePositive.MsVoltageTable.CalibrationTable.RfTableList[0].Clone());
                     }
-                    _logger.WriteComment(AutoTuningOutputLogger.GetRfTableList(voltageTableSetList.TablePositive.MsVoltageTable.CalibrationTable, isPosiMode: true));
+                    _logger.WriteComment(AutoTuningOutputLogger.GetRfTableList(voltageTableSetList.TablePositive.MsVoltageTable.CalibrationTable, isPosi: true));
 
                 }
                 if (voltageTableList.Item2.TableNegative.MsVoltageTable.CalibrationTable.RfTableList.Count > 0)
@@ -278,7 +278,7 @@ namespace RalveBex
                     {
                         voltageTableSetList.TableNegative.MsVoltageTable.CalibrationTable.RfTableList.Add(voltageTableList.Item2.TableNegative.MsVoltageTable.CalibrationTable.RfTableList[0].Clone());
                     }
-                    _logger.WriteComment(AutoTuningOutputLogger.GetRfTableList(voltageTableSetList.TableNegative.MsVoltageTable.CalibrationTable, isPosiMode: false));
+                    _logger.WriteComment(AutoTuningOutputLogger.GetRfTableList(voltageTableSetList.TableNegative.MsVoltageTable.CalibrationTable, isPosi: false));
                 }
             }
 
@@ -314,7 +314,7 @@ namespace RalveBex
             uint initialResolutionDA = voltageTablePosi.MsVoltageTable.CalibrationTable.GetResolutionDA(scanSpeedup: adjScanSpeed, mz10mu: adjMass10uList[0]);
             // The scan window is the target mass plus or minus 300, in the 10u units of
             // adjMass10uList.
-            adjPMCondition.SetWideCondition(isWideScan: true, scanSpeedup: adjScanSpeed, startMz10u: adjMass10uList[0] - adjMarginMass10u, endMz10u: adjMass10uList[0] + adjMarginMass10u);
+            adjPMCondition.SetWideCondition(isPositive: true, scanSpeed: adjScanSpeed, startMz10Mu: adjMass10uList[0] - adjMarginMass10u, endMz10Mu: adjMass10uList[0] + adjMarginMass10u);
 
             _logger.WriteComment("[initDetectorHVkV]" + initDetectorHVkV);
             _logger.WriteComment("[targetMass10u]" + adjMass10uList[0]);
@@ -340,13 +340,13 @@ namespace RalveBex
                 // The table is sent again on every pass because the offset may have changed in the
                 // previous pass.
                 CheckError(_instrumentCommonFunctions.SetAcquisitionVoltageTable(
-                                                                      isPosiMode: true,
-                                                                      voltageTable: voltageTablePosi), _logger);
+                                                                      isPositive: true,
+                                                                      table: voltageTablePosi), _logger);
                 _logger.WriteComment("-[SetAcquisitionVoltageTable][End]");
                 _logger.WriteComment("-[DoPeakMonitor][Start]");
                 CheckError(_instrumentCommonFunctions.DoPeakMonitor(peakMonitorCondition: adjPMCondition,
-                                                                      CoMSTuningState: _ChangeManualTuningStateNotify,
-                                                                      peakMonitorData: out PeakMonitorDataWrapper peakMonitorData,
+                                                                      changeManualTuningStateNotifyEvent: _ChangeManualTuningStateNotify,
+                                                                      monitorData: out PeakMonitorDataWrapper peakMonitorData,
                                                                       cancelToken: _cancelToken), _logger);
                 _logger.WriteComment("-[DoPeakMonitor][End]");
                 _logger.WriteComment(AutoTuningOutputLogger.GetPeakMonitorData(peakMonitorData));
@@ -402,7 +402,7 @@ namespace RalveBex
                     if (LOWERLIMIT_COARSE_ADJUSTMENT_HALFWIDTH <= peakHalfWidth && peakHalfWidth <= UPPERLIMIT_COARSE_ADJUSTMENT_HALFWIDTH)
                     {
                         _logger.WriteComment("-[WithinLimitofHalfWidth]");
-                        var adjDetHVValue = CalculateDetHvAdjustmentValue(centroidIntensity: centroidIntensity, isFirstCall: true);
+                        var adjDetHVValue = CalculateDetHvAdjustmentValue(centroidIntensity: centroidIntensity, isInitialAdjust: true);
 
                         // A zero adjustment means the intensity is already acceptable. Only then
                         // does the first stage end, so it needs both an in-range width and an
@@ -554,7 +554,7 @@ namespace RalveBex
             // second reference mass.
             _logger.WriteComment("-[1004.60 offset => 256.15 offset ]" + ConvertRFCalibRationDAUnit.ToSW(initialResolutionDA));
             voltageTablePosi.MsVoltageTable.CalibrationTable.SetResolutionDA(scanSpeedup: adjScanSpeed, mz10mu: adjMass10uList[1], rda: initialResolutionDA);
-            adjPMCondition.SetWideCondition(isWideScan: true, scanSpeedup: adjScanSpeed, startMz10u: adjMass10uList[1] - adjMarginMass10u, endMz10u: adjMass10uList[1] + adjMarginMass10u);
+            adjPMCondition.SetWideCondition(isPositive: true, scanSpeed: adjScanSpeed, startMz10Mu: adjMass10uList[1] - adjMarginMass10u, endMz10Mu: adjMass10uList[1] + adjMarginMass10u);
             _logger.WriteComment("[initDetectorHVkV]" + initDetectorHVkV);
             _logger.WriteComment("[targetMass10u]" + adjMass10uList[1]);
             _logger.WriteComment("[marginMass10u]" + adjMarginMass10u);
@@ -574,13 +574,13 @@ namespace RalveBex
                 //positiveモードに設定 返り値は[成功](0)のみ
                 _logger.WriteComment("-[SetAcquisitionVoltageTable][Start]");
                 CheckError(_instrumentCommonFunctions.SetAcquisitionVoltageTable(
-                                                                      isPosiMode: true,
-                                                                      voltageTable: voltageTablePosi), _logger);
+                                                                      isPositive: true,
+                                                                      table: voltageTablePosi), _logger);
                 _logger.WriteComment("-[SetAcquisitionVoltageTable][End]");
                 _logger.WriteComment("-[DoPeakMonitor][Start]");
                 CheckError(_instrumentCommonFunctions.DoPeakMonitor(peakMonitorCondition: adjPMCondition,
-                                                                      CoMSTuningState: _ChangeManualTuningStateNotify,
-                                                                      peakMonitorData: out PeakMonitorDataWrapper peakMonitorData,
+                                                                      changeManualTuningStateNotifyEvent: _ChangeManualTuningStateNotify,
+                                                                      monitorData: out PeakMonitorDataWrapper peakMonitorData,
                                                                       cancelToken: _cancelToken), _logger);
                 _logger.WriteComment("-[DoPeakMonitor][End]");
                 _logger.WriteComment(AutoTuningOutputLogger.GetPeakMonitorData(peakMonitorData));

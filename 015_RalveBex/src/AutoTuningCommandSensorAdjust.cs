@@ -1,18 +1,11 @@
 using Google.Protobuf.Collections;
 using RalveBex.Device;
 using Calvetix.Driver.CommunicationInterfaces;
-using Calvetix.Driver.CommunicationInterfaces.Protocol;
-using Calvetix.ErrorMessageResource;
-using RalveBex.Common.Enum;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using static Calvetix.LabSolutions.Devices.CoMS.CoMSErrorManager;
-using static Calvetix.LabSolutions.Devices.CoMS.CoMSMCUController;
-using static Calvetix.LabSolutions.Devices.CoMS.CoMSMCUController.CoMSMCUControllerImpl;
-using static Calvetix.LabSolutions.Devices.CoMS.CoMSVoltageTableConverter;
 using static RalveBex.ErrorCodeDefinition;
 
 namespace RalveBex

@@ -1,5 +1,4 @@
 using RalveBex.Device;
-using Calvetix.Driver.CommunicationInterfaces.Protocol;
 
 namespace RalveBex
 {

@@ -11,6 +11,9 @@ namespace RalveBex
   /// </summary>
   internal class AutoTuningOutputLogger
   {
+    internal const string LogSectionStart = "Start";
+    internal const string LogSectionEnd = "End";
+
     /// <summary>
     /// Emits the tag followed by the request items joined with commas, with no trailing newline. An
     /// empty RequestItemList gives just the tag.

@@ -63,8 +63,8 @@ namespace RalveBex
       _logger.WriteComment("-[SaveTuningParameterToMemory][End]");
       CheckError(ansCode, _logger);
 
-      VoltageTable msTbl = CommonParameter.GetCommonVoltageTable(isPosi: true);
-      VoltageTable pntoTbl = CommonParameter.GetCommonVoltageTable(isPosi: false);
+      VoltageTable msTbl = CommonParameter.GetCommonVoltageTable(isPositive: true);
+      VoltageTable pntoTbl = CommonParameter.GetCommonVoltageTable(isPositive: false);
 
       // Both tables are logged before either is written to the instrument.
       _logger.WriteComment(AutoTuningOutputLogger.GetVoltageTable(msTbl, true));

@@ -5,6 +5,7 @@ using RalveBex.Device;
 using System;
 using System.Diagnostics;
 using System.Reactive.Concurrency;
+using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Reflection;
 using System.Threading;
@@ -407,8 +408,8 @@ namespace RalveBex
 
                     // ポンプ待機時間画面表示更新処理
                     AutoTuningStatusStream
-                        .Select(x => x.TuningStatus)
-                        .Subscribe(x => CommunicationEngine.Instance._settlingTimeMsec = x.SettlingTimeMsec);
+                        .Where(x => x.SettlingTimeMsec.HasValue)
+                        .Subscribe(x => _settlingTimeMsec = (int)x.SettlingTimeMsec.Value);
 
                     // マニュアルチューニング状態はCommunicationEngineでも管理
                     var disposable_manualTuning = _autoTuning.ChangeManualTuningStateNotifyStatus

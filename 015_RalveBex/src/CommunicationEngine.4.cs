@@ -1,12 +1,9 @@
 using Reactive.Bindings;
-using Calvetix.Converter;
 using Calvetix.Converter.MassSpectrumConverters;
-using RalveBex.Data;
 using RalveBex.Debugger;
 using RalveBex.Device;
 using RalveBex.ErrorMessageResource;
 using RalveBex.Parameter;
-using SqclFirmwareDataConverter;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -822,9 +819,9 @@ namespace RalveBex
                 {
                     // A start during any of the three initializing phases is refused with
                     // E_STATUS.
-                    if (_instStatus.Value.System.SystemStatus_ == SystemStatusContent.ST_DEVICE_START_INITIALIZING ||
-                        _instStatus.Value.System.SystemStatus_ == SystemStatusContent.ST_DEVICE_INITIALIZING ||
-                        _instStatus.Value.System.SystemStatus_ == SystemStatusContent.ST_DEVICE_END_INITIALIZING)
+                    if (_instStatus.Value.System.SystemStatus_ == SystemStatusContent.StDeviceStartInitializing ||
+                        _instStatus.Value.System.SystemStatus_ == SystemStatusContent.StDeviceInitializing ||
+                        _instStatus.Value.System.SystemStatus_ == SystemStatusContent.StDeviceEndInitializing)
                     {
                         DebugLog.OutputError("装置起動中のため分析開始をキャンセルしました");
                         return ErrorCodeDefinition.ErrorCode.E_STATUS;

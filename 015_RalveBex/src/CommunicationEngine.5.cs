@@ -4,23 +4,16 @@ using System.Threading.Tasks;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
 using Calvetix.Converter.MassSpectrumConverters;
-using RalveBex.ApplicationLog;
-using RalveBex.Data;
 using RalveBex.Device;
 using RalveBex.Debugger;
 using RalveBex.ErrorMessageResource;
-using RalveBex.FirmwareDataConverter;
-using RalveBex.Validator.ParameterValidator;
 using System.Reactive;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using RalveBex.TrayWnd;
 using System.Reactive.Subjects;
 using System.Reactive.Linq;
-using Calvetix.Driver.CommunicationInterfaces.IDeviceNET;
 using System.IO;
 using Microsoft.Win32;
-using RalveBex.Device.Constants.Message;
 using System.Reactive.Disposables;
 
 namespace RalveBex
@@ -515,7 +508,7 @@ namespace RalveBex
 				{
 					// The firmware reports IMAGE_IDENTICAL for an image that must be updated.
 					// Callers read it as isRequire = true, and it ends the wait at once.
-					case FlashROMResult.IMAGE_IDENTICAL:
+					case FlashROMResult.ImageIdentical:
 
 						isRequire = true;
 						wait = false;

@@ -1,12 +1,8 @@
 using Google.Protobuf;
 using Reactive.Bindings;
 using Calvetix.Converter.MassSpectrumConverters;
-using Calvetix.Driver.CommunicationInterfaces.IDeviceNET;
-using RalveBex.ApplicationLog;
-using RalveBex.Data;
 using RalveBex.Debugger;
 using RalveBex.Device;
-using RalveBex.ParameterValidation;
 using System;
 using System.Diagnostics;
 using System.Linq;
@@ -301,7 +297,7 @@ namespace RalveBex
                             // On failure the exception leaves the state unchanged and no threads
                             // are created.
                             var ret = GetBaseLevel(BaseLevelGotMode.OnlyGetRequest);
-                            if (IsFailed(ret.Item1))
+                            if (ErrorCodeDefinition.IsFailed(ret.Item1))
                             {
                                 throw new CommunicationEngineInvalidStateException(_ceState.Value, "Failed to get a base level.");
                             }
@@ -403,7 +399,7 @@ namespace RalveBex
                         for (; ; )
                         {
                             var (answerCode, actualAcqData) = _firmware.TryGetAcquisitionData();
-                            if (!IsSucceeded(answerCode))
+                            if (!ErrorCodeDefinition.IsSucceeded(answerCode))
                             {
                                 _errorStream.OnNext(new CommunicationEngineException("Fail to get TryGetAcquisitionData answerCode " + answerCode.ToString()));
                                 break;
@@ -446,7 +442,7 @@ namespace RalveBex
                     while (IsDequeuingAfterCompleted && !_acquisitionCancellatonToken.IsCancellationRequested)
                     {
                         var (answerCode, actualAcqData) = _firmware.TryGetAcquisitionData();
-                        if (IsSucceeded(answerCode))
+                        if (ErrorCodeDefinition.IsSucceeded(answerCode))
                         {
                             if (actualAcqData.EventDataList.Count > 0)
                             {
@@ -521,7 +517,7 @@ namespace RalveBex
 
                         var (answerCode, acqStatus) = _firmware.GetAcquisitionStatus();
 
-                        if (IsSucceeded(answerCode))
+                        if (ErrorCodeDefinition.IsSucceeded(answerCode))
                         {
                             if (acqStatus != null)
                             {
@@ -594,7 +590,7 @@ namespace RalveBex
             }
 
             var (answerCode, instrumentError) = _firmware.GetErrorLog();
-            if (IsFailed(answerCode))
+            if (ErrorCodeDefinition.IsFailed(answerCode))
             {
                 ProcessSWError(answerCode);
             }

@@ -7,13 +7,9 @@ using System.Reactive.Subjects;
 using System.Collections.Generic;
 using Reactive.Bindings;
 using Calvetix.Converter.MassSpectrumConverters;
-using Calvetix.Driver.CommunicationInterfaces.IDeviceNET;
-using RalveBex.Data;
 using RalveBex.Debugger;
 using RalveBex.Device;
 using RalveBex.ErrorMessageResource;
-using RalveBex.FirmwareDataConverter;
-using RalveBex.ParameterValidation;
 
 namespace RalveBex
 {

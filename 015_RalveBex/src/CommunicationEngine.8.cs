@@ -8,33 +8,12 @@ using System.Reactive.Subjects;
 using System.Reactive.Disposables;
 using Microsoft.Win32;
 using Reactive.Bindings;
-using Calvetix.DataProcessor.DataConversionIndex;
-using Calvetix.QualitativeAnalysisSW.Driver.Protocol;
-using RalveBex.Data;
-using RalveBex.Data.AnalysisLogInfo;
-using RalveBex.Data.ApplicationState;
-using RalveBex.Data.SystemCheck;
-using RalveBex.Data.Toolbar;
-using RalveBex.Data.TuneFile;
 using RalveBex.Device;
-using RalveBex.Device.Hardware.Identifier;
-using RalveBex.Device.Identifier;
-using RalveBex.Device.ProtocolElement;
-using RalveBex.Device.ProtocolElement.FirmwareProtocol.Identifier;
-using static LabSolutionsWrapper.SystemCheckInterface;
 using RalveBex;
-using RalveBex.ApplicationLog;
 using RalveBex.Debugger;
-using LabSolutionsWrapper;
-using Protocol = Calvetix.Driver.Protocol.Protocol;
 using Timer = System.Timers.Timer;
 using RalveBex.ErrorMessageResource;
 using Calvetix.Converter.MassSpectrumConverters;
-using RalveBex.Device.ProtocolElement.FirmwareProtocol.Response;
-using Calvetix.Converter.MassSpectrumConverters.FirmwareDataConverter;
-using Calvetix.FunctionHelper.LogUtils;
-using CommonLib.Common;
-using Calvetix.DriverLogger;
 
 namespace RalveBex
 {
@@ -290,7 +269,7 @@ namespace RalveBex
         /// 定周期で回すAutoTuningの処理
         /// </summary>
         /// <param name="x"></param>
-        private void OnAutoTuningStatusChanged(Data.TuneFile.TuningStatus x)
+        private void OnAutoTuningStatusChanged(TuningStatus x)
         {
             switch (x)
             {

@@ -7,6 +7,7 @@ using System.Reactive.Subjects;
 using System.Reactive.Disposables;
 using System.Reactive.Concurrency;
 using Reactive.Bindings;
+using Reactive.Bindings.Extensions;
 using System.Threading;
 using RalveBex.Device;
 using RalveBex.Debugger;

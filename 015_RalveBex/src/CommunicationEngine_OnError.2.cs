@@ -1,5 +1,4 @@
 using RalveBex.Debugger;
-using RalveBex.EventRelayService;
 
 namespace RalveBex
 {

@@ -1,4 +1,3 @@
-using Protocol.Exception;
 using RalveBex.Device;
 using RalveBex.Debugger;
 using System;

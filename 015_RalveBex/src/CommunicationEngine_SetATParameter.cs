@@ -5,7 +5,6 @@ using RalveBex.Debugger;
 using System.IO;
 using System.Linq;
 using RalveBex.Parameter;
-using RalveBex.Data;
 
 namespace RalveBex
 {

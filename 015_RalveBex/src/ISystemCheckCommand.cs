@@ -3,7 +3,7 @@ namespace RalveBex
     /// <summary>
     /// システムチェックコマンドのインターフェイスです。
     /// </summary>
-    internal interface ISystemCheckCommand
+    internal interface ISystemCheckCommand : IDeviceControlCommand
     {
         /// <summary>
         /// 推定時間を取得します。

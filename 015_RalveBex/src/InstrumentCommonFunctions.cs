@@ -909,8 +909,8 @@ namespace RalveBex
             var measureData = new MeasureDataList();
             var measureParameter = new MeasureParameter
             {
-                Version = Version.LATEST_VERSION,
-                MeasureMode = MeasureMode.MANUAL_TUNING_MODE_SCAN,
+                Version = Version.COM2,
+                MeasureMode = MeasureMode.Scan,
                 ScanParameter = new MeasureScanParameter
                 {
                     VoltageId = voltageId,

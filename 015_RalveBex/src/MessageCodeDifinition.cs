@@ -1,4 +1,3 @@
-using RalveBex.ApplicationLog;
 using System;
 
 namespace RalveBex

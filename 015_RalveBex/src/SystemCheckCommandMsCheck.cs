@@ -197,27 +197,27 @@ namespace RalveBex
                         // Cloning keeps the edits local until SetAcquisitionVoltageTable sends the
                         // copy to the instrument.
                         var tableCpy = Prop.Inst.InitializeVoltageTable(false).Item2.TablePositive.Clone();
-                        SetVoltageTableValue(tableCpy, CoMSVoltageID.WV_I_InSourceCID_01, MzConverter.From10000uTo10Mu(890500), 130.0F);
-                        SetVoltageTableValue(tableCpy, CoMSVoltageID.WV_I_InSourceCID_01, MzConverter.From10000uTo10Mu(1681000), 130.0F);
+                        SetVoltageTableValue(tableCpy, CoMSVoltageID.DLQraPoleBias, MzConverter.From10000uTo10Mu(890500), 130.0F);
+                        SetVoltageTableValue(tableCpy, CoMSVoltageID.DLQraPoleBias, MzConverter.From10000uTo10Mu(1681000), 130.0F);
 
-                        SetVoltageTableValue(tableCpy, CoMSVoltageID.N_I_InSourceCID_01, InSourceCID_DLQABias);
-                        SetVoltageTableValue(tableCpy, CoMSVoltageID.WN_I_InSourceCID_01, InSourceCID_DLQABias);
+                        SetVoltageTableValue(tableCpy, CoMSVoltageID.DLQBias, InSourceCID_DLQABias);
+                        SetVoltageTableValue(tableCpy, CoMSVoltageID.QArrayBias, InSourceCID_DLQABias);
                         // The table with the bias is applied before the DL scan so that the scan
                         // runs from that baseline.
                         Prop.Inst.SetAcquisitionVoltageTable(true, tableCpy);
 
-                        SetVoltageTableValue(tableCpy, CoMSVoltageID.WN_I_InSourceCID_01, DL_START_V);
+                        SetVoltageTableValue(tableCpy, CoMSVoltageID.QArrayBias, DL_START_V);
 
                         var result = Prop.Inst.DoScanMeasurement(Prop.CancelToken, Prop.ChangeManualTuningStateNotifyStatus, SCAN_SPEED,
-                                CoMSVoltageID.N_I_InSourceCID_01, true, DL_START_V, DL_END_V, DL_STEP_V, MzConverter.From10000uTo10Mu(450500),
-                                new CoMSVoltageID[] { CoMSVoltageID.WN_I_InSourceCID_01 });
+                                CoMSVoltageID.DLQBias, true, DL_START_V, DL_END_V, DL_STEP_V, MzConverter.From10000uTo10Mu(450500),
+                                new CoMSVoltageID[] { CoMSVoltageID.QArrayBias });
 
                         // The bias found here is kept in the field, so later attempts and later
                         // scan speeds start from the last peak voltage.
                         InSourceCID_DLQABias = GetPeakVoltage(result.Item2.DataList, DL_START_V, DL_STEP_V);
 
-                        SetVoltageTableValue(tableCpy, CoMSVoltageID.N_I_InSourceCID_01, InSourceCID_DLQABias);
-                        SetVoltageTableValue(tableCpy, CoMSVoltageID.WN_I_InSourceCID_01, InSourceCID_DLQABias);
+                        SetVoltageTableValue(tableCpy, CoMSVoltageID.DLQBias, InSourceCID_DLQABias);
+                        SetVoltageTableValue(tableCpy, CoMSVoltageID.QArrayBias, InSourceCID_DLQABias);
 
                         Prop.Inst.SetAcquisitionVoltageTable(true, tableCpy);
 

@@ -55,7 +55,7 @@ namespace RalveBex.Device
             DebugLog.OutputInfo($"{_com.ConnectionMode}");
 
             ErrorCode errCode = _com.Close();
-            if (IsFailed(errCode))
+            if (ErrorCodeDefinition.IsFailed(errCode))
             {
                 return errCode;
             }
@@ -92,7 +92,7 @@ namespace RalveBex.Device
             ErrorCode errCode = returnValue.Item1;
             byte[] receiveData = returnValue.Item2;
 
-            if (IsSucceeded(errCode))
+            if (ErrorCodeDefinition.IsSucceeded(errCode))
             {
                 EthernetParameter communicationParameters = _converter.EthernetParameter_ConvertToProto(receiveData);
                 return (errCode, communicationParameters);
@@ -148,7 +148,7 @@ namespace RalveBex.Device
             ErrorCode errCode = returnValue.Item1;
             byte[] outData = returnValue.Item2;
 
-            if (IsSucceeded(errCode))
+            if (ErrorCodeDefinition.IsSucceeded(errCode))
             {
                 var tableSet = _converter.VoltageTableWithID_ConvertToProto(outData);
                 var table = tableSet.VoltageTable;
@@ -224,7 +224,7 @@ namespace RalveBex.Device
             ErrorCode errCode = returnValue.Item1;
             byte[] receiveData = returnValue.Item2;
 
-            if (IsSucceeded(errCode))
+            if (ErrorCodeDefinition.IsSucceeded(errCode))
             {
                 DebugLog.OutputErrorAndAssertIfFalse( receiveData!= null, "An empty received data.");
 
@@ -302,7 +302,7 @@ namespace RalveBex.Device
 
                 ErrorCode errCode = returnValue.Item1;
 
-                if (IsFailed(errCode))
+                if (ErrorCodeDefinition.IsFailed(errCode))
                 {
                     // The failed chunk is decoded back from the bytes that were actually sent and
                     // then logged, so the log shows what the firmware received.
@@ -401,7 +401,7 @@ namespace RalveBex.Device
             ErrorCode errCode = returnValue.Item1;
             byte[] receiveData = returnValue.Item2;
 
-            if (IsSucceeded(errCode))
+            if (ErrorCodeDefinition.IsSucceeded(errCode))
             {
                 // A success with no payload is treated as an error, and an exception is thrown
                 // instead of returning null data.
@@ -425,7 +425,7 @@ namespace RalveBex.Device
 			byte[] receiveData = returnValue.Item2;
 
 			// A successful reply with no body returns a null list, not an empty one.
-			if (IsSucceeded(errCode) && (receiveData != null))
+			if (ErrorCodeDefinition.IsSucceeded(errCode) && (receiveData != null))
 			{
 				// The payload must hold at least one record and a whole number of records.
 				// Otherwise an exception is thrown rather than a partial list being returned.
@@ -456,7 +456,7 @@ namespace RalveBex.Device
             ErrorCode errCode = returnValue.Item1;
 
             byte[] receiveData = returnValue.Item2;
-            if (IsSucceeded(errCode))
+            if (ErrorCodeDefinition.IsSucceeded(errCode))
             {
                // An empty reply is normal here. It yields an empty wrapper, as a failure also
                // does, so the caller never receives null.
@@ -483,7 +483,7 @@ namespace RalveBex.Device
             ErrorCode errCode = returnValue.Item1;
             byte[] receiveData = returnValue.Item2;
 
-            if (IsSucceeded(errCode))
+            if (ErrorCodeDefinition.IsSucceeded(errCode))
             {
                 DebugLog.OutputErrorAndAssertIfFalse(receiveData != null, "An empty received data.");
 
@@ -508,7 +508,7 @@ namespace RalveBex.Device
             ErrorCode errCode = returnValue.Item1;
             byte[] receiveData = returnValue.Item2;
 
-            if (IsSucceeded(errCode))
+            if (ErrorCodeDefinition.IsSucceeded(errCode))
             {
                 DebugLog.OutputErrorAndAssertIfFalse(receiveData != null, "An empty received data.");
 
@@ -560,7 +560,7 @@ namespace RalveBex.Device
             ErrorCode errCode = returnValue.Item1;
             byte[] receiveData = returnValue.Item2;
 
-            if (IsSucceeded(errCode) )
+            if (ErrorCodeDefinition.IsSucceeded(errCode) )
             {
                 DebugLog.OutputErrorAndAssertIfFalse(receiveData != null, "An empty received data.");
 
@@ -582,7 +582,7 @@ namespace RalveBex.Device
             ErrorCode errCode = returnValue.Item1;
             byte[] receiveData = returnValue.Item2;
 
-            if (IsSucceeded(errCode))
+            if (ErrorCodeDefinition.IsSucceeded(errCode))
             {
                 DebugLog.OutputErrorAndAssertIfFalse(receiveData != null, "An empty received data.");
 
@@ -683,13 +683,13 @@ namespace RalveBex.Device
         {
             // should set both installation and safety-check date with this command
             ErrorCode errCode = SetInstallationDate();
-            if (IsFailed(errCode))
+            if (ErrorCodeDefinition.IsFailed(errCode))
             {
                 return errCode;
             }
 
             errCode = SetSafetyCheckDate();
-            if (IsFailed(errCode))
+            if (ErrorCodeDefinition.IsFailed(errCode))
             {
                 return errCode;
             }
@@ -700,13 +700,13 @@ namespace RalveBex.Device
 
             var returnValue = ExecuteCommand(CommandCode.SET_SAFETY_PERIODS, sendDataBody);
 
-            if (IsFailed(returnValue.Item1))
+            if (ErrorCodeDefinition.IsFailed(returnValue.Item1))
             {
                 return returnValue.Item1;
             }
 
             errCode = SetSafetyMessage(safetyCheckParameters.IsSafetyChecked);
-            if (IsFailed(errCode))
+            if (ErrorCodeDefinition.IsFailed(errCode))
             {
                 return errCode;
             }
@@ -732,7 +732,7 @@ namespace RalveBex.Device
         {
             var returnValue = ExecuteCommand(CommandCode.GET_SAFETY_PERIODS);
 
-            if (IsSucceeded(returnValue.Item1))
+            if (ErrorCodeDefinition.IsSucceeded(returnValue.Item1))
             {
                 SafetyCheckParameters safetyCheckParameters = _converter.SafetyCheckParameters_ConvertToProto(returnValue.Item2);
                 return (returnValue.Item1, safetyCheckParameters);
@@ -789,7 +789,7 @@ namespace RalveBex.Device
         {
             var returnValue = ExecuteCommand(CommandCode.GET_INSTRUMENT_STATUS);
 
-            if (IsSucceeded(returnValue.Item1))
+            if (ErrorCodeDefinition.IsSucceeded(returnValue.Item1))
             {
                 InstrumentStatus instStatus = _converter.InstrumentStatus_ConvertToProto(returnValue.Item2);
                 return (returnValue.Item1, instStatus);
@@ -803,7 +803,7 @@ namespace RalveBex.Device
         {
             var returnValue = ExecuteCommand(CommandCode.GET_DEVICEINFORMATION);
 
-            if (IsSucceeded(returnValue.Item1))
+            if (ErrorCodeDefinition.IsSucceeded(returnValue.Item1))
             {
                 DeviceInformation devInfo = _converter.DeviceInformation_ConvertToProto(returnValue.Item2);
                 return (returnValue.Item1, devInfo);
@@ -840,7 +840,7 @@ namespace RalveBex.Device
                     statusLog.VacuumOnTimeSec = getInsStatus.Item2.Vacuum.VacuumOnTimeSec;
                     // Heating gas temperature is cleared from every log entry unless the main
                     // interface is LCMS compact.
-                    if (getInsStatus.Item2.Interface.MainInterfaceType != SQCL.InterfaceType.InterfaceLcmsCompact)
+                    if (getInsStatus.Item2.Interface.MainInterfaceType != InterfaceType.InterfaceLcmsCompact)
                     {
                         foreach (var status in statusLog.LogItemList)
                         {
@@ -896,7 +896,7 @@ namespace RalveBex.Device
             ErrorCode errCode = returnValue.Item1;
             byte[] receiveData = returnValue.Item2;
 
-            if (IsSucceeded(errCode))
+            if (ErrorCodeDefinition.IsSucceeded(errCode))
             {
                 NonVolatileMemory memoryParameters = _converter.NonVolatileMemory_ConvertToProto(receiveData);
                 return (errCode, memoryParameters);
@@ -967,11 +967,11 @@ namespace RalveBex.Device
             return errCode;
         }
 
-        public ErrorCode SwitchPolarity( SQCL.Polarity polarity )
+        public ErrorCode SwitchPolarity( Polarity polarity )
         {
             // Negative polarity is sent as 0 and any other polarity as 1. The value goes out as a
             // float, not a uint.
-            int polarityValue = polarity == SQCL.Polarity.NEGATIVE ? 0 : 1;
+            int polarityValue = polarity == Polarity.Negative ? 0 : 1;
 
             var returnValue = ExecuteManualCommand( ManualCommand.POLARITY_SWITCH_POWER, (float)polarityValue );
 
@@ -1659,7 +1659,7 @@ namespace RalveBex.Device
 
             ErrorCode errCode = ExecuteManualCommand(command, data);
 
-            if (IsFailed(errCode))
+            if (ErrorCodeDefinition.IsFailed(errCode))
             {
                 DebugLog.OutputWarning($"Send data was: {parameter}");
             }
@@ -1677,7 +1677,7 @@ namespace RalveBex.Device
 
             ErrorCode errCode = ExecuteManualCommand(command, data);
 
-            if (IsFailed(errCode))
+            if (ErrorCodeDefinition.IsFailed(errCode))
             {
                 DebugLog.OutputWarning($"Send data was: {parameter}");
             }
@@ -1781,7 +1781,7 @@ namespace RalveBex.Device
                 ErrorCode errCode = returnValue.Item1;
                 byte[] receiveData = returnValue.Item2;
 
-                if (IsFailed(errCode))
+                if (ErrorCodeDefinition.IsFailed(errCode))
                 {
                     string purgeText = errCode.ToString();
                     DebugLog.OutputInfo("command:" + command + ", reason:" + purgeText);
@@ -1829,7 +1829,7 @@ namespace RalveBex.Device
 
                 ErrorCode errCode = returnValue.Item1;
 
-                if (IsFailed(errCode))
+                if (ErrorCodeDefinition.IsFailed(errCode))
                 {
                     string purgeText = errCode.ToString();
                     DebugLog.OutputInfo("command:" + command + ", reason:" + purgeText);
@@ -1848,7 +1848,7 @@ namespace RalveBex.Device
         {
             ErrorCode errCode = _com.Write(sendData, (uint)sendData.Count(), out uint bytesWritten);
 
-            if (IsFailed(errCode))
+            if (ErrorCodeDefinition.IsFailed(errCode))
             {
                 return (errCode, new byte[0]);
             }
@@ -1863,7 +1863,7 @@ namespace RalveBex.Device
             // number of valid bytes at the start of buffer.
             errCode = _com.Read(ref buffer, out uint totalBytesRead);
 
-            if (IsFailed(errCode))
+            if (ErrorCodeDefinition.IsFailed(errCode))
             {
                 return (errCode, null);
             }
@@ -1876,7 +1876,7 @@ namespace RalveBex.Device
             {
                 errCode = _com.Read(ref listBuffer, out numBytesRead);
 
-                if (IsFailed(errCode))
+                if (ErrorCodeDefinition.IsFailed(errCode))
                 {
                     return (errCode, null);
                 }
@@ -1921,7 +1921,7 @@ namespace RalveBex.Device
             {
                 errCode = _com.Read(ref listBuffer, out numBytesRead);
 
-                if (IsFailed(errCode))
+                if (ErrorCodeDefinition.IsFailed(errCode))
                 {
                     return (errCode, null);
                 }
@@ -1965,7 +1965,7 @@ namespace RalveBex.Device
             // reply never reaches this conversion. An answer code outside the known list throws
             // InvalidDataException from here instead of returning an error code.
             ErrorCode errorCode = ConvertAnswerCodeToErrorCode(header.AnswerCode, command);
-            if (IsFailed(errorCode))
+            if (ErrorCodeDefinition.IsFailed(errorCode))
             {
                 DebugLog.OutputWarning(
                     $"Failed to ExecuteFirmwareCommand().  header: {header}");
@@ -2111,7 +2111,7 @@ namespace RalveBex.Device
 
             var returnValue = ExecuteCommand(CommandCode.UPDATE_FIRMWARE_ROM_IMAGE_INFO, sendData);
 
-            if(IsFailed(returnValue.Item1))
+            if(ErrorCodeDefinition.IsFailed(returnValue.Item1))
             {
                 return (returnValue.Item1, null);
             }

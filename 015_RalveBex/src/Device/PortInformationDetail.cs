@@ -1,0 +1,26 @@
+namespace RalveBex.Device
+{
+    /// <summary>
+    /// 通信ポートの詳細情報
+    /// </summary>
+    public class PortInformationDetail
+    {
+        public PortInstrumentStatus Status { get; set; }
+    }
+
+    /// <summary>
+    /// 通信ポートから見た装置の状態
+    /// </summary>
+    public enum PortInstrumentStatus
+    {
+        Unknown = 0,
+    }
+
+    /// <summary>
+    /// 通信ポートのログイン状態
+    /// </summary>
+    public enum PortLoginStatus
+    {
+        Unknown = 0,
+    }
+}

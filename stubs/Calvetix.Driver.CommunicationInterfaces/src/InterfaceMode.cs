@@ -1,0 +1,10 @@
+// Stand-in for the instrument driver (Calvetix.Driver.CommunicationInterfaces): the interface mode of
+// the instrument.
+namespace Calvetix.Driver.CommunicationInterfaces
+{
+    public enum InterfaceMode
+    {
+        None = 0,
+        LCMS = 1,
+    }
+}
