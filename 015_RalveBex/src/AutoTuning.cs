@@ -4,7 +4,6 @@ using RalveBex.Device;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using base_df_CS;
 
 namespace RalveBex
 {
