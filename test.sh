@@ -7,7 +7,7 @@ if ! command -v mono >/dev/null 2>&1 || ! command -v xvfb-run >/dev/null 2>&1; t
   apt-get update && apt-get install -y mono-complete xvfb || exit 1
 fi
 
-dotnet build laboratory-suite.sln -v q -nologo || exit 1
+dotnet build laboratory-suite.sln -v q -nologo || { echo "0 passed, 1 failed"; exit 1; }
 
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 mapfile -t dlls < <(ls tests/*/bin/Debug/net48/*.Tests.dll 2>/dev/null)
