@@ -939,7 +939,7 @@ namespace RalveBex
 			{
 				// The cache is updated only after a successful write, so it never holds a
 				// configuration the firmware rejected.
-				case ErrorCodeDefinition.ErrorCode.E_SUCCESS:
+				case ErrorCodeDefinition.ErrorCode.SUCCEED:
 					// 取得した機器構成情報をインスタンス変数に保持する
 					_instConfig = retvalue;
 					break;

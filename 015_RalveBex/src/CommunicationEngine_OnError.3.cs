@@ -77,9 +77,9 @@ namespace RalveBex
                     break;
 
                 //ErrorCode_APP
-                case ErrorCodeDefinition.ErrorCode.IG_CONTROL_ERROR_B:              // IG控制エラー
-                case ErrorCodeDefinition.ErrorCode.IG_CONNECTION_ERROR_B:           // IG接続エラー
-                case ErrorCodeDefinition.ErrorCode.IG_PRESSURE_ERROR_B:             // IG圧力エラー
+                case ErrorCodeDefinition.ErrorCode.IG_CONTROL_ERROR:              // IG控制エラー
+                case ErrorCodeDefinition.ErrorCode.IG_CONNECTION_ERROR:           // IG接続エラー
+                case ErrorCodeDefinition.ErrorCode.IG_PRESSURE_ERROR:             // IG圧力エラー
                 case ErrorCodeDefinition.ErrorCode.INTERFACE_UNKNOWN_ERROR:         // インタフェース未知のエラー
                     item.OutputStyle = new OutputStyle { IsOutputLogfile = true, IsOutputWindow = true };
                     _applicationLog?.AddApplicationLogItem(item);

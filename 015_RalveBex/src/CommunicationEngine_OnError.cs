@@ -260,7 +260,7 @@ namespace RalveBex
             {
                 switch (errorCode)
                 {
-                    case ErrorCodeDefinition.ErrorCode.SUCCESS:
+                    case ErrorCodeDefinition.ErrorCode.SUCCEED:
                         break;
 
                     #region NG status
@@ -371,7 +371,7 @@ namespace RalveBex
                             break;
                         }
                         // Codes with no case and outside both notify-only ranges go to the error
-                        // stream as invalid arguments, not to _softwareError. SUCCESS has its own
+                        // stream as invalid arguments, not to _softwareError. SUCCEED has its own
                         // case so it is never reported here.
                         _errorStream.OnNext(new CommunicationEngineInvalidArgumentException("invalid errorLog " + errorCode.ToString()));
                         break;

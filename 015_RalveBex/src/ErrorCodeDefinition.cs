@@ -18,8 +18,6 @@ namespace RalveBex
             //--------------------
             ///<summary>正常終了。<summary>
             SUCCEED = 0x00,
-            SUCCESS = SUCCEED,
-            E_SUCCESS = SUCCEED,
 
             //--------------------
             // ソフト
@@ -358,9 +356,6 @@ namespace RalveBex
             IG_CONTROL_ERROR = 0x004486D3,
             ///<summary>IG_PRESSURE_ERROR, MessageID6003 加熱ガス不足検知<summary>
             IG_PRESSURE_ERROR = 0x004486D5,
-            IG_CONNECTION_ERROR_B = IG_CONNECTION_ERROR,
-            IG_CONTROL_ERROR_B = IG_CONTROL_ERROR,
-            IG_PRESSURE_ERROR_B = IG_PRESSURE_ERROR,
             ///<summary>真空度が思わしくないです, MessageID6120 <summary>
             VAC_PG_CONNECTION_ERROR = 0x8C0486D7,
             ///<summary>自動真空排気異常, MessageID6042  粗引き弁　バルブ　開／閉 異常<summary>
