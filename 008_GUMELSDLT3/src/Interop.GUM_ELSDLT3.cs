@@ -1,4 +1,4 @@
-namespace GUM_ELSDLT3
+namespace Interop.GUM_CalvetixQTFL
 {
     using System;
     using System.Runtime.InteropServices;
@@ -104,7 +104,7 @@ namespace GUM_ELSDLT3
             }
         }
         
-        public void OnNotify(string bstrLogicalName, System.IntPtr pUnknown, GUM_ELSDLT3.IGUD_NotifyData vData)
+        public void OnNotify(string bstrLogicalName, System.IntPtr pUnknown, IGUD_NotifyData vData)
         {
             if ((this.m_OnNotifyDelegate != null))
             {
@@ -135,7 +135,7 @@ namespace GUM_ELSDLT3
             }
         }
         
-        public void OnErrorInfo(string bstrLogicalTarget, System.IntPtr pUnknown, GUM_ELSDLT3.IGUD_ErrorInfo vErrorInfo)
+        public void OnErrorInfo(string bstrLogicalTarget, System.IntPtr pUnknown, IGUD_ErrorInfo vErrorInfo)
         {
             if ((this.m_OnErrorInfoDelegate != null))
             {

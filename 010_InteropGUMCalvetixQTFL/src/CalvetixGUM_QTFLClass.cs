@@ -567,5 +567,25 @@ namespace Interop.GUM_CalvetixQTFL
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern bool SetPartsVersion([In, MarshalAs(UnmanagedType.SafeArray, SafeArraySubType=VarEnum.VT_UI1)] byte[] pSafeArray);
+        public virtual extern void add_OnStandbyAcquisition(IGUM_Event_OnStandbyAcquisitionEventHandler handler);
+        public virtual extern void remove_OnStandbyAcquisition(IGUM_Event_OnStandbyAcquisitionEventHandler handler);
+        public virtual extern void add_OnStartAcquisition(IGUM_Event_OnStartAcquisitionEventHandler handler);
+        public virtual extern void remove_OnStartAcquisition(IGUM_Event_OnStartAcquisitionEventHandler handler);
+        public virtual extern void add_OnEndAcquisition(IGUM_Event_OnEndAcquisitionEventHandler handler);
+        public virtual extern void remove_OnEndAcquisition(IGUM_Event_OnEndAcquisitionEventHandler handler);
+        public virtual extern void add_OnEndTimeProgram(IGUM_Event_OnEndTimeProgramEventHandler handler);
+        public virtual extern void remove_OnEndTimeProgram(IGUM_Event_OnEndTimeProgramEventHandler handler);
+        public virtual extern void add_OnReleaseAllRawData(IGUM_Event_OnReleaseAllRawDataEventHandler handler);
+        public virtual extern void remove_OnReleaseAllRawData(IGUM_Event_OnReleaseAllRawDataEventHandler handler);
+        public virtual extern void add_OnStartPlot(IGUM_Event_OnStartPlotEventHandler handler);
+        public virtual extern void remove_OnStartPlot(IGUM_Event_OnStartPlotEventHandler handler);
+        public virtual extern void add_OnNotify(IGUM_Event_OnNotifyEventHandler handler);
+        public virtual extern void remove_OnNotify(IGUM_Event_OnNotifyEventHandler handler);
+        public virtual extern void add_OnNotifyProgress(IGUM_Event_OnNotifyProgressEventHandler handler);
+        public virtual extern void remove_OnNotifyProgress(IGUM_Event_OnNotifyProgressEventHandler handler);
+        public virtual extern void add_OnBroadcastInterInst(IGUM_Event_OnBroadcastInterInstEventHandler handler);
+        public virtual extern void remove_OnBroadcastInterInst(IGUM_Event_OnBroadcastInterInstEventHandler handler);
+        public virtual extern void add_OnErrorInfo(IGUM_Event_OnErrorInfoEventHandler handler);
+        public virtual extern void remove_OnErrorInfo(IGUM_Event_OnErrorInfoEventHandler handler);
     }
 }
