@@ -12,7 +12,7 @@ namespace RalveBex
         /// メソッドの取込イベント (Method.EventType.Acquisition) を、イベント番号順に装置のイベントパラメータにする。
         /// 電圧テーブル・アナログ出力・安定待ち時間は別のコマンドで装置に送るため、ここでは使わない。
         /// </summary>
-        public static AcquisitionParameter ConvertToDeviceAcquisitionParameters(MethodStream methodStream, VoltageTable tablePositive, VoltageTable tableNegative, bool isAnalogOutUse, uint settlingTimeMsec)
+        public static AcquisitionParameter ConvertToDeviceAcquisitionParameters(MethodStream methodStream, VoltageTable tablePositive, VoltageTable tableNegative, bool isAnalogOutUse, int settlingTimeMsec)
         {
             var parameter = new AcquisitionParameter();
             parameter.EventParameterList.Add(methodStream.Method.EventList

@@ -56,7 +56,7 @@ public class OperationLogAndConversionTests
             DetectorHV = new InstrumentStatus.Types.DetectorHVStatus { EMOperationTime = 60001 },
         };
 
-        Assert.Equal(new[] { ErrorCodeDefinition.ErrorCode.ROTARY_PUMP_TIMEOVER_ERROR, ErrorCodeDefinition.ErrorCode.DETECTOR_TIMEOVER_ERROR },
+        Assert.Equal(new List<ErrorCodeDefinition.ErrorCode> { ErrorCodeDefinition.ErrorCode.ROTARY_PUMP_TIMEOVER_ERROR, ErrorCodeDefinition.ErrorCode.DETECTOR_TIMEOVER_ERROR },
             RunningTimeExcessChecker.CheckRunningTimeExcess(status, config));
     }
 }
