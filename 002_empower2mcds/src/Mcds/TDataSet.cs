@@ -15,7 +15,8 @@ namespace empower2mcds.Mcds {
       }
 
       // An empty id list means "every injection", so a filter that matched nothing must stop here.
-      bool wFiltered = aOptions.SampleSetNameInputList.Count > 0 || aOptions.SampleNameInputList.Count > 0 || aOptions.VialInputList.Count > 0 || aOptions.InjectionInputList.Count > 0;
+      // The filters act only in batch mode; in the dialog no checked injection means the whole project.
+      bool wFiltered = !aOptions.IsInteractive && (aOptions.SampleSetNameInputList.Count > 0 || aOptions.SampleNameInputList.Count > 0 || aOptions.VialInputList.Count > 0 || aOptions.InjectionInputList.Count > 0);
       if (wFiltered && aInjectionIds.Count == 0) {
         TLogger.Error("No injection matches the given filters");
         return (int)TExitCode.egFatalError;
