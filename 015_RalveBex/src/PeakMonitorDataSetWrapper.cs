@@ -9,7 +9,7 @@ namespace RalveBex
 {
     /// <summary>
     /// ピークモニタ 1 イベント分のデータ (PeakMonitorData) と、そこから求めたプロファイル・セントロイド・半値幅
-    /// プロファイルは測定範囲 (マージン込み) を MeasurementPoint 点で等間隔に測ったものとして扱う。
+    /// プロファイルは測定開始 m/z (マージン込み) から 1/MeasurementPointPerMass u 間隔の点として扱う。
     /// 強度は飽和フラグを除いた値。セントロイド・半値幅はベースレベルを引いた強度で求める。
     /// </summary>
     public class PeakMonitorDataSetWrapper
@@ -99,9 +99,10 @@ namespace RalveBex
             MeasuredEndMz_u = EndMz_u + BehindMarginMz_u;
             MeasurementPoint = _data.MeasurementPoint;
 
-            // 点の m/z は測定範囲を点数で等分した位置
+            // 点は測定開始 m/z から 1/MeasurementPointPerMass u 間隔 (点数当たりの指定が無ければ測定範囲を等分)
             int count = _data.IntensityList.Count;
-            double step = count > 1 ? (MeasuredEndMz_u - MeasuredStartMz_u) / (count - 1) : 0;
+            double step = _data.MeasurementPointPerMass != 0 ? 1.0 / _data.MeasurementPointPerMass
+                : count > 1 ? (MeasuredEndMz_u - MeasuredStartMz_u) / (count - 1) : 0;
             var mzWithMargin = Enumerable.Range(0, count).Select(i => MeasuredStartMz_u + i * step).ToList();
             ProfileMzListWithMargin_10mu = mzWithMargin.Select(x => MzConverter.From1uTo10Mu(x)).ToList();
             ProfileIntensityListWithMargin = _data.IntensityList.Select(x => x & ~ConstValue.SQCLRAWDATA_FLAG_SATURATE).ToArray();

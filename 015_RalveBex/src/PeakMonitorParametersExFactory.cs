@@ -5,15 +5,12 @@ namespace RalveBex
 {
     /// <summary>
     /// ピークモニタのパラメータ・イベントの生成
-    /// Narrow: 目的の m/z ±2.5 u (前後 0.5 u のマージン付き)、Wide: 指定範囲。
+    /// Narrow: 目的の m/z ±2.5 u、Wide: 指定範囲 (どちらもマージン無し)。
     /// </summary>
     public static class PeakMonitorParametersExFactory
     {
         /// <summary>Narrow イベントの片側の幅 [10mu]</summary>
         private const uint NarrowHalfWidth10Mu = 250;
-
-        /// <summary>Narrow イベントの前後のマージン [10mu]</summary>
-        private const uint NarrowMargin10Mu = 50;
 
         /// <summary>1 u あたりの測定点数 (通常 / 分解能測定)</summary>
         private const uint PointPerMass = 10;
@@ -62,7 +59,6 @@ namespace RalveBex
             return CreateEvent(isPositive,
                 mz10Mu > NarrowHalfWidth10Mu ? mz10Mu - NarrowHalfWidth10Mu : 0,
                 mz10Mu + NarrowHalfWidth10Mu,
-                NarrowMargin10Mu,
                 isResol ? PointPerMassForResolution : PointPerMass,
                 GetAcquisitionCountForSystemCheck(scanSpeed, isResol, false, false));
         }
@@ -72,7 +68,7 @@ namespace RalveBex
         /// </summary>
         public static PeakMonitorEvent CreateWidePeakMonitorEventForSystemCheck(bool isPositive, uint startMz10Mu, uint endMz10Mu, uint scanSpeed, bool isMsCheck)
         {
-            return CreateEvent(isPositive, startMz10Mu, endMz10Mu, 0, PointPerMass,
+            return CreateEvent(isPositive, startMz10Mu, endMz10Mu, PointPerMass,
                 GetAcquisitionCountForSystemCheck(scanSpeed, false, false, false));
         }
 
@@ -89,14 +85,12 @@ namespace RalveBex
             return count;
         }
 
-        private static PeakMonitorEvent CreateEvent(bool isPositive, uint startMz10Mu, uint endMz10Mu, uint margin10Mu, uint pointPerMass, uint acquisitionCount)
+        private static PeakMonitorEvent CreateEvent(bool isPositive, uint startMz10Mu, uint endMz10Mu, uint pointPerMass, uint acquisitionCount)
         {
             return new PeakMonitorEvent
             {
                 StartMz10Mu = startMz10Mu,
                 EndMz10Mu = endMz10Mu,
-                MzMarginFront10Mu = margin10Mu,
-                MzMarginBehind10Mu = margin10Mu,
                 MeasurementPointPerMass = pointPerMass,
                 AcquisitionCount = acquisitionCount,
                 RepeatCount = 1,
