@@ -314,13 +314,12 @@ namespace RalveBex
         /// <returns>FW Error Code</returns>
         public static InstrumentError.FirmwareError ConvertSWHRCodeToFWErrorCode(ErrorCode swError)
         {
-            // The lookup matches by enum name with a case-sensitive string comparison: a firmware
-            // code matches when the ErrorCode of the same name has this value (ErrorCode holds
-            // some values under two names). Enum.GetValues lists values in ascending unsigned
-            // order, and the first name that matches wins. Each call scans the whole enum.
+            // The lookup matches by enum name with a case-sensitive string comparison, not by
+            // numeric value. Enum.GetValues lists values in ascending unsigned order, and the
+            // first name that matches wins. Each call scans the whole enum.
             foreach (object e in Enum.GetValues(typeof(InstrumentError.FirmwareError)))
             {
-                if (Enum.IsDefined(typeof(ErrorCode), e.ToString()) && (ErrorCode)Enum.Parse(typeof(ErrorCode), e.ToString()) == swError)
+                if (e.ToString() == swError.ToString())
                 {
                     return (InstrumentError.FirmwareError)e;
                 }
