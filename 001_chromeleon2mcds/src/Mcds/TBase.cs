@@ -19,14 +19,15 @@ namespace chromeleon2mcds.Mcds
         // ---------------------------------------------
         /// <summary>
         /// Sets the key to the value, written with the invariant culture (null gives ""). An
-        /// existing key gets the new value.
+        /// existing key gets a new entry with the new value in its place, so lists copied from
+        /// this one keep the old value.
         /// </summary>
         internal static void AddMetadata( ref List<TMetadata> aList, string aKey, object aValue )
         {
             string value = Convert.ToString( aValue, CultureInfo.InvariantCulture ) ?? "";
-            TMetadata existing = aList.Find( m => m.Key == aKey );
-            if( existing != null )
-                existing.Value = value;
+            int existing = aList.FindIndex( m => m.Key == aKey );
+            if( existing >= 0 )
+                aList[ existing ] = new TMetadata( aKey, value );
             else
                 aList.Add( new TMetadata( aKey, value ) );
         }
