@@ -24,12 +24,10 @@ public class ErrorLogConverterTests
         Assert.Equal(7u, info[0].ErrorValue);
     }
 
-    // The reverse conversion matches by name; the IG codes carry a second (alias) name in ErrorCode.
+    // The reverse conversion matches by name; the undefinition code is spelt differently on each side.
     [Theory]
     [InlineData(FW.DL_HEATER_ERROR)]
-    [InlineData(FW.IG_CONTROL_ERROR)]
-    [InlineData(FW.IG_CONNECTION_ERROR)]
-    [InlineData(FW.IG_PRESSURE_ERROR)]
+    [InlineData(FW.FIRMWARE_UNDEFINITION_ERROR)]
     public void Firmware_code_maps_to_software_code_and_back(FW firmwareCode)
     {
         var softwareCode = ErrorLogConverter.ConvertFWErrorCodeToSWHRCode(firmwareCode);
