@@ -91,7 +91,7 @@ namespace openlab2mcds.Mcds
                     // Each subfolder gets its own copy of the metadata list carrying its relative
                     // path; nesting appends to it, e.g. "A" then "A\B".
                     List<TMetadata> subdirectoryMetadata = new List<TMetadata>(aMcdsMetadata);
-                    TMetadata foundMetadata = subdirectoryMetadata.Where(x => x.Key == "Subdirectory").FirstOrDefault();
+                    TMetadata foundMetadata = aMcdsMetadata.Where(x => x.Key == "Subdirectory").FirstOrDefault();
                     if (foundMetadata != null)
                     {
                         TBase.AddMetadata(ref subdirectoryMetadata, "Subdirectory", Path.Combine(foundMetadata.Value, directory.Name));

@@ -85,7 +85,7 @@ namespace openlab2mcds.Tests
                 if (!Monitor.TryEnter(gate)) return;
                 try
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Assembly == typeof(FormMain).Assembly).ToArray())
                         for (int i = 0; i < aHandlers.Length; i++)
                             if (form.IsHandleCreated && form.Visible && !done.Contains((form, i)) && (bool)form.Invoke(new Func<bool>(() => aHandlers[i](form))))
                                 done.Add((form, i));
