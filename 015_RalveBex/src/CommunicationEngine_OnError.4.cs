@@ -2,9 +2,6 @@ using System;
 
 using RalveBex.Debugger;
 using RalveBex.ErrorMessageResource;
-using System.Reactive.Concurrency;
-using System.Reactive.Linq;
-using Reactive.Bindings;
 
 namespace RalveBex
 {
