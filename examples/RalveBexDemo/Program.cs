@@ -31,6 +31,7 @@ namespace RalveBexDemo
     internal static class Program
     {
         private static readonly BlockingCollection<CommunicationEngineEvent> Events = new BlockingCollection<CommunicationEngineEvent>();
+        private static CommunicationEngineState _state;
 
         private static int Main(string[] args)
         {
@@ -39,7 +40,7 @@ namespace RalveBexDemo
             var mode = DemoDeviceMode.DemoMode;
             IFirmware firmware = mode == DemoDeviceMode.DemoMode ? (IFirmware)new DemoFirmware() : new Firmware();
             var engine = new CommunicationEngine(firmware);
-            engine.CommunicationStateStream.Subscribe(x => Console.WriteLine($"[state] {x}"));
+            engine.CommunicationStateStream.Subscribe(x => { _state = x; Console.WriteLine($"[state] {x}"); });
             engine.EventStream.Subscribe(x => { Console.WriteLine($"[event] {x}"); Events.Add(x); });
             engine.ErrorStream.Subscribe(x => Console.WriteLine($"[error] {x.Message}"));
 
@@ -47,7 +48,7 @@ namespace RalveBexDemo
             var config = CreateConfig();
             engine.InitializeDevice(config, new ConsoleApplicationLogger(), null, false);
             Console.WriteLine($"Initialized, demo firmware: {engine.IsDemoFirmware()}");
-            WaitFor("instrument ready", () => engine.IsReady);
+            WaitFor("instrument ready", () => _state == CommunicationEngineState.Ready);
 
             switch (job)
             {
@@ -166,18 +167,21 @@ namespace RalveBexDemo
             WaitForEvent(CommunicationEngineEvent.AcquisitionStarted);
             Console.WriteLine($"ExtendAcquisition by 1000 ms: {engine.ExtendAcquisition(1, 1000)}");
             WaitForEvent(CommunicationEngineEvent.AcquisitionEnded);
-            Console.WriteLine($"Run ended: {blocks} data blocks, {scans} scans, {statuses} status records, retention time now {engine.GetRetentionTime_ms()} ms");
+            Console.WriteLine($"Run ended: {blocks} data blocks, {scans} scans, {statuses} status records");
 
+            WaitFor("instrument ready", () => _state == CommunicationEngineState.Ready);
             engine.StandbyAcquisition(CreateMethod(60000));
             WaitForEvent(CommunicationEngineEvent.AcquisitionReady);
             engine.StartAcquisition();
             WaitForEvent(CommunicationEngineEvent.AcquisitionStarted);
             Thread.Sleep(500);
-            Console.WriteLine($"AbortAcquisition: {engine.AbortAcquisition()}");
+            Console.WriteLine($"Retention time {engine.GetRetentionTime_ms()} ms, AbortAcquisition: {engine.AbortAcquisition()}");
             WaitForEvent(CommunicationEngineEvent.AcquisitionAborted);
 
             scans = 0;
+            WaitFor("instrument ready", () => _state == CommunicationEngineState.Ready);
             engine.StandbyPlot(CreateMethod(1000));
+            WaitForEvent(CommunicationEngineEvent.AcquisitionReady);
             Console.WriteLine($"StartPlot: {engine.StartPlot()}");
             WaitForEvent(CommunicationEngineEvent.AcquisitionEnded);
             Console.WriteLine($"Plot ended: {scans} scans");
@@ -194,7 +198,7 @@ namespace RalveBexDemo
                 ScanParameter = new MeasureScanParameter { DataCount = 11, Q1MzList = { 25615, 100460 } },
             };
             Console.WriteLine($"StartManualAcquisition (scan): {engine.StartManualAcquisition(scan)}");
-            WaitFor("scan finished", () => engine.GetManualAcquisitionData().MeasureDataList.DataList.Count == 2 && !engine.IsAcquiring);
+            WaitFor("scan finished", () => _state == CommunicationEngineState.Ready);
             foreach (var data in engine.GetManualAcquisitionData().MeasureDataList.DataList)
             {
                 Console.WriteLine($"  event {data.EventNo} m/z {data.MzCenter10Mu / 100.0}: {string.Join(",", data.DataList)}");
@@ -206,7 +210,7 @@ namespace RalveBexDemo
                 StepParameter = new MeasureStepParameter { BeforeStepDataCount = 3, AfterStepDataCount = 4, Q1Mz10Mu = 25615 },
             };
             Console.WriteLine($"StartManualAcquisition (single-ion step): {engine.StartManualAcquisition(step)}");
-            WaitFor("step finished", () => !engine.IsAcquiring);
+            WaitFor("step finished", () => _state == CommunicationEngineState.Ready);
             var stepData = engine.GetManualAcquisitionData().MeasureDataList.DataList.Single();
             Console.WriteLine($"  m/z {stepData.MzCenter10Mu / 100.0}: {string.Join(",", stepData.DataList)}");
         }
@@ -218,9 +222,9 @@ namespace RalveBexDemo
             engine.PeakMonitorDataStream.Subscribe(x => { ++received; if (x.HasAnyValidSpectra) { last = x; } });
             var parameters = PeakMonitorParametersExFactory.CreateNarrowPeakMonitorPositive();
             Console.WriteLine($"StartPeakMonitorScan: {engine.StartPeakMonitorScan(parameters)}");
-            WaitFor("peak monitor data", () => last != null);
+            WaitFor("peak monitor scanning", () => last != null && _state == CommunicationEngineState.PeakMonitorScanning);
             var first = last.Data.First(x => x.ProfileIntensityList.Length > 0);
-            Console.WriteLine($"Peak monitor data: m/z {first.StartMz_u}-{first.EndMz_u}, {first.ProfileIntensityList.Length} points, max peak top {first.MaxPeakTopProfile}, FWHM {first.FullWidthAtHalfMaximum}");
+            Console.WriteLine($"Peak monitor data: m/z {first.StartMz_u}-{first.EndMz_u}, {first.ProfileIntensityList.Length} points, max peak top {first.MaxPeakTopProfile}, FWHM {first.FullWidthAtHalfMaximum.FirstOrDefault()?.fullWidth}");
             Console.WriteLine($"SetPeakMonitorParameters: {engine.SetPeakMonitorParameters(parameters)}");
             var single = parameters.PeakMonitorParameters.PeakMonitorEventList[0].Clone();
             single.EndMz10Mu += 100;
@@ -248,15 +252,21 @@ namespace RalveBexDemo
 
         private static void SystemCheck(CommunicationEngine engine, ConfigInformation config)
         {
-            var condition = new SysChkCondition { IsConsumables = true, IsVacuumController = true, IsTemperatureController = true, AutoTuningExec = AutoTuningExecution.Disable };
+            var condition = new SysChkCondition
+            {
+                IsConsumables = true, IsVacuumController = true, IsTemperatureController = true, IsMsCheck = true,
+                IsMassAxisMisalignment = true, IsResolution = true, IsStrength = true, AutoTuningExec = AutoTuningExecution.Disable,
+            };
             var path = Path.Combine(Path.GetTempPath(), "RalveBexDemo", "syscheck.log");
             Console.WriteLine($"StartSystemCheck: {engine.StartSystemCheck(config, condition, new ConsoleAutoTuningLogger(path))}");
             engine.SystemCheckStatusStream.Subscribe(x => Console.WriteLine($"[system check] {x}, {engine.GetSystemCheckProgressPercent()}%"));
-            engine.SystemCheckResultStream.Subscribe(x => Console.WriteLine($"[system check result] base level {x.Measured?.BaseLevel}"));
+            engine.SystemCheckResultStream.Where(x => x.Measured != null).Subscribe(x => Console.WriteLine($"[system check result] narrow positive spectra {x.Measured.PeakMonitorResultBeforeTuning?.NarrowPositive.Count}, vacuum {x.Measured.InstStsForVacuumCheck?.Vacuum.Status}"));
             WaitFor("system check end", () => engine.GetSystemCheckState() == SystemCheckStatus.Completed || engine.GetSystemCheckState() == SystemCheckStatus.Failed, 600000);
             Console.WriteLine($"System check {engine.GetSystemCheckState()}, summary items {engine.GetSystemCheckSummary().Count()}");
             Console.WriteLine($"ClearSystemCheck: {engine.ClearSystemCheck()}");
+            condition.AutoTuningExec = AutoTuningExecution.Always;
             engine.StartSystemCheck(config, condition, new ConsoleAutoTuningLogger(""));
+            WaitFor("system check running", () => engine.GetSystemCheckState() == SystemCheckStatus.Full_running);
             Console.WriteLine($"StopSystemCheck: {engine.StopSystemCheck(false)}");
             WaitFor("system check stopped", () => engine.GetSystemCheckState() == SystemCheckStatus.Aborted);
             Console.WriteLine($"System check {engine.GetSystemCheckState()}, ClearSystemCheck: {engine.ClearSystemCheck()}, state {engine.GetSystemCheckState()}");
@@ -294,7 +304,7 @@ namespace RalveBexDemo
             {
             }
             Console.WriteLine($"StartStandardSampleInjection: {engine.StartStandardSampleInjection()}, StopStandardSampleInjection: {engine.StopStandardSampleInjection()}");
-            engine.OperationLog.Subscribe(x => Console.WriteLine($"[operation log] {x.Comment1}|{x.Comment2}|{x.Comment3}"));
+            engine.OperationLog.Where(x => x != null).Subscribe(x => Console.WriteLine($"[operation log] {x.Comment1}|{x.Comment2}|{x.Comment3}"));
             engine.AddOperationLog(new OperationLogItem { Comment1 = "Demo maintenance run of the instrument job" });
             Console.WriteLine($"GetStatusLog: {engine.GetStatusLog().Item1}");
         }

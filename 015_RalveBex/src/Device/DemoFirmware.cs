@@ -23,6 +23,9 @@ namespace RalveBex.Device
         /// <summary>Status reads spent in each start-up phase (booting, not ready).</summary>
         private const int StartUpReads = 3;
 
+        /// <summary>Detector voltage [kV] at which the demo spectrum intensities hold.</summary>
+        private const double ReferenceDetectorVoltageKV = 1.2;
+
         /// <summary>Interval of the demo scans [ms].</summary>
         private const uint ScanIntervalMsec = 200;
 
@@ -33,6 +36,9 @@ namespace RalveBex.Device
         private readonly InstrumentStatus _status = Filled(new InstrumentStatus());
         private readonly DateTime _powerOnTime = DateTime.UtcNow;
         private int _startUpReads = -1;
+        private readonly Random _noise = new Random();
+        private float _piraniPressurePa = 100000f;
+        private float _ionGaugePressurePa;
 
         private InstrumentConfiguration _configuration = CreateInitialConfiguration();
         private NonVolatileMemory _memory = Filled(new NonVolatileMemory());
@@ -46,6 +52,7 @@ namespace RalveBex.Device
             DeviceName = "Demo instrument",
         };
 
+        private double _detectorVoltageKV = ReferenceDetectorVoltageKV;
         private AcquisitionKind _kind = AcquisitionKind.None;
         private AcquisitionParameter _acquisitionParameter;
         private DateTime _runStart;
@@ -92,7 +99,7 @@ namespace RalveBex.Device
         private static TuningParameter_CoMS CreateInitialTuningParameter()
         {
             var parameter = Filled(new TuningParameter_CoMS());
-            parameter.InitialSetting.DetectorHVkV = 1.2f;
+            parameter.InitialSetting.DetectorHVkV = (float)ReferenceDetectorVoltageKV;
             parameter.InitialSetting.DlHeaterTemperatureC = InstrumentCommonFunctions.TargetDlHeaterTemperatureC;
             parameter.InitialSetting.NebulizingGasFlowLpermin = InstrumentCommonFunctions.TargetNebulizingGasFlowLpermin;
             parameter.InitialSetting.DryingGasFlowLpermin = InstrumentCommonFunctions.TargetDryingGasFlowLpermin;
@@ -146,7 +153,10 @@ namespace RalveBex.Device
             lock (_lock)
             {
                 StepStartUp();
-                StepAcquisition();
+                // Gauge readings carry a little noise, as measured values do, so no two status
+                // reads are alike.
+                _status.Vacuum.PiraniGauge.PressurePa = _piraniPressurePa * (float)(0.99 + 0.02 * _noise.NextDouble());
+                _status.Vacuum.IonGauge.PressurePa = _ionGaugePressurePa * (float)(0.99 + 0.02 * _noise.NextDouble());
                 var minutes = (uint)(DateTime.UtcNow - _powerOnTime).TotalMinutes;
                 _status.Vacuum.RotaryPump.OperationTimeMin = minutes;
                 _status.Vacuum.RotaryPump.OilOperationTimeMin = minutes;
@@ -154,7 +164,10 @@ namespace RalveBex.Device
                 _status.Vacuum.VacuumOnTimeSec = minutes * 60;
                 _status.Acquisition.RetentionTimeMsec = _kind == AcquisitionKind.Analysis && _status.Acquisition.AcqStatus == AcqStatus.Run
                     ? (uint)(DateTime.UtcNow - _runStart).TotalMilliseconds : 0;
-                return (OK, _status.Clone());
+                var status = _status.Clone();
+                // The acquisition moves on after the read, so a status set by a command is seen.
+                StepAcquisition();
+                return (OK, status);
             }
         }
 
@@ -181,13 +194,13 @@ namespace RalveBex.Device
             if (_startUpReads <= 2 * StartUpReads)
             {
                 _status.System.SystemStatus_ = SystemStatusContent.NotReady;
-                _status.Vacuum.PiraniGauge.PressurePa = 10f;
+                _piraniPressurePa = 10f;
                 return;
             }
             _status.System.SystemStatus_ = SystemStatusContent.Ready;
             _status.Vacuum.Status = ControlStatus.ON;
-            _status.Vacuum.PiraniGauge.PressurePa = 1.2f;
-            _status.Vacuum.IonGauge.PressurePa = 0.0012f;
+            _piraniPressurePa = 1.2f;
+            _ionGaugePressurePa = 0.0012f;
             _status.Vacuum.IonGauge.IsPressureStable = true;
             _startUpReads = -1;
         }
@@ -201,6 +214,8 @@ namespace RalveBex.Device
             _status.Vacuum.Status = ControlStatus.Off;
             _status.Vacuum.RotaryPump.Status = ControlStatus.Off;
             _status.Vacuum.TurboMolecularPump.Status = ControlStatus.Off;
+            _piraniPressurePa = 100000f;
+            _ionGaugePressurePa = 0f;
         }
 
         public (ErrorCodeDefinition.ErrorCode, DeviceInformation) GetDeviceInformation()
@@ -411,7 +426,9 @@ namespace RalveBex.Device
             _tuning.SetPeakMonitorParameters(peakMonitorParameters);
             lock (_lock)
             {
-                return Prepare(AcquisitionKind.PeakMonitor);
+                // A running peak monitor takes the new parameters without stopping.
+                var isMonitoring = _kind == AcquisitionKind.PeakMonitor && _status.Acquisition.AcqStatus == AcqStatus.Run;
+                return isMonitoring ? OK : Prepare(AcquisitionKind.PeakMonitor);
             }
         }
 
@@ -431,7 +448,19 @@ namespace RalveBex.Device
                 }
             }
             _tuning.SetBaseLevel(baseLevel);
-            return (OK, _tuning.GetPeakMonitorData(isDecchiage));
+            var data = _tuning.GetPeakMonitorData(isDecchiage);
+            // The detector gain doubles with every 0.1 kV above the voltage the demo spectrum
+            // was taken at; the base level is not amplified.
+            var gain = Math.Pow(2, (_detectorVoltageKV - ReferenceDetectorVoltageKV) / 0.1);
+            foreach (var element in data.Data.Where(x => x.MeasurementPoint > 0))
+            {
+                var peakMonitorData = PeakMonitorData.Parser.ParseFrom(element.GetByteString());
+                var amplified = peakMonitorData.IntensityList.Select(x => (uint)Math.Max(0, baseLevel + (x - baseLevel) * gain)).ToList();
+                peakMonitorData.IntensityList.Clear();
+                peakMonitorData.IntensityList.Add(amplified);
+                element.SetByteString(peakMonitorData.ToByteString(), baseLevel, isDecchiage);
+            }
+            return (OK, data);
         }
 
         public ErrorCodeDefinition.ErrorCode ClearPeakMonitorData() => OK;
@@ -860,7 +889,14 @@ namespace RalveBex.Device
 
         public ErrorCodeDefinition.ErrorCode SetConversionDynodeVoltage_kV(float ConversionDynodeVoltage_kV) => OK;
 
-        public ErrorCodeDefinition.ErrorCode SetDetectorVoltage_kV(float DetectorVoltage_kV) => OK;
+        public ErrorCodeDefinition.ErrorCode SetDetectorVoltage_kV(float DetectorVoltage_kV)
+        {
+            lock (_lock)
+            {
+                _detectorVoltageKV = DetectorVoltage_kV;
+                return OK;
+            }
+        }
 
         public ErrorCodeDefinition.ErrorCode SetDLVoltage_kV(float dlVoltage_kV) => OK;
 
