@@ -10,7 +10,8 @@ namespace RalveBex
     /// <summary>
     /// ピークモニタ 1 イベント分のデータ (PeakMonitorData) と、そこから求めたプロファイル・セントロイド・半値幅
     /// プロファイルは測定開始 m/z (マージン込み) から 1/MeasurementPointPerMass u 間隔の点として扱う。
-    /// 強度は飽和フラグを除いた値。セントロイド・半値幅はベースレベルを引いた強度で求める。
+    /// 強度は飽和フラグを除いた値。セントロイド・半値幅はベースレベルを引いた強度で求め、
+    /// セントロイド強度はピークの点の強度の和 (面積)、ピークトップ強度はその最大点の強度。
     /// </summary>
     public class PeakMonitorDataSetWrapper
     {
@@ -123,14 +124,14 @@ namespace RalveBex
 
         /// <summary>
         /// ベースレベルを引いた強度が最大強度の PeakThresholdRatio を超える連続区間を 1 ピークとし、
-        /// 重心 m/z・ピークトップ強度・半値幅を求める (重心が Start～End に入るピークのみ)。
+        /// 重心 m/z・強度 (和)・半値幅を求める (重心が Start～End に入るピークのみ)。
         /// </summary>
         private void DetectCentroids(List<double> mz)
         {
             var net = ProfileIntensityListWithMargin.Select(x => Math.Max(0.0, x - (double)BaseLevelIntensity)).ToArray();
             double threshold = Math.Max(1.0, (net.Length == 0 ? 0 : net.Max()) * PeakThresholdRatio);
 
-            var peaks = new List<(double Mz_u, uint Intensity, double Area, PeakWidth Width, double Psef, (double, uint) Top)>();
+            var peaks = new List<(double Mz_u, uint Intensity, double TopIntensity, PeakWidth Width, double Psef, (double, uint) Top)>();
             int i = 0;
             while (i < net.Length)
             {
@@ -163,11 +164,10 @@ namespace RalveBex
                     continue;
                 }
 
-                var width = GetPeakWidth(mz, net, top, centroidMz);
+                var width = GetPeakWidth(mz, net, top, centroidMz, sum);
                 double psef = Math.Max(width.leftWidth, width.rightWidth) == 0 ? 0
                     : Math.Min(width.leftWidth, width.rightWidth) / Math.Max(width.leftWidth, width.rightWidth);
-                double area = mz.Count > 1 ? sum * (mz[1] - mz[0]) : sum;
-                peaks.Add((centroidMz, (uint)net[top], area, width, psef, (mz[top], ProfileIntensityListWithMargin[top])));
+                peaks.Add((centroidMz, (uint)sum, net[top], width, psef, (mz[top], ProfileIntensityListWithMargin[top])));
             }
 
             CentroidMzList_u = peaks.Select(x => x.Mz_u).ToList();
@@ -183,8 +183,8 @@ namespace RalveBex
                 MaxAreaValuePeakPSEF = MaxPeakTopIntensityPSEF = NearestTargetPeakPSEF = 0;
                 return;
             }
-            var maxArea = peaks.OrderByDescending(x => x.Area).First();
-            var maxTop = peaks.OrderByDescending(x => x.Intensity).First();
+            var maxArea = peaks.OrderByDescending(x => x.Intensity).First();
+            var maxTop = peaks.OrderByDescending(x => x.TopIntensity).First();
             var nearest = peaks.OrderBy(x => Math.Abs(x.Mz_u - CenterMz_u)).First();
             MaxAreaValueCentroid = (maxArea.Mz_u, maxArea.Intensity);
             MaxPeakTopCentroid = (maxTop.Mz_u, maxTop.Intensity);
@@ -200,7 +200,7 @@ namespace RalveBex
         /// <summary>
         /// ピークトップの半分の強度を横切る位置を左右それぞれ線形補間で求める
         /// </summary>
-        private static PeakWidth GetPeakWidth(List<double> mz, double[] net, int top, double centroidMz)
+        private static PeakWidth GetPeakWidth(List<double> mz, double[] net, int top, double centroidMz, double centroidIntensity)
         {
             double half = net[top] / 2;
             int l = top;
@@ -219,7 +219,7 @@ namespace RalveBex
             return new PeakWidth
             {
                 mz_u = centroidMz,
-                centroidIntensity = (uint)net[top],
+                centroidIntensity = (uint)centroidIntensity,
                 profilePeakTopIntensnity = (uint)net[top],
                 thresholdIntensity = half,
                 leftWidth = mz[top] - leftMz,
