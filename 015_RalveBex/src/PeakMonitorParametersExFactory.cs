@@ -12,9 +12,8 @@ namespace RalveBex
         /// <summary>Narrow イベントの片側の幅 [10mu]</summary>
         private const uint NarrowHalfWidth10Mu = 250;
 
-        /// <summary>1 u あたりの測定点数 (通常 / 分解能測定)</summary>
+        /// <summary>1 u あたりの測定点数</summary>
         private const uint PointPerMass = 10;
-        private const uint PointPerMassForResolution = 20;
 
         /// <summary>基準のスキャン時間で 1 回のモニタに積算する時間 [us 相当]</summary>
         private const uint AcquisitionTimeBase = 10000;
@@ -52,14 +51,14 @@ namespace RalveBex
         }
 
         /// <summary>
-        /// mz10Mu ±2.5 u の Narrow イベント (isResol: 分解能測定用に点を細かくし積算を倍にする)
+        /// mz10Mu ±2.5 u の Narrow イベント (isResol: 分解能測定用に積算を倍にする)
         /// </summary>
         public static PeakMonitorEvent CreateNarrowPeakMonitorEventForSystemCheck(bool isPositive, uint mz10Mu, uint scanSpeed, bool isResol, bool isMsCheck)
         {
             return CreateEvent(isPositive,
                 mz10Mu > NarrowHalfWidth10Mu ? mz10Mu - NarrowHalfWidth10Mu : 0,
                 mz10Mu + NarrowHalfWidth10Mu,
-                isResol ? PointPerMassForResolution : PointPerMass,
+                PointPerMass,
                 GetAcquisitionCountForSystemCheck(scanSpeed, isResol, false, false));
         }
 
