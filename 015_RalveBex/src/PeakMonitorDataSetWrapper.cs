@@ -123,13 +123,14 @@ namespace RalveBex
         }
 
         /// <summary>
-        /// ベースレベルを引いた強度が最大強度の PeakThresholdRatio を超える連続区間を 1 ピークとし、
+        /// ベースレベルを引いた強度が最大強度の PeakThresholdRatio とベースレベルを超える連続区間を 1 ピークとし、
         /// 重心 m/z・強度 (和)・半値幅を求める (重心が Start～End に入るピークのみ)。
         /// </summary>
         private void DetectCentroids(List<double> mz)
         {
             var net = ProfileIntensityListWithMargin.Select(x => Math.Max(0.0, x - (double)BaseLevelIntensity)).ToArray();
-            double threshold = Math.Max(1.0, (net.Length == 0 ? 0 : net.Max()) * PeakThresholdRatio);
+            // ベースレベルの 2 倍に届かない点 (ノイズ) はピークにしない
+            double threshold = Math.Max(Math.Max(1.0, BaseLevelIntensity), (net.Length == 0 ? 0 : net.Max()) * PeakThresholdRatio);
 
             var peaks = new List<(double Mz_u, uint Intensity, double TopIntensity, PeakWidth Width, double Psef, (double, uint) Top)>();
             int i = 0;
