@@ -5,12 +5,12 @@ namespace RalveBex
     /// <summary>
     /// ATパラメータ (テキスト) とファームウェアの値の単位変換
     /// 分解能オフセット: 表示値 0～9999 (中央 5000) ↔ FW の DA 値 0～65535 (ConvertRFCalibRationDAUnit と同じ比)
-    /// 校正 RF: m/z [u] ↔ QPRF の RF デジタル値 (1 digit = 0.01 u)
+    /// 校正 RF: m/z [u] ↔ QPRF の RF デジタル値 (10mu あたり 0.3 digit、InstrumentCommonFunctions の負モード初期値と同じ比)
     /// </summary>
     public static class UnitConverter
     {
-        /// <summary>RF デジタル値 1 digit あたりの m/z [u]</summary>
-        private const double RFDigitPerU = 100.0;
+        /// <summary>1 u あたりの RF デジタル値</summary>
+        private const double RFDigitPerU = 30.0;
 
         public static uint Convert_OffsetShowParameterTo_FWOffset_Digit(uint showParameter)
         {
