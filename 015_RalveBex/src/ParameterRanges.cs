@@ -35,6 +35,7 @@ namespace RalveBex.Parameter
         public static readonly Range HeatingGas_Lpermin = new Range(0.0, 20.0, "F1");
         public static readonly Range HeatingGasTemperature_C = new Range(0.0, 500.0, "F0");
         public static readonly Range DLTemperature_C = new Range(0.0, 300.0, "F0");
-        public static readonly Range DetectorHVAbsolute_kV = new Range(0.0, 3.0, "F2");
+        // オートチューニングの検出器電圧の範囲 (AutoTuningCommandBase.DETECTOR_VOLTAGE_MIN/MAX_0_1KV) と同じ
+        public static readonly Range DetectorHVAbsolute_kV = new Range(0.1, 3.5, "F2");
     }
 }
