@@ -404,7 +404,9 @@ namespace RalveBex
                     // Auto tuning is given the instrument status and communication state streams,
                     // so it is created after those streams exist.
                     _autoTuning = new AutoTuning(_firmware, InstrumentStatusStream, CommunicationStateStream);
-                    AutoTuningStatusStream = _autoTuning.AutoTuningStatus.ToReadOnlyReactivePropertySlim();
+                    // Auto tuning changes the status object in place and calls ForceNotify, so the
+                    // stream must not drop a notification that carries the same object.
+                    AutoTuningStatusStream = _autoTuning.AutoTuningStatus.ToReadOnlyReactivePropertySlim(mode: ReactivePropertyMode.RaiseLatestValueOnSubscribe);
 
                     // ポンプ待機時間画面表示更新処理
                     AutoTuningStatusStream

@@ -13,8 +13,9 @@ namespace RalveBex
     internal class InstrumentCommonFunctions
     {
         private bool _isManualAcquisitionFinished;
-        private uint _negativeMzLow10Mu;
-        private uint _negativeMzHigh10Mu;
+        // The default negative calibration masses, kept until SetNegativeMz10Mu gives others.
+        private uint _negativeMzLow10Mu = 50315;
+        private uint _negativeMzHigh10Mu = 100730;
         public bool IsDemo { get => _firmware.IsDemo();}
 
         public float BaseLevel { get => _baseLevel; }

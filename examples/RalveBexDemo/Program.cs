@@ -239,12 +239,13 @@ namespace RalveBexDemo
         {
             AutoTuningStatus status = null;
             Console.WriteLine($"StartAutoTuning: {engine.StartAutoTuning(null, new ConsoleAutoTuningLogger(""))}");
-            using (engine.AutoTuningStatusStream.Subscribe(x => { status = x; Console.WriteLine($"[tuning status] {x.TuningStatus} {x.Percent}%"); }))
+            using (engine.AutoTuningStatusStream.Subscribe(x => Console.WriteLine($"[tuning status] {x.TuningStatus} {x.Percent}%")))
             {
-                WaitFor("tuning end", () => status != null && status.TuningStatus != TuningStatus.Start && status.TuningStatus != TuningStatus.Neutral, 600000);
+                WaitFor("tuning end", () => (status = engine.AutoTuningStatusStream.Value).TuningStatus >= TuningStatus.Success, 600000);
             }
             var (error, tuning) = engine.GetTuningParameter();
-            Console.WriteLine($"Tuning result {status.TuningStatus}: {error}, tuning state {tuning.TuningCondition.Monitor.TuningState}, positive table {tuning.VoltageTableList.TablePositive.TuningState}");
+            Console.WriteLine($"Tuning result {status.TuningStatus}: {error}, tuning state {tuning.TuningCondition.Monitor.TuningState} at {tuning.TuningCondition.Monitor.TimeStampUtc}, detector {tuning.TuningCondition.InitialSetting.DetectorHVkV} kV");
+            Console.WriteLine($"Positive RF calibration (slowest scan speed): {string.Join(",", tuning.VoltageTableList.TablePositive.MsVoltageTable.CalibrationTable.RfTableList[0].RfDigitList)}");
             Console.WriteLine($"StartAutoTuning again: {engine.StartAutoTuning(null, null)}, StopAutoTuning: {engine.StopAutoTuning()}");
             WaitFor("tuning stopped", () => engine.AutoTuningStatusStream.Value.TuningStatus == TuningStatus.Aborted, 600000);
             Console.WriteLine($"Tuning status after stop: {engine.AutoTuningStatusStream.Value.TuningStatus}");
@@ -255,16 +256,19 @@ namespace RalveBexDemo
             var condition = new SysChkCondition
             {
                 IsConsumables = true, IsVacuumController = true, IsTemperatureController = true, IsMsCheck = true,
-                IsMassAxisMisalignment = true, IsResolution = true, IsStrength = true, AutoTuningExec = AutoTuningExecution.Disable,
+                IsMassAxisMisalignment = true, IsResolution = true, IsStrength = true, AutoTuningExec = AutoTuningExecution.Always,
             };
             var path = Path.Combine(Path.GetTempPath(), "RalveBexDemo", "syscheck.log");
             Console.WriteLine($"StartSystemCheck: {engine.StartSystemCheck(config, condition, new ConsoleAutoTuningLogger(path))}");
             engine.SystemCheckStatusStream.Subscribe(x => Console.WriteLine($"[system check] {x}, {engine.GetSystemCheckProgressPercent()}%"));
             engine.SystemCheckResultStream.Where(x => x.Measured != null).Subscribe(x => Console.WriteLine($"[system check result] narrow positive spectra {x.Measured.PeakMonitorResultBeforeTuning?.NarrowPositive.Count}, vacuum {x.Measured.InstStsForVacuumCheck?.Vacuum.Status}"));
             WaitFor("system check end", () => engine.GetSystemCheckState() == SystemCheckStatus.Completed || engine.GetSystemCheckState() == SystemCheckStatus.Failed, 600000);
-            Console.WriteLine($"System check {engine.GetSystemCheckState()}, summary items {engine.GetSystemCheckSummary().Count()}");
+            SystemCheckResult result = null;
+            using (engine.SystemCheckResultStream.Take(1).Subscribe(x => result = x))
+            {
+                Console.WriteLine($"System check {engine.GetSystemCheckState()}, auto-tuning step {result.TuningExecutionResult}, summary items {engine.GetSystemCheckSummary().Count()}");
+            }
             Console.WriteLine($"ClearSystemCheck: {engine.ClearSystemCheck()}");
-            condition.AutoTuningExec = AutoTuningExecution.Always;
             engine.StartSystemCheck(config, condition, new ConsoleAutoTuningLogger(""));
             WaitFor("system check running", () => engine.GetSystemCheckState() == SystemCheckStatus.Full_running);
             Console.WriteLine($"StopSystemCheck: {engine.StopSystemCheck(false)}");

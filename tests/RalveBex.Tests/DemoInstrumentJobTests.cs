@@ -127,7 +127,10 @@ public class DemoInstrumentJobTests
             Assert.Equal(SW.SUCCEED, demo.Engine.StartAutoTuning(null, new DummyAutoTuningLogger()));
             DemoInstrument.WaitFor(() => demo.Engine.AutoTuningStatusStream.Value.TuningStatus >= TuningStatus.Success, 300000);
             Assert.Equal(TuningStatus.Success, demo.Engine.AutoTuningStatusStream.Value.TuningStatus);
-            Assert.Equal(TuningState.TuningStateApplied, demo.Engine.GetAcquisitionVoltageTable(true).Item2.TuningState);
+            var tuning = demo.Engine.GetTuningParameter().TuningParameter;
+            Assert.Equal(DateTime.UtcNow.Year, tuning.TuningCondition.Monitor.TimeStampUtc.Year);
+            Assert.Equal(demo.Engine.GetAcquisitionVoltageTable(true).Item2, tuning.VoltageTableList.TablePositive);
+            Assert.NotEqual(VoltageTableFactory.InitializeVoltageTablePositive(), tuning.VoltageTableList.TablePositive);
 
             demo.Engine.StartAutoTuning(null, null);
             Assert.Equal(SW.SUCCEED, demo.Engine.StopAutoTuning());
@@ -141,12 +144,18 @@ public class DemoInstrumentJobTests
     {
         using (var demo = new DemoInstrument())
         {
-            var condition = new SysChkCondition { IsConsumables = true, IsVacuumController = true, IsTemperatureController = true, IsMsCheck = true, IsResolution = true };
+            var condition = new SysChkCondition
+            {
+                IsConsumables = true, IsVacuumController = true, IsTemperatureController = true, IsMsCheck = true,
+                IsMassAxisMisalignment = true, IsResolution = true, IsStrength = true, AutoTuningExec = AutoTuningExecution.Always,
+            };
             Assert.Equal(SW.SUCCEED, demo.Engine.StartSystemCheck(demo.Config, condition, new DummyAutoTuningLogger()));
-            DemoInstrument.WaitFor(() => demo.Engine.GetSystemCheckState() == SystemCheckStatus.Completed, 120000);
+            DemoInstrument.WaitFor(() => demo.Engine.GetSystemCheckState() == SystemCheckStatus.Completed, 300000);
             Assert.Equal(100, demo.Engine.GetSystemCheckProgressPercent());
+            SystemCheckResult result = null;
+            demo.Engine.SystemCheckResultStream.Take(1).Subscribe(x => result = x);
+            Assert.Equal(TuningExecutionResult.Complete, result.TuningExecutionResult);
 
-            condition.AutoTuningExec = AutoTuningExecution.Always;
             demo.Engine.StartSystemCheck(demo.Config, condition, new DummyAutoTuningLogger());
             DemoInstrument.WaitFor(() => demo.Engine.GetSystemCheckState() == SystemCheckStatus.Performing);
             Assert.Equal(SW.SUCCEED, demo.Engine.StopSystemCheck(false));

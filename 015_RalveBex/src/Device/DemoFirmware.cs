@@ -452,15 +452,82 @@ namespace RalveBex.Device
             // The detector gain doubles with every 0.1 kV above the voltage the demo spectrum
             // was taken at; the base level is not amplified.
             var gain = Math.Pow(2, (_detectorVoltageKV - ReferenceDetectorVoltageKV) / 0.1);
-            foreach (var element in data.Data.Where(x => x.MeasurementPoint > 0))
+            var events = _tuning.PeakMonitorParameters.PeakMonitorParameters.PeakMonitorEventList;
+            for (int i = 0; i < Math.Min(data.Data.Count, events.Count); i++)
             {
+                var element = data.Data[i];
+                if (element.MeasurementPoint == 0)
+                {
+                    continue;
+                }
                 var peakMonitorData = PeakMonitorData.Parser.ParseFrom(element.GetByteString());
-                var amplified = peakMonitorData.IntensityList.Select(x => (uint)Math.Max(0, baseLevel + (x - baseLevel) * gain)).ToList();
+                var widen = PeakWidening(events[i], element.FullWidthAtHalfMaximum.OrderByDescending(x => x.centroidIntensity).FirstOrDefault()?.fullWidth ?? 0);
+                var shift = PeakShift_u(events[i]) * Math.Max(1u, peakMonitorData.MeasurementPointPerMass);
+                var profile = peakMonitorData.IntensityList.ToList();
+                int top = profile.IndexOf(profile.Max());
+                var amplified = profile.Select((x, n) => (uint)Math.Max(0, baseLevel + (Interpolate(profile, top + (n - top - shift) / widen) - baseLevel) * gain)).ToList();
                 peakMonitorData.IntensityList.Clear();
                 peakMonitorData.IntensityList.Add(amplified);
                 element.SetByteString(peakMonitorData.ToByteString(), baseLevel, isDecchiage);
             }
             return (OK, data);
+        }
+
+        private static double Interpolate(List<uint> profile, double position)
+        {
+            int low = Math.Max(0, Math.Min(profile.Count - 1, (int)Math.Floor(position)));
+            int high = Math.Min(profile.Count - 1, low + 1);
+            double fraction = Math.Max(0, Math.Min(1, position - low));
+            return profile[low] * (1 - fraction) + profile[high] * fraction;
+        }
+
+        private VoltageTable CurrentTable(PeakMonitorEvent monitorEvent)
+        {
+            return monitorEvent.VoltageTableNumber == VoltageTableNumber.POSITIVE ? _tuning.VoltageTablePositive : _tuning.VoltageTableNegative;
+        }
+
+        /// <summary>
+        /// Peaks appear shifted by the RF calibration's deviation from the nominal 0.3 digit per
+        /// 0.01 u (the slowest scan speed's RF table, interpolated at the event's centre): a
+        /// table 3 digits low shows the peaks 0.1 u high.
+        /// </summary>
+        private double PeakShift_u(PeakMonitorEvent monitorEvent)
+        {
+            var rf = CurrentTable(monitorEvent).MsVoltageTable.CalibrationTable.RfTableList.FirstOrDefault();
+            if (rf == null || rf.Mz10MuList.Count < 2 || rf.RfDigitList.Count < rf.Mz10MuList.Count)
+            {
+                return 0;
+            }
+            double center = (monitorEvent.StartMz10Mu + monitorEvent.EndMz10Mu) / 2.0;
+            int k = Math.Max(0, Math.Min(rf.Mz10MuList.Count - 2, rf.Mz10MuList.Count(x => x <= center) - 1));
+            double t = (center - rf.Mz10MuList[k]) / ((double)rf.Mz10MuList[k + 1] - rf.Mz10MuList[k]);
+            double digit = rf.RfDigitList[k] + t * ((double)rf.RfDigitList[k + 1] - rf.RfDigitList[k]);
+            return -(digit - 0.3 * center) / 30.0;
+        }
+
+        /// <summary>
+        /// Peaks widen by 0.1 u for every resolution unit set below the initial table value (the
+        /// slowest scan speed's resolution at the nearest calibration mass), and narrow for every
+        /// unit above it. Returns the factor by which the measured width is stretched.
+        /// </summary>
+        private double PeakWidening(PeakMonitorEvent monitorEvent, double measuredWidth_u)
+        {
+            if (measuredWidth_u <= 0)
+            {
+                return 1;
+            }
+            bool isPositive = monitorEvent.VoltageTableNumber == VoltageTableNumber.POSITIVE;
+            var current = CurrentTable(monitorEvent).MsVoltageTable.CalibrationTable.ResolutionTableUnitList.FirstOrDefault();
+            var initial = (isPositive ? VoltageTableFactory.InitializeVoltageTablePositive() : VoltageTableFactory.InitializeVoltageTableNegative()).MsVoltageTable.CalibrationTable.ResolutionTableUnitList.FirstOrDefault();
+            if (current == null || initial == null || current.Mz10MuList.Count == 0)
+            {
+                return 1;
+            }
+            var center = (monitorEvent.StartMz10Mu + monitorEvent.EndMz10Mu) / 2;
+            int index = current.Mz10MuList.Select((mz, n) => (distance: Math.Abs((long)mz - center), n)).Min().n;
+            var lowered = (double)ConvertRFCalibRationDAUnit.ToSW(initial.ResolutionList[Math.Min(index, initial.ResolutionList.Count - 1)])
+                          - ConvertRFCalibRationDAUnit.ToSW(current.ResolutionList[index]);
+            return Math.Max(0.2, (measuredWidth_u + 0.1 * lowered) / measuredWidth_u);
         }
 
         public ErrorCodeDefinition.ErrorCode ClearPeakMonitorData() => OK;

@@ -17,6 +17,8 @@ namespace RalveBex.Device.Demo
     private const double _proton_u = 1.00728;
     // C2H5O+ and its chain fragments C2H5O(C2H4O)k+.
     private const double _fragmentBase_u = 45.03349;
+    // Reference compound of the negative mode, seen as [M-H]- (m/z 503.15) and [2M-H]- (m/z 1007.31).
+    private const double _negativeReference_u = 504.1578;
 
     // Gaussian peak width [u]; sigma 0.25 u gives a FWHM of about 0.6 u.
     private const double _peakSigma_u = 0.25;
@@ -26,8 +28,9 @@ namespace RalveBex.Device.Demo
 
     /// <summary>
     /// Three raw profiles of m/z 1 to 2001 at ten points per u (20001 points each). Each holds the
-    /// PEG [M+NH4]+ series (major), its [M+H]+ series and the low-mass chain fragments, on a
-    /// noisy base line; the three differ only in their noise, like three successive scans.
+    /// PEG [M+NH4]+ series, the low-mass chain fragments and the two ions of the negative-mode
+    /// reference, on a noisy base line; the three differ only in their noise, like three
+    /// successive scans.
     /// </summary>
     private static uint[][] CreateTQRawDemoSpectrum()
     {
@@ -37,8 +40,9 @@ namespace RalveBex.Device.Demo
         // Distribution of chain lengths around n = 15.
         double envelope = Math.Exp(-Math.Pow(n - 15, 2) / (2 * 8.0 * 8.0));
         peaks.Add((_water_u + n * _ethyleneOxide_u + _ammonium_u, envelope));
-        peaks.Add((_water_u + n * _ethyleneOxide_u + _proton_u, envelope * 0.3));
       }
+      peaks.Add((_negativeReference_u - _proton_u, 0.6));
+      peaks.Add((2 * _negativeReference_u - _proton_u, 0.4));
       for (int k = 0; k < 4; k++)
       {
         peaks.Add((_fragmentBase_u + k * _ethyleneOxide_u, 0.5 / (k + 1)));
@@ -64,8 +68,8 @@ namespace RalveBex.Device.Demo
         profiles[p] = new uint[pointCount];
         for (int i = 0; i < pointCount; i++)
         {
-          // Base line noise plus a 2 % scan-to-scan variation of the signal.
-          double value = profile[i] * (0.98 + 0.04 * random.NextDouble()) + _rawNoiseLevel * (1 + random.NextDouble());
+          // Base line noise, different in each scan.
+          double value = profile[i] + _rawNoiseLevel * (1 + random.NextDouble());
           profiles[p][i] = (uint)value;
         }
       }
