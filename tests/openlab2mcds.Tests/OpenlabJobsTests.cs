@@ -73,23 +73,27 @@ namespace openlab2mcds.Tests
         private static void Click(Form aForm, string aHandler) => aForm.GetType().GetMethod(aHandler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(aForm, new object[] { null, EventArgs.Empty });
 
         /// <summary>
-        /// Applies each handler once to every open window it accepts (returns true for), polling from
-        /// another thread and running it on the window's own thread.
+        /// Applies each handler once to every open program window it accepts (returns true for),
+        /// polling from another thread and running it on the window's own thread without waiting.
         /// </summary>
         private static System.Threading.Timer Drive(params Func<Form, bool>[] aHandlers)
         {
-            HashSet<(Form, int)> done = new HashSet<(Form, int)>();
-            object gate = new object();
+            HashSet<(Form, int)> busy = new HashSet<(Form, int)>();
             return new System.Threading.Timer(_ =>
             {
-                if (!Monitor.TryEnter(gate)) return;
-                try
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Assembly == typeof(FormMain).Assembly).ToArray())
+                lock (busy)
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Assembly == typeof(FormMain).Assembly && f.IsHandleCreated).ToArray())
                         for (int i = 0; i < aHandlers.Length; i++)
-                            if (form.IsHandleCreated && form.Visible && !done.Contains((form, i)) && (bool)form.Invoke(new Func<bool>(() => aHandlers[i](form))))
-                                done.Add((form, i));
-                } catch { } finally { Monitor.Exit(gate); }
+                        {
+                            (Form, int) key = (form, i);
+                            if (!busy.Add(key)) continue;
+                            form.BeginInvoke(new Action(() =>
+                            {
+                                bool isDone = false;
+                                try { isDone = form.Visible && aHandlers[key.Item2](form); } catch { }
+                                if (!isDone) lock (busy) busy.Remove(key);
+                            }));
+                        }
             }, null, 500, 300);
         }
 
@@ -140,7 +144,10 @@ namespace openlab2mcds.Tests
         {
             string output = NewDirectory();
             FormMain formMain = new FormMain(new TOptions(new string[0]));
-            // As Program.Main sets it for an interactive start.
+            // As in Program.Main: awaits in the window resume on its thread (Mono binds the
+            // WinForms context to the first UI thread of the process), and the log is shown.
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new FormContext(formMain));
             TLogger.isInteractive = true;
             try
             {
@@ -152,11 +159,24 @@ namespace openlab2mcds.Tests
             } finally
             {
                 TLogger.isInteractive = false;
+                SynchronizationContext.SetSynchronizationContext(context);
             }
 
             Assert.Equal(0, formMain.ReturnCode);
             Assert.Equal(new[] { "Std1-02.mcds" }, Directory.GetFiles(Path.Combine(output, "Demo", "Assay")).Select(Path.GetFileName));
             Assert.Contains("Data set has been processed", ((RichTextBox)Field(formMain, "rtbDisplay")).Text);
+        }
+
+        private class FormContext : SynchronizationContext
+        {
+            private readonly Control control;
+
+            internal FormContext(Control aControl)
+            {
+                control = aControl;
+            }
+
+            public override void Post(SendOrPostCallback aCallback, object aState) => control.BeginInvoke(aCallback, aState);
         }
 
         private static bool SetText(Form aForm, string aField, string aText)
