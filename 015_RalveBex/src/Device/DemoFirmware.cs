@@ -12,8 +12,9 @@ namespace RalveBex.Device
     /// mode in place of Firmware (which needs the device and its ICommunication). The instrument
     /// starts up when the port opens and reaches Ready; settings, configuration, non-volatile
     /// memory, safety and tuning parameters and voltage tables are held here; the acquisition
-    /// status runs Set, (Wait,) Ready, Run, Idle and produces data computed from the PEG demo
-    /// spectrum; peak monitor and manual acquisition data come from DemoFirmware_Tuning. The
+    /// status runs Set, (Wait,) Ready, Run, Idle and an analysis yields one scan every 200 ms;
+    /// peak monitor and manual acquisition data come from DemoFirmware_Tuning (PEG demo
+    /// spectrum), with the detector gain, the resolution and the RF calibration applied. The
     /// status moves one step per status read, so every step is seen by the engine's poll.
     /// </summary>
     public class DemoFirmware : IFirmware
@@ -108,14 +109,26 @@ namespace RalveBex.Device
             return parameter;
         }
 
-        private ErrorCodeDefinition.ErrorCode Change(Action<InstrumentStatus> change)
+        /// <summary>Changes the held data under the lock.</summary>
+        private ErrorCodeDefinition.ErrorCode Hold(Action change)
         {
             lock (_lock)
             {
-                change(_status);
+                change();
             }
             return OK;
         }
+
+        /// <summary>Returns a copy of held data, read under the lock.</summary>
+        private (ErrorCodeDefinition.ErrorCode, T) Copy<T>(Func<T> read) where T : IDeepCloneable<T>
+        {
+            lock (_lock)
+            {
+                return (OK, read().Clone());
+            }
+        }
+
+        private ErrorCodeDefinition.ErrorCode Change(Action<InstrumentStatus> change) => Hold(() => change(_status));
 
         private static ControlStatus ToStatus(Control control) => control == Control.OFF ? ControlStatus.Disabled : ControlStatus.ON;
 
@@ -218,13 +231,7 @@ namespace RalveBex.Device
             _ionGaugePressurePa = 0f;
         }
 
-        public (ErrorCodeDefinition.ErrorCode, DeviceInformation) GetDeviceInformation()
-        {
-            lock (_lock)
-            {
-                return (OK, _deviceInformation.Clone());
-            }
-        }
+        public (ErrorCodeDefinition.ErrorCode, DeviceInformation) GetDeviceInformation() => Copy(() => _deviceInformation);
 
         public (ErrorCodeDefinition.ErrorCode, InstrumentInformationCoMS) GetInstallationInformation() => (OK, new InstrumentInformationCoMS());
 
@@ -388,14 +395,7 @@ namespace RalveBex.Device
             }
         }
 
-        public ErrorCodeDefinition.ErrorCode StartBaseLevel()
-        {
-            lock (_lock)
-            {
-                _status.Acquisition.IsBaseDataNotTransferred = true;
-                return OK;
-            }
-        }
+        public ErrorCodeDefinition.ErrorCode StartBaseLevel() => Hold(() => _status.Acquisition.IsBaseDataNotTransferred = true);
 
         /// <summary>
         /// The base level of each of the two scan ranges is the mean of the quietest tenth of a
@@ -567,177 +567,59 @@ namespace RalveBex.Device
             }
         }
 
-        public (ErrorCodeDefinition.ErrorCode, VoltageTable) GetAcquisitionVoltageTable(bool isPositive)
-        {
-            lock (_lock)
-            {
-                return (OK, (isPositive ? _tuning.VoltageTablePositive : _tuning.VoltageTableNegative).Clone());
-            }
-        }
+        public (ErrorCodeDefinition.ErrorCode, VoltageTable) GetAcquisitionVoltageTable(bool isPositive) => Copy(() => (isPositive ? _tuning.VoltageTablePositive : _tuning.VoltageTableNegative));
 
         public ErrorCodeDefinition.ErrorCode OutputAcquisitionVoltageTable(bool isPositive) => OK;
 
-        public ErrorCodeDefinition.ErrorCode LoadAcquisitionVoltageTableFromMemory(bool isPositive)
-        {
-            lock (_lock)
-            {
-                return SetAcquisitionVoltageTable(isPositive, isPositive ? _memory.VoltageTable.TablePositive : _memory.VoltageTable.TableNegative);
-            }
-        }
+        public ErrorCodeDefinition.ErrorCode LoadAcquisitionVoltageTableFromMemory(bool isPositive) => SetAcquisitionVoltageTable(isPositive, isPositive ? _memory.VoltageTable.TablePositive : _memory.VoltageTable.TableNegative);
 
-        public ErrorCodeDefinition.ErrorCode InitializeAcquisitionVoltageTable(bool isPositive)
-        {
-            return SetAcquisitionVoltageTable(isPositive, isPositive ? VoltageTableFactory.InitializeVoltageTablePositive() : VoltageTableFactory.InitializeVoltageTableNegative());
-        }
+        public ErrorCodeDefinition.ErrorCode InitializeAcquisitionVoltageTable(bool isPositive) => SetAcquisitionVoltageTable(isPositive, isPositive ? VoltageTableFactory.InitializeVoltageTablePositive() : VoltageTableFactory.InitializeVoltageTableNegative());
 
-        public ErrorCodeDefinition.ErrorCode SaveAcquisitionVoltageTableToMemory()
-        {
-            lock (_lock)
-            {
-                _memory.VoltageTable.TablePositive = _tuning.VoltageTablePositive.Clone();
-                _memory.VoltageTable.TableNegative = _tuning.VoltageTableNegative.Clone();
-                return OK;
-            }
-        }
+        public ErrorCodeDefinition.ErrorCode SaveAcquisitionVoltageTableToMemory() => Hold(() => _memory.VoltageTable = new VoltageTableSetList { TablePositive = _tuning.VoltageTablePositive.Clone(), TableNegative = _tuning.VoltageTableNegative.Clone() });
 
-        public ErrorCodeDefinition.ErrorCode SetTuningParameter(TuningParameter_CoMS tuningParameter)
-        {
-            lock (_lock)
-            {
-                _tuningParameter = tuningParameter.Clone();
-                return OK;
-            }
-        }
+        public ErrorCodeDefinition.ErrorCode SetTuningParameter(TuningParameter_CoMS tuningParameter) => Hold(() => _tuningParameter = tuningParameter.Clone());
 
-        public (ErrorCodeDefinition.ErrorCode, TuningParameter_CoMS) GetTuningParameter()
-        {
-            lock (_lock)
-            {
-                return (OK, _tuningParameter.Clone());
-            }
-        }
+        public (ErrorCodeDefinition.ErrorCode, TuningParameter_CoMS) GetTuningParameter() => Copy(() => _tuningParameter);
 
         public ErrorCodeDefinition.ErrorCode LoadTuningParameterFromMemory() => SetTuningParameter(_memory.TuningParameter);
 
-        public ErrorCodeDefinition.ErrorCode InitializeTuningParameter()
-        {
-            lock (_lock)
-            {
-                _tuningParameter = CreateInitialTuningParameter();
-                _memory.TuningParameter = _tuningParameter.Clone();
-                return OK;
-            }
-        }
+        public ErrorCodeDefinition.ErrorCode InitializeTuningParameter() => Hold(() => _memory.TuningParameter = (_tuningParameter = CreateInitialTuningParameter()).Clone());
 
-        public ErrorCodeDefinition.ErrorCode SaveTuningParameterToMemory()
-        {
-            lock (_lock)
-            {
-                _memory.TuningParameter = _tuningParameter.Clone();
-                return OK;
-            }
-        }
+        public ErrorCodeDefinition.ErrorCode SaveTuningParameterToMemory() => Hold(() => _memory.TuningParameter = _tuningParameter.Clone());
 
         #endregion
 
         #region Configuration, memory and maintenance data
 
-        public ErrorCodeDefinition.ErrorCode SetConfiguration(InstrumentConfiguration instConfiguration)
-        {
-            lock (_lock)
-            {
-                _configuration = instConfiguration.Clone();
-                return OK;
-            }
-        }
+        public ErrorCodeDefinition.ErrorCode SetConfiguration(InstrumentConfiguration instConfiguration) => Hold(() => _configuration = instConfiguration.Clone());
 
-        public (ErrorCodeDefinition.ErrorCode, InstrumentConfiguration) GetConfiguration()
-        {
-            lock (_lock)
-            {
-                return (OK, _configuration.Clone());
-            }
-        }
+        public (ErrorCodeDefinition.ErrorCode, InstrumentConfiguration) GetConfiguration() => Copy(() => _configuration);
 
         public ErrorCodeDefinition.ErrorCode ResetConfiguration(InstrumentConfigID dataID) => SetConfiguration(CreateInitialConfiguration());
 
         public (ErrorCodeDefinition.ErrorCode, InstrumentConfiguration) GetInitializeConfigration() => (OK, CreateInitialConfiguration());
 
-        public ErrorCodeDefinition.ErrorCode SetNonVolatileMemory(NonVolatileMemory memory)
-        {
-            lock (_lock)
-            {
-                _memory = memory.Clone();
-                return OK;
-            }
-        }
+        public ErrorCodeDefinition.ErrorCode SetNonVolatileMemory(NonVolatileMemory memory) => Hold(() => _memory = memory.Clone());
 
-        public (ErrorCodeDefinition.ErrorCode, NonVolatileMemory) GetNonVolatileMemory()
-        {
-            lock (_lock)
-            {
-                return (OK, _memory.Clone());
-            }
-        }
+        public (ErrorCodeDefinition.ErrorCode, NonVolatileMemory) GetNonVolatileMemory() => Copy(() => _memory);
 
         public ErrorCodeDefinition.ErrorCode UpdateNonVolatileMemory() => OK;
 
-        public ErrorCodeDefinition.ErrorCode SetSafetyCheckParameters(SafetyCheckParameters safetyCheckParameters)
-        {
-            lock (_lock)
-            {
-                _safety = safetyCheckParameters.Clone();
-                return OK;
-            }
-        }
+        public ErrorCodeDefinition.ErrorCode SetSafetyCheckParameters(SafetyCheckParameters safetyCheckParameters) => Hold(() => _safety = safetyCheckParameters.Clone());
 
-        public (ErrorCodeDefinition.ErrorCode, SafetyCheckParameters) GetSafetyCheckParameters()
-        {
-            lock (_lock)
-            {
-                return (OK, _safety.Clone());
-            }
-        }
+        public (ErrorCodeDefinition.ErrorCode, SafetyCheckParameters) GetSafetyCheckParameters() => Copy(() => _safety);
 
-        public ErrorCodeDefinition.ErrorCode ClearSafetyCheckNotification(bool isClear)
-        {
-            lock (_lock)
-            {
-                _safety.IsSafetyChecked = !isClear;
-                return OK;
-            }
-        }
+        public ErrorCodeDefinition.ErrorCode ClearSafetyCheckNotification(bool isClear) => Hold(() => _safety.IsSafetyChecked = !isClear);
 
         public ErrorCodeDefinition.ErrorCode SetSafetyMessage(bool isOn) => OK;
 
         public ErrorCodeDefinition.ErrorCode SetSafetyCheckDate() => OK;
 
-        public ErrorCodeDefinition.ErrorCode SetSerialNumber(string serialNumber)
-        {
-            lock (_lock)
-            {
-                _deviceInformation.SerialNo = serialNumber;
-                return OK;
-            }
-        }
+        public ErrorCodeDefinition.ErrorCode SetSerialNumber(string serialNumber) => Hold(() => _deviceInformation.SerialNo = serialNumber);
 
-        public ErrorCodeDefinition.ErrorCode SetInstrumentName(string instrumentName)
-        {
-            lock (_lock)
-            {
-                _deviceInformation.DeviceName = instrumentName;
-                return OK;
-            }
-        }
+        public ErrorCodeDefinition.ErrorCode SetInstrumentName(string instrumentName) => Hold(() => _deviceInformation.DeviceName = instrumentName);
 
-        public ErrorCodeDefinition.ErrorCode SetInstrumentType(DeviceType deviceType)
-        {
-            lock (_lock)
-            {
-                _deviceInformation.DeviceType = deviceType;
-                return OK;
-            }
-        }
+        public ErrorCodeDefinition.ErrorCode SetInstrumentType(DeviceType deviceType) => Hold(() => _deviceInformation.DeviceType = deviceType);
 
         public ErrorCodeDefinition.ErrorCode SetManufacturingDate() => OK;
 
@@ -749,22 +631,9 @@ namespace RalveBex.Device
 
         public ErrorCodeDefinition.ErrorCode SetRealTimeClock(DateTime utcNow) => OK;
 
-        public ErrorCodeDefinition.ErrorCode SetCommunicationParameter(EthernetParameter communicationEthernetParameters)
-        {
-            lock (_lock)
-            {
-                _ethernet = communicationEthernetParameters.Clone();
-                return OK;
-            }
-        }
+        public ErrorCodeDefinition.ErrorCode SetCommunicationParameter(EthernetParameter communicationEthernetParameters) => Hold(() => _ethernet = communicationEthernetParameters.Clone());
 
-        public (ErrorCodeDefinition.ErrorCode, EthernetParameter) GetCommunicationParameter()
-        {
-            lock (_lock)
-            {
-                return (OK, _ethernet.Clone());
-            }
-        }
+        public (ErrorCodeDefinition.ErrorCode, EthernetParameter) GetCommunicationParameter() => Copy(() => _ethernet);
 
         public ErrorCodeDefinition.ErrorCode SetPreamplifierOffset(uint offset) => OK;
 
@@ -956,14 +825,7 @@ namespace RalveBex.Device
 
         public ErrorCodeDefinition.ErrorCode SetConversionDynodeVoltage_kV(float ConversionDynodeVoltage_kV) => OK;
 
-        public ErrorCodeDefinition.ErrorCode SetDetectorVoltage_kV(float DetectorVoltage_kV)
-        {
-            lock (_lock)
-            {
-                _detectorVoltageKV = DetectorVoltage_kV;
-                return OK;
-            }
-        }
+        public ErrorCodeDefinition.ErrorCode SetDetectorVoltage_kV(float DetectorVoltage_kV) => Hold(() => _detectorVoltageKV = DetectorVoltage_kV);
 
         public ErrorCodeDefinition.ErrorCode SetDLVoltage_kV(float dlVoltage_kV) => OK;
 
