@@ -16,19 +16,22 @@ if [ ${#dlls[@]} -eq 0 ]; then
 fi
 
 home=$(mktemp -d)
-xml="$home/results.xml"
-HOME="$home" MONO_IOMAP=all xvfb-run -a mono "$runner" "${dlls[@]}" -xml "$xml" -noappdomain
-status=$?
+status=0
+# One runner process per assembly: the WinForms programs' tests keep process-wide window state.
+for dll in "${dlls[@]}"; do
+  HOME="$home" MONO_IOMAP=all xvfb-run -a mono "$runner" "$dll" -xml "$home/$(basename "$dll").xml" -noappdomain || status=1
+done
 
-read -r passed failed < <(python3 - "$xml" <<'PY'
-import sys, xml.etree.ElementTree as ET
-try:
-    root = ET.parse(sys.argv[1]).getroot()
-except Exception:
-    print(0, 1); sys.exit()
+read -r passed failed < <(python3 - "$home" <<'PY'
+import glob, os, sys, xml.etree.ElementTree as ET
 p = f = 0
-for a in root.iter('assembly'):
-    p += int(a.get('passed', 0)); f += int(a.get('failed', 0)) + int(a.get('errors', 0) or 0)
+for name in glob.glob(os.path.join(sys.argv[1], '*.xml')):
+    try:
+        root = ET.parse(name).getroot()
+    except Exception:
+        f += 1; continue
+    for a in root.iter('assembly'):
+        p += int(a.get('passed', 0)); f += int(a.get('failed', 0)) + int(a.get('errors', 0) or 0)
 print(p, f)
 PY
 )
