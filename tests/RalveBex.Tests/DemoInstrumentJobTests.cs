@@ -132,9 +132,12 @@ public class DemoInstrumentJobTests
             Assert.Equal(demo.Engine.GetAcquisitionVoltageTable(true).Item2, tuning.VoltageTableList.TablePositive);
             Assert.NotEqual(VoltageTableFactory.InitializeVoltageTablePositive(), tuning.VoltageTableList.TablePositive);
 
+            // The stop arrives on the status stream (the status object is changed in place).
             demo.Engine.StartAutoTuning(null, null);
+            var stopped = false;
+            demo.Engine.AutoTuningStatusStream.Where(x => x.TuningStatus == TuningStatus.Aborted).Subscribe(_ => stopped = true);
             Assert.Equal(SW.SUCCEED, demo.Engine.StopAutoTuning());
-            DemoInstrument.WaitFor(() => demo.Engine.AutoTuningStatusStream.Value.TuningStatus == TuningStatus.Aborted, 60000);
+            DemoInstrument.WaitFor(() => stopped, 60000);
         }
     }
 
