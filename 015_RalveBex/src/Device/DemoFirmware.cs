@@ -185,8 +185,8 @@ namespace RalveBex.Device
         }
 
         /// <summary>
-        /// Start-up: booting, then not ready while the vacuum builds, then ready with the vacuum,
-        /// RF and heaters of the system on.
+        /// Start-up: booting with the pumps on, then not ready while the vacuum builds, then ready
+        /// with the vacuum reached.
         /// </summary>
         private void StepStartUp()
         {
