@@ -101,7 +101,7 @@ namespace MillenniumToolkit {
         }
     }
 
-    public class Channels : IEnumerable {
+    public class Channels {
         private readonly List<Channel> List;
 
         internal Channels(List<Channel> aList) {
@@ -114,10 +114,6 @@ namespace MillenniumToolkit {
 
         public Channel Item(int aIndex) {
             return List[aIndex];
-        }
-
-        public IEnumerator GetEnumerator() {
-            return List.GetEnumerator();
         }
     }
 
@@ -161,7 +157,7 @@ namespace MillenniumToolkit {
         }
     }
 
-    public class Spectra : IEnumerable {
+    public class Spectra {
         private readonly List<Spectrum> List;
 
         internal Spectra(List<Spectrum> aList) {
@@ -174,10 +170,6 @@ namespace MillenniumToolkit {
 
         public Spectrum Item(int aIndex) {
             return List[aIndex];
-        }
-
-        public IEnumerator GetEnumerator() {
-            return List.GetEnumerator();
         }
     }
 

@@ -43,7 +43,8 @@ namespace chromeleon2mcds.Tests
             string home = NewDir();
             string outDir = Path.Combine( home, "out" );
 
-            var (code, _) = Run( home, $"-b -u analyst -k analyst1 -d \"{outDir}\" -c \"{Vault}/Calibration/Std1|{Vault}/Runs/Batch7|chrom://local/ArchiveVault/Old\"" );
+            string args = $"-b -u analyst -k analyst1 -d \"{outDir}\" -c \"{Vault}/Calibration/Std1|{Vault}/Runs/Batch7|chrom://local/ArchiveVault/Old\"";
+            var (code, _) = Run( home, args );
 
             Assert.Equal( 0, code );
             Assert.Equal( new[] { "Batch7/Sample1.mcds", "Blanks/Blank1.mcds", "Calibration/Std1.mcds" },
@@ -62,6 +63,11 @@ namespace chromeleon2mcds.Tests
             Assert.Equal( 41, channel.X.Length );
             Assert.Equal( 10.0, channel.X[ 40 ] );
             Assert.Equal( 120.5, channel.Y.Max() );
+
+            // Existing files are skipped (2) unless -o; the deleted one is written again.
+            File.Delete( Path.Combine( outDir, "Calibration", "Std1.mcds" ) );
+            Assert.Equal( 2, Run( home, args ).Code );
+            Assert.True( File.Exists( Path.Combine( outDir, "Calibration", "Std1.mcds" ) ) );
         }
 
         [Fact]

@@ -68,6 +68,11 @@ namespace empower2mcds.Tests {
                 .Select(l => l.Split(' ').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray()).ToArray();
             Assert.Equal(stored.Select(p => p[0]), channel.Points[0][0]);
             Assert.Equal(stored.Select(p => p[1]), channel.Points[0][1]);
+
+            // Existing files are skipped (2) unless -o; the deleted one is written again.
+            File.Delete(Path.Combine(dir, "Pharma/Assay_01_Standard_1001.mcds"));
+            Assert.Equal(2, Run(dir, "-p", "Pharma"));
+            Assert.True(File.Exists(Path.Combine(dir, "Pharma/Assay_01_Standard_1001.mcds")));
         }
 
         [Fact]

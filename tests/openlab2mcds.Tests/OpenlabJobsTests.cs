@@ -68,9 +68,9 @@ namespace openlab2mcds.Tests
             foreach (string directory in Directory.GetDirectories(aFrom)) CopyDirectory(directory, Path.Combine(aTo, Path.GetFileName(directory)));
         }
 
-        private static object Field(object aObject, string aName) => aObject.GetType().GetField(aName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(aObject);
+        private static Control Find(Form aForm, string aName) => aForm.Controls.Find(aName, true)[0];
 
-        private static void Click(Form aForm, string aHandler) => aForm.GetType().GetMethod(aHandler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(aForm, new object[] { null, EventArgs.Empty });
+        private static void Click(Form aForm, string aButton) => ((Button)Find(aForm, aButton)).PerformClick();
 
         /// <summary>
         /// Applies each handler once to every open program window it accepts (returns true for),
@@ -152,9 +152,9 @@ namespace openlab2mcds.Tests
             try
             {
                 using (Drive(
-                    f => f is FormLogin && SetText(f, "textBoxUser", "analyst") && SetText(f, "textBoxPassword", "secret") && Clicked(f, "buttonOk_Click"),
-                    f => f is FormSelection && Select(f, "listViewProjects", "Demo") && SetText(f, "textBoxDirectory", output) && Select(f, "listViewInjections", "Std1-02.dx") && Clicked(f, "buttonOk_Click"),
-                    f => f is FormMain && ((Button)Field(f, "buttonClose")).Enabled && Clicked(f, "buttonClose_Click")))
+                    f => f is FormLogin && SetText(f, "textBoxUser", "analyst") && SetText(f, "textBoxPassword", "secret") && Clicked(f, "buttonOk"),
+                    f => f is FormSelection && Select(f, "listViewProjects", "Demo") && SetText(f, "textBoxDirectory", output) && Select(f, "listViewInjections", "Std1-02.dx") && Clicked(f, "buttonOk"),
+                    f => f is FormMain && ((Button)Find(f, "buttonClose")).Enabled && Clicked(f, "buttonClose")))
                     formMain.ShowDialog();
             } finally
             {
@@ -164,7 +164,7 @@ namespace openlab2mcds.Tests
 
             Assert.Equal(0, formMain.ReturnCode);
             Assert.Equal(new[] { "Std1-02.mcds" }, Directory.GetFiles(Path.Combine(output, "Demo", "Assay")).Select(Path.GetFileName));
-            Assert.Contains("Data set has been processed", ((RichTextBox)Field(formMain, "rtbDisplay")).Text);
+            Assert.Contains("Data set has been processed", ((RichTextBox)Find(formMain, "rtbDisplay")).Text);
         }
 
         private class FormContext : SynchronizationContext
@@ -181,19 +181,19 @@ namespace openlab2mcds.Tests
 
         private static bool SetText(Form aForm, string aField, string aText)
         {
-            ((Control)Field(aForm, aField)).Text = aText;
+            Find(aForm, aField).Text = aText;
             return true;
         }
 
         private static bool Select(Form aForm, string aField, string aText)
         {
-            ((ListView)Field(aForm, aField)).Items.Cast<ListViewItem>().First(x => x.Text == aText).Selected = true;
+            ((ListView)Find(aForm, aField)).Items.Cast<ListViewItem>().First(x => x.Text == aText).Selected = true;
             return true;
         }
 
-        private static bool Clicked(Form aForm, string aHandler)
+        private static bool Clicked(Form aForm, string aButton)
         {
-            Click(aForm, aHandler);
+            Click(aForm, aButton);
             return true;
         }
 
@@ -202,14 +202,15 @@ namespace openlab2mcds.Tests
         public void Login_WithPasswordOrIntegratedTicket()
         {
             FormLogin login = new FormLogin(new TOptions(new string[0]));
+            login.Show();
             SetText(login, "textBoxUser", "analyst");
             SetText(login, "textBoxPassword", "wrong");
-            Click(login, "buttonOk_Click");
-            Assert.Equal("Invalid user name or password", ((Label)Field(login, "labelError")).Text);
+            Click(login, "buttonOk");
+            Assert.Equal("Invalid user name or password", ((Label)Find(login, "labelError")).Text);
             Assert.NotEqual(DialogResult.OK, login.DialogResult);
 
             SetText(login, "textBoxPassword", "secret");
-            Click(login, "buttonOk_Click");
+            Click(login, "buttonOk");
             Assert.Equal(DialogResult.OK, login.DialogResult);
             Assert.True(FormLogin.IsLogged);
             Assert.Equal("secret", Utils_Crypt.DecryptString(login.Password));
@@ -238,7 +239,7 @@ namespace openlab2mcds.Tests
             Type program = typeof(FormMain).Assembly.GetType("openlab2mcds.Program");
             program.GetField("agilentPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.Combine(Install, "missing"));
             bool isOk;
-            using (Drive(f => f is FormAgilentPath && SetText(f, "textBoxPath", Install) && Clicked(f, "buttonOk_Click")))
+            using (Drive(f => f is FormAgilentPath && SetText(f, "textBoxPath", Install) && Clicked(f, "buttonOk")))
                 isOk = (bool)program.GetMethod("CheckAgilentPath", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             Assert.True(isOk);
             Assert.Equal(Install, WindowsRegistry.GetValue(WindowsRegistry.cKeyAgilentPath));

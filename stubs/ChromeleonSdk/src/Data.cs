@@ -15,7 +15,6 @@ namespace Thermo.Chromeleon.Sdk.Interfaces.Data
 {
     public interface IDataVault
     {
-        string Name { get; }
     }
 
     public interface IDataItem
