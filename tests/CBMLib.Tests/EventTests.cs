@@ -1,10 +1,4 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Linq.Expressions;
-using System.Reflection;
 using CBMLib;
-using ComEventSource;
 using Xunit;
 
 public class EventTests
@@ -12,49 +6,6 @@ public class EventTests
     [Fact]
     public void Each_event_reaches_its_handler_until_removed_or_disposed()
     {
-        var source = new EventSource(typeof(_DCBMEvents));
-        var events = source.Events<_DCBMEvents_Event>();
-        var log = new List<string>();
-        foreach (EventInfo ev in typeof(_DCBMEvents_Event).GetEvents())
-            ev.AddEventHandler(events, Handler(ev, log));
-        var expected = FireAll(source);
-        Assert.Equal(expected, log);
-
-        log.Clear();
-        events.OnStart -= (_DCBMEvents_OnStartEventHandler)handlers["OnStart"];
-        FireAll(source);
-        Assert.Equal(expected.Where(e => !e.StartsWith("OnStart(")), log);
-
-        log.Clear();
-        ((IDisposable)events).Dispose();
-        FireAll(source);
-        Assert.Empty(log);
-    }
-
-    readonly Dictionary<string, Delegate> handlers = new Dictionary<string, Delegate>();
-
-    // A handler for ev that logs "Name(args)".
-    Delegate Handler(EventInfo ev, List<string> log)
-    {
-        var ps = ev.EventHandlerType.GetMethod("Invoke").GetParameters().Select(p => Expression.Parameter(p.ParameterType)).ToArray();
-        var args = Expression.NewArrayInit(typeof(object), ps.Select(p => Expression.Convert(p, typeof(object))));
-        var text = Expression.Call(typeof(EventTests).GetMethod(nameof(Format)), Expression.Constant(ev.Name), args);
-        return handlers[ev.Name] = Expression.Lambda(ev.EventHandlerType, Expression.Call(Expression.Constant(log), "Add", null, text), ps).Compile();
-    }
-
-    public static string Format(string name, object[] args) => name + "(" + string.Join(",", args) + ")";
-
-    // Raises every event of the source interface on all advised sinks, each with its own arguments.
-    static List<string> FireAll(EventSource source)
-    {
-        var raised = new List<string>();
-        int n = 0;
-        foreach (MethodInfo m in typeof(_DCBMEvents).GetMethods())
-        {
-            object[] args = m.GetParameters().Select(p => (object)(++n)).ToArray();
-            source.Fire<_DCBMEvents>(s => m.Invoke(s, args));
-            raised.Add(Format(m.Name, args));
-        }
-        return raised;
+        EventLog.Check<_DCBMEvents_Event, _DCBMEvents>("OnStart");
     }
 }
