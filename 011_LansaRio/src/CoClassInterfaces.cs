@@ -50,7 +50,11 @@ namespace LansaRio
     {
     }
 
-    [ComImport, Guid("00020404-0000-0000-C000-000000000046"), CoClass(typeof(SPEnumVariantClass))]
+    /// <summary>
+    /// Its default interface is stdole.IEnumVARIANT, whose IID no file holds; so it is declared
+    /// without ComImport and Guid, and `new SPEnumVariant()` is not available (create SPEnumVariantClass).
+    /// </summary>
+    [CoClass(typeof(SPEnumVariantClass))]
     public interface SPEnumVariant : stdole.IEnumVARIANT
     {
     }
