@@ -232,6 +232,10 @@ namespace RalveBexDemo
             Console.WriteLine($"ClearPeakMonitorData: {engine.ClearPeakMonitorData()}");
             var count = received;
             WaitFor("more peak monitor data", () => received > count + 1);
+            foreach (var data in last.Data.Where(x => x.MeasurementPoint > 0))
+            {
+                Console.WriteLine($"  event m/z {data.StartMz_u}-{data.EndMz_u}: peak top {data.MaxPeakTopProfile}");
+            }
             Console.WriteLine($"StopPeakMonitor: {engine.StopPeakMonitor()} after {received} data sets");
         }
 

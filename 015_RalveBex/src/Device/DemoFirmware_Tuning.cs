@@ -33,24 +33,25 @@ namespace RalveBex.Device
 
         private uint[][] GetDemoIntensityList(int index)
         {
-            switch (index)
+            // The event index is 0-based, the channels are numbered from 1.
+            switch (index + 1)
             {
                 case 1:
                     return _intensityListDemoSamplesCh1;
                 case 2:
                     return _intensityListDemoSamplesCh2;
                 case 3:
-                    return _intensityListDemoSamplesCh2;
+                    return _intensityListDemoSamplesCh3;
                 case 4:
-                    return _intensityListDemoSamplesCh2;
+                    return _intensityListDemoSamplesCh4;
                 case 5:
-                    return _intensityListDemoSamplesCh2;
+                    return _intensityListDemoSamplesCh5;
                 case 6:
-                    return _intensityListDemoSamplesCh2;
+                    return _intensityListDemoSamplesCh6;
                 case 7:
-                    return _intensityListDemoSamplesCh2;
+                    return _intensityListDemoSamplesCh7;
                 case 8:
-                    return _intensityListDemoSamplesCh2;
+                    return _intensityListDemoSamplesCh8;
                 default:
                     return _intensityListDemoSamplesCh1;
             }
