@@ -113,6 +113,10 @@ public class DemoInstrumentJobTests
             Assert.Equal(SW.SUCCEED, demo.Engine.SetPeakMonitorParameters(parameters));
             Assert.Equal(SW.SUCCEED, demo.Engine.SetPeakMonitorSingleEventParameter(1, parameters.PeakMonitorParameters.PeakMonitorEventList[0]));
             Assert.Equal(SW.SUCCEED, demo.Engine.ClearPeakMonitorData());
+            // Every event keeps the data of its own mass (each PEG peak has its own height).
+            last = null;
+            DemoInstrument.WaitFor(() => last != null);
+            Assert.Equal(8, last.Data.Where(x => x.MeasurementPoint > 0).Select(x => x.MaxPeakTopProfile.Intensity).Distinct().Count());
             Assert.Equal(SW.SUCCEED, demo.Engine.StopPeakMonitor());
             Assert.Equal(CEState.OpenedOpenComponent, demo.State);
         }
