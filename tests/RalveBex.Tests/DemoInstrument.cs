@@ -11,7 +11,7 @@ using RalveBex.Device;
 /// </summary>
 internal sealed class DemoInstrument : IDisposable
 {
-    public readonly CommunicationEngine Engine = new CommunicationEngine(new DemoFirmware());
+    public readonly CommunicationEngine Engine;
     public readonly ConfigInformation Config = new ConfigInformation
     {
         SystemCheckInformation = new SystemCheckInformation
@@ -24,12 +24,13 @@ internal sealed class DemoInstrument : IDisposable
     public readonly BlockingCollection<CommunicationEngineEvent> Events = new BlockingCollection<CommunicationEngineEvent>();
     public CommunicationEngineState State { get; private set; }
 
-    public DemoInstrument()
+    public DemoInstrument(IFirmware firmware = null, IApplicationLogger logger = null)
     {
+        Engine = new CommunicationEngine(firmware ?? new DemoFirmware());
         Engine.CommunicationStateStream.Subscribe(x => { lock (States) { States.Add(x); } State = x; });
         Engine.EventStream.Subscribe(x => Events.Add(x));
         Engine.OpenPort(null);
-        Engine.InitializeDevice(Config, null, null, false);
+        Engine.InitializeDevice(Config, logger, null, false);
         WaitFor(() => State == CommunicationEngineState.Ready);
     }
 

@@ -9,8 +9,9 @@ using CEEvent = RalveBex.CommunicationEngineEvent;
 using CEState = RalveBex.CommunicationEngineState;
 using SW = RalveBex.ErrorCodeDefinition.ErrorCode;
 
-// The issue-8 jobs, each run through CommunicationEngine on the demo instrument. One class, so
-// the engines (they share a static lock) never run side by side.
+// The issue-8 jobs, each run through CommunicationEngine on the demo instrument. One collection
+// with the error tests, so the engines (they share a static lock) never run side by side.
+[Collection(nameof(DemoInstrument))]
 public class DemoInstrumentJobTests
 {
     // Job 1: connect, initialise, read status, device information and safety parameters, close.

@@ -1,5 +1,5 @@
-using System.Collections.Generic;
-using System.Reflection;
+using System.Collections.Concurrent;
+using System.Linq;
 using RalveBex;
 using RalveBex.Device;
 using RalveBex.ErrorMessageResource;
@@ -7,27 +7,40 @@ using Xunit;
 using FW = RalveBex.InstrumentError.FirmwareError;
 using SW = RalveBex.ErrorCodeDefinition.ErrorCode;
 
+// Same collection as the demo instrument jobs: the engines share a static lock.
+[Collection(nameof(DemoInstrument))]
 public class ErrorProcessingTests
 {
     private class RecordingLogger : IApplicationLogger
     {
-        public readonly List<ApplicationLogItem> Items = new List<ApplicationLogItem>();
+        public readonly ConcurrentQueue<ApplicationLogItem> Items = new ConcurrentQueue<ApplicationLogItem>();
 
-        public void AddApplicationLogItem(ApplicationLogItem item) => Items.Add(item);
+        public void AddApplicationLogItem(ApplicationLogItem item) => Items.Enqueue(item);
     }
 
-    // The engine as InitializeDevice leaves it for error handling: a firmware and the host's logger.
-    private static CommunicationEngine CreateEngine(RecordingLogger logger)
+    // The demo instrument with one entry in its error log when asked to: the status counts it
+    // until the log is read, as the instrument reports its errors.
+    private class DemoFirmwareWithErrorLog : DemoFirmware, IFirmware
     {
-        var engine = new CommunicationEngine(new DemoFirmware());
-        typeof(CommunicationEngine).GetField("_applicationLog", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(engine, logger);
-        return engine;
-    }
+        public volatile bool HasError;
 
-    private static object Invoke(CommunicationEngine engine, string method, params object[] args)
-    {
-        return typeof(CommunicationEngine).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null,
-            System.Array.ConvertAll(args, x => x.GetType()), null).Invoke(engine, args);
+        public new (SW, InstrumentStatus) GetInstrumentStatus()
+        {
+            var (code, status) = base.GetInstrumentStatus();
+            status.System.ErrorLogNumber = HasError ? 1u : 0u;
+            return (code, status);
+        }
+
+        public new (SW, ErrorLog) GetErrorLog()
+        {
+            var log = new ErrorLog();
+            if (HasError)
+            {
+                log.LogList.Add(new ErrorLog.Types.LogItem { ErrorCode = (uint)FW.DL_HEATER_ERROR, ErrorValue = 42, Date = new DateTimeFW { Year = 2026, Month = 1, Day = 1 } });
+            }
+            HasError = false;
+            return (SW.SUCCEED, log);
+        }
     }
 
     // Job 2: an error code becomes its message text; success has none.
@@ -37,34 +50,29 @@ public class ErrorProcessingTests
     [InlineData(SW.SUCCEED, "")]
     public void Error_code_becomes_its_message(SW code, string message)
     {
-        Assert.Equal(message, CreateEngine(new RecordingLogger()).ConvertErrorCodeToMessage(code));
+        Assert.Equal(message, new CommunicationEngine(new DemoFirmware()).ConvertErrorCodeToMessage(code));
     }
 
+    // Job 2: a command the instrument refuses and an error in the instrument's error log each
+    // reach the host's logger as a log item with its message.
     [Fact]
-    public void Software_error_writes_a_log_item_with_a_message_box()
+    public void Software_and_firmware_errors_write_log_items()
     {
         var logger = new RecordingLogger();
+        var firmware = new DemoFirmwareWithErrorLog();
+        using (var demo = new DemoInstrument(firmware, logger))
+        {
+            Assert.Equal(SW.E_STATUS, demo.Engine.ExtendAcquisition(1, 1000));
+            var software = Assert.Single(logger.Items, x => x.ErrorCode == (uint)SW.E_STATUS);
+            Assert.Equal(ErrorResource.IDS_MSG_SMZSQCL_INVALID_STATUS, software.Message);
+            Assert.True(software.OutputStyle.IsOutputLogfile);
 
-        Assert.Equal(SW.E_DISCONNECT, Invoke(CreateEngine(logger), "ProcessSWError", SW.E_DISCONNECT));
-
-        var item = Assert.Single(logger.Items);
-        Assert.Equal((uint)SW.E_DISCONNECT, item.ErrorCode);
-        Assert.Equal(ErrorResource.IDS_MSG_SMZSQCL_DISCONNECT, item.Message);
-        Assert.True(item.OutputStyle.IsOutputBox && item.OutputStyle.IsOutputLogfile);
-        Assert.True(item.DisplayStyle.MBICONERROR);
-    }
-
-    [Fact]
-    public void Firmware_error_writes_its_software_code_message_and_value()
-    {
-        var logger = new RecordingLogger();
-
-        Invoke(CreateEngine(logger), "WriteFWErrorInfo", FW.DL_HEATER_ERROR, "42");
-
-        var item = Assert.Single(logger.Items);
-        Assert.Equal((uint)SW.DL_HEATER_ERROR, item.ErrorCode);
-        Assert.Equal(ErrorResource.IDS_MSG_SMZSQCL_ERR_DL_TC_HEATER, item.Message);
-        Assert.Equal("42", item.SubMessage);
-        Assert.True(item.OutputStyle.IsOutputLogfile);
+            firmware.HasError = true;
+            DemoInstrument.WaitFor(() => logger.Items.Any(x => x.ErrorCode == (uint)SW.DL_HEATER_ERROR), 10000);
+            var instrument = logger.Items.Single(x => x.ErrorCode == (uint)SW.DL_HEATER_ERROR);
+            Assert.Equal(ErrorResource.IDS_MSG_SMZSQCL_ERR_DL_TC_HEATER, instrument.Message);
+            Assert.Equal("42", instrument.SubMessage);
+            Assert.True(instrument.OutputStyle.IsOutputLogfile);
+        }
     }
 }
