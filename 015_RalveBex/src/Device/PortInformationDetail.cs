@@ -13,7 +13,6 @@ namespace RalveBex.Device
     /// </summary>
     public enum PortInstrumentStatus
     {
-        Unknown = 0,
     }
 
     /// <summary>
@@ -21,6 +20,5 @@ namespace RalveBex.Device
     /// </summary>
     public enum PortLoginStatus
     {
-        Unknown = 0,
     }
 }

@@ -4,7 +4,6 @@ namespace Calvetix.Driver.CommunicationInterfaces
 {
     public enum InterfaceMode
     {
-        None = 0,
         LCMS = 1,
     }
 }
