@@ -90,8 +90,10 @@ namespace openlab2mcds
                 // copies the credentials into Options.
                 if (!FormLogin.IsLogged)
                 {
-                    FormLogin loginFrm = new FormLogin(Options);
-                    loginFrm.ShowDialog();
+                    // The dialogs are created and shown on this form's thread; under Mono, Invoke hands their
+                    // exceptions on wrapped in a TargetInvocationException.
+                    FormLogin loginFrm = (FormLogin)Invoke(new Func<Form>(() => new FormLogin(Options)));
+                    Invoke(new Func<DialogResult>(loginFrm.ShowDialog));
                     if (loginFrm.DialogResult == DialogResult.OK)
                     {
                         Options.UserTicket = loginFrm.UserTicket;
@@ -105,8 +107,8 @@ namespace openlab2mcds
                 {
                     try
                     {
-                        FormSelection formSelectionWorkflowDA = new FormSelection(Options);
-                        if (formSelectionWorkflowDA.ShowDialog() == DialogResult.OK)
+                        FormSelection formSelectionWorkflowDA = (FormSelection)Invoke(new Func<Form>(() => new FormSelection(Options)));
+                        if ((DialogResult)Invoke(new Func<DialogResult>(formSelectionWorkflowDA.ShowDialog)) == DialogResult.OK)
                         {
                             TOpenlabInstance openLabInstance = new TOpenlabInstance(formSelectionWorkflowDA.Options);
                             SetReturnCode(openLabInstance.Run());
@@ -118,7 +120,7 @@ namespace openlab2mcds
                     }
                     catch (Exception e)
                     {
-                        SomethingWrong(e.Message);
+                        SomethingWrong((e is System.Reflection.TargetInvocationException ? e.InnerException : e).Message);
                         // True makes RunWrapper close the form.
                         return true;
                     }
@@ -131,7 +133,7 @@ namespace openlab2mcds
             }
             catch (Exception e)
             {
-                SomethingWrong(e.Message);
+                SomethingWrong((e is System.Reflection.TargetInvocationException ? e.InnerException : e).Message);
                 return true;
             } 
             return false;

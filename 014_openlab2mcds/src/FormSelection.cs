@@ -25,8 +25,6 @@ namespace openlab2mcds
         {
             Options = aOptions;
             InitializeComponent();
-            foreach (ListView listView in new[] { listViewProjects, listViewFolders, listViewSequences, listViewInjections })
-                listView.ListViewItemSorter = new ListViewColumnSorter();
 
             textBoxDirectory.Text = String.IsNullOrEmpty(Options.BaseDirectoryPath) ? WindowsRegistry.GetValue(WindowsRegistry.cKeyLastDirectory, "") : Options.BaseDirectoryPath;
             checkBoxOverwrite.Checked = TOptions.Overwrite || WindowsRegistry.GetValue(WindowsRegistry.cKeyOverwrite, "") == true.ToString();
@@ -119,6 +117,8 @@ namespace openlab2mcds
         private void listView_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             ListView listView = (ListView)sender;
+            // Lists keep the data system's order until a header is clicked.
+            if (listView.ListViewItemSorter == null) listView.ListViewItemSorter = new ListViewColumnSorter();
             ListViewColumnSorter sorter = (ListViewColumnSorter)listView.ListViewItemSorter;
             sorter.Setup(e.Column);
             sorter.Switch(e.Column);
@@ -148,7 +148,9 @@ namespace openlab2mcds
                 Options.SequenceList = new List<string>() { "" };
             else
                 Options.SequenceList = (listViewSequences.SelectedItems.Count > 0 ? listViewSequences.SelectedItems.Cast<ListViewItem>() : listViewSequences.Items.Cast<ListViewItem>()).Select(x => x.Text).ToList();
-            Options.InjectionList = listViewInjections.SelectedItems.Cast<ListViewItem>().Select(x => x.Text).Distinct().ToList();
+            // Single samples are chosen by injection name: with none picked, the ones listed for the selected results.
+            IEnumerable<ListViewItem> injections = listViewInjections.SelectedItems.Count == 0 && radioButtonSingleSamples.Checked ? listViewInjections.Items.Cast<ListViewItem>() : listViewInjections.SelectedItems.Cast<ListViewItem>();
+            Options.InjectionList = injections.Select(x => x.Text).Distinct().ToList();
             Options.BaseDirectoryPath = textBoxDirectory.Text;
             TOptions.Overwrite = checkBoxOverwrite.Checked;
 

@@ -138,32 +138,51 @@ namespace openlab2mcds.Tests
             Assert.True(File.Exists(stdPath));
         }
 
-        // Job 2: FormMain, FormLogin, FormSelection, the run with its log, Done.
+        // Job 2: FormMain, FormLogin, FormSelection, the run with its log, Restart, a single-sample run, Done.
         [Fact]
         public void InteractiveExport_LogsInSelectsAndRuns()
         {
+            // A second project, and a second single-sample result beside "Blanks" holding Blank2-01.dx.
+            string data = NewDirectory();
+            CopyDirectory(Path.Combine(Bin, "SampleData"), data);
+            Directory.CreateDirectory(Path.Combine(data, "projects", "Demo2", "Results"));
+            string blanks2 = Path.Combine(data, "projects", "Demo", "Results", "Blanks2.sirslt");
+            CopyDirectory(Path.Combine(data, "projects", "Demo", "Results", "Blanks.sirslt"), blanks2);
+            File.Move(Path.Combine(blanks2, "Blank-01.dx"), Path.Combine(blanks2, "Blank2-01.dx"));
+            File.WriteAllText(Path.Combine(blanks2, "Blank.sample"), File.ReadAllText(Path.Combine(blanks2, "Blank.sample")).Replace("Blank-01.dx", "Blank2-01.dx"));
             string output = NewDirectory();
+            string[] projects = null;
+            int runs = 0;
             FormMain formMain = new FormMain(new TOptions(new string[0]));
             // As in Program.Main: awaits in the window resume on its thread (Mono binds the
             // WinForms context to the first UI thread of the process), and the log is shown.
             SynchronizationContext context = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(new FormContext(formMain));
             TLogger.isInteractive = true;
+            Environment.SetEnvironmentVariable("OPENLAB_DATA", data);
             try
             {
                 using (Drive(
                     f => f is FormLogin && SetText(f, "textBoxUser", "analyst") && SetText(f, "textBoxPassword", "secret") && Clicked(f, "buttonOk"),
-                    f => f is FormSelection && Select(f, "listViewProjects", "Demo") && SetText(f, "textBoxDirectory", output) && Select(f, "listViewInjections", "Std1-02.dx") && Clicked(f, "buttonOk"),
-                    f => f is FormMain && ((Button)Find(f, "buttonClose")).Enabled && Clicked(f, "buttonClose")))
+                    f => f is FormSelection && runs == 0 && (projects = ((ListView)Find(f, "listViewProjects")).Items.Cast<ListViewItem>().Select(x => x.Text).ToArray()) != null
+                        && Check(f, "radioButtonSequences") && Select(f, "listViewProjects", "Demo") && SetText(f, "textBoxDirectory", output) && Select(f, "listViewInjections", "Std1-02.dx") && Clicked(f, "buttonOk"),
+                    f => f is FormMain && ((Button)Find(f, "buttonRestart")).Enabled && runs++ == 0 && Clicked(f, "buttonRestart"),
+                    f => f is FormSelection && runs == 1 && Select(f, "listViewProjects", "Demo") && Check(f, "radioButtonSingleSamples") && Select(f, "listViewSequences", "Blanks") && Clicked(f, "buttonOk"),
+                    f => f is FormMain && runs == 1 && ((Button)Find(f, "buttonClose")).Enabled && Clicked(f, "buttonClose")))
                     formMain.ShowDialog();
             } finally
             {
+                Environment.SetEnvironmentVariable("OPENLAB_DATA", null);
                 TLogger.isInteractive = false;
                 SynchronizationContext.SetSynchronizationContext(context);
             }
 
             Assert.Equal(0, formMain.ReturnCode);
+            // The lists keep the data system's order.
+            Assert.Equal(new[] { "Demo", "Demo2" }, projects);
             Assert.Equal(new[] { "Std1-02.mcds" }, Directory.GetFiles(Path.Combine(output, "Demo", "Assay")).Select(Path.GetFileName));
+            // Only the selected single-sample result is exported.
+            Assert.Equal(new[] { "Blank-01.mcds" }, Directory.GetFiles(Path.Combine(output, "Demo")).Select(Path.GetFileName));
             Assert.Contains("Data set has been processed", ((RichTextBox)Find(formMain, "rtbDisplay")).Text);
         }
 
@@ -188,6 +207,12 @@ namespace openlab2mcds.Tests
         private static bool Select(Form aForm, string aField, string aText)
         {
             ((ListView)Find(aForm, aField)).Items.Cast<ListViewItem>().First(x => x.Text == aText).Selected = true;
+            return true;
+        }
+
+        private static bool Check(Form aForm, string aRadioButton)
+        {
+            ((RadioButton)Find(aForm, aRadioButton)).Checked = true;
             return true;
         }
 
