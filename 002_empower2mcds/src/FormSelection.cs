@@ -21,6 +21,12 @@ namespace empower2mcds {
         /// interactive mode.
         /// </summary>
         private string EncryptedPassword = "";
+
+        /// <summary>
+        /// The options whose password OK last replaced with the encrypted one: a Restart on them
+        /// shows the typed password again.
+        /// </summary>
+        private static TOptions EncryptedOptions;
         #endregion
 
         #region CONSTRUCTORS Y DESTRUCTORES
@@ -39,7 +45,7 @@ namespace empower2mcds {
             }
             // Command-line values come first, then the remembered ones.
             tbUser.Text = aOptions.UserName != "" ? aOptions.UserName : WindowsRegistry.GetValue(WindowsRegistry.cKeyLastUserName);
-            tbPassword.Text = aOptions.Password;
+            tbPassword.Text = aOptions == EncryptedOptions ? Utils_Crypt.DecryptString(aOptions.Password) : aOptions.Password;
             tbFolder.Text = aOptions.FolderPath != "" ? aOptions.FolderPath : WindowsRegistry.GetValue(WindowsRegistry.cKeyLastDirectory);
             cbCentroid.Checked = aOptions.GetCentroidOption || WindowsRegistry.GetValue(WindowsRegistry.cKeyGetCentroid) == true.ToString();
             cbOverwrite.Checked = TOptions.Overwrite || WindowsRegistry.GetValue(WindowsRegistry.cKeyOverwrite) == true.ToString();
@@ -131,6 +137,7 @@ namespace empower2mcds {
             Options.Service = cbDatabase.Text;
             Options.UserName = tbUser.Text;
             Options.Password = EncryptedPassword;
+            EncryptedOptions = Options;
             Options.SelectedProjectPath = tvProjects.SelectedNode.FullPath.Split('\\').ToList();
             Options.FolderPath = tbFolder.Text.Trim();
             Options.GetCentroidOption = cbCentroid.Checked;

@@ -82,6 +82,8 @@ namespace empower2mcds.Tests {
             try {
                 string dir = NewDir();
                 var main = new FormMain(new TOptions(new[] { "-d", "EMPOWER_LAB", "-u", "system", "-k", "manager", "-f", dir }));
+                int firstCode = -1, restartProjects = 0;
+                string restartPassword = null;
                 var driver = new Thread(() => {
                     FormSelection sel = null;
                     for (int i = 0; i < 300 && sel == null; i++) {
@@ -100,13 +102,33 @@ namespace empower2mcds.Tests {
                     }
                     for (int i = 0; i < 300 && main.ReturnCode == -1; i++) Thread.Sleep(100);
                     Thread.Sleep(500);
-                    main.Invoke(new Action(main.Close));
+                    firstCode = main.ReturnCode;
+                    // Restart: the dialog comes back with the password that was typed, and Connect
+                    // logs in with it; Cancel then closes the main window.
+                    main.Invoke(new Action(() => ((Button)main.Controls.Find("buttonRestart", true)[0]).PerformClick()));
+                    FormSelection again = null;
+                    for (int i = 0; i < 300 && again == null; i++) {
+                        Thread.Sleep(100);
+                        again = Application.OpenForms.OfType<FormSelection>().FirstOrDefault(x => x != sel && x.Visible);
+                    }
+                    if (again == null) {
+                        main.Invoke(new Action(main.Close));
+                        return;
+                    }
+                    again.Invoke(new Action(() => {
+                        restartPassword = again.Controls.Find("tbPassword", true)[0].Text;
+                        ((Button)again.Controls.Find("buttonConnect", true)[0]).PerformClick();
+                        restartProjects = ((TreeView)again.Controls.Find("tvProjects", true)[0]).Nodes.Count;
+                        ((Button)again.Controls.Find("buttonCancel", true)[0]).PerformClick();
+                    }));
                 });
                 driver.Start();
                 main.ShowDialog();
                 driver.Join();
 
-                Assert.Equal(0, main.ReturnCode);
+                Assert.Equal(0, firstCode);
+                Assert.Equal("manager", restartPassword);
+                Assert.NotEqual(0, restartProjects);
                 McdsFile f = McdsFile.Read(Path.Combine(dir, Assert.Single(Files(dir))));
                 Assert.Equal("2002", f.Injection["InjectionId"]);
                 Assert.Equal("True", f.Run["Interactive"]);
