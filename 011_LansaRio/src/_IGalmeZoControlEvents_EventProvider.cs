@@ -2685,7 +2685,7 @@ namespace LansaRio
         }
         
         /// <summary>
-        /// Runs Finalize directly, then SuppressFinalize so the garbage collector does not run it a
+        /// Runs Finalize through reflection, then SuppressFinalize so the garbage collector does not run it a
         /// second time on this instance.
         /// </summary>
         public void Dispose()
