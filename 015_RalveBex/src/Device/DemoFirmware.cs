@@ -13,9 +13,10 @@ namespace RalveBex.Device
     /// starts up when the port opens and reaches Ready; settings, configuration, non-volatile
     /// memory, safety and tuning parameters and voltage tables are held here; the acquisition
     /// status runs Set, (Wait,) Ready, Run, Idle and an analysis yields one scan every 200 ms;
-    /// peak monitor and manual acquisition data come from DemoFirmware_Tuning (PEG demo
-    /// spectrum), with the detector gain, the resolution and the RF calibration applied. The
-    /// status moves one step per status read, so every step is seen by the engine's poll.
+    /// peak monitor data come from DemoFirmware_Tuning (PEG demo spectrum), with the detector
+    /// gain, the resolution and the RF calibration applied; manual acquisition data come from
+    /// DemoFirmware_Tuning unchanged. The status moves one step per status read, so every step
+    /// is seen by the engine's poll.
     /// </summary>
     public class DemoFirmware : IFirmware
     {
