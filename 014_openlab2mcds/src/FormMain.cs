@@ -90,10 +90,9 @@ namespace openlab2mcds
                 // copies the credentials into Options.
                 if (!FormLogin.IsLogged)
                 {
-                    // The dialogs are created and shown on this form's thread; under Mono, Invoke hands their
-                    // exceptions on wrapped in a TargetInvocationException.
-                    FormLogin loginFrm = (FormLogin)Invoke(new Func<Form>(() => new FormLogin(Options)));
-                    Invoke(new Func<DialogResult>(loginFrm.ShowDialog));
+                    // The dialogs are created and shown on this form's thread.
+                    FormLogin loginFrm = OnFormThread(() => new FormLogin(Options));
+                    OnFormThread(loginFrm.ShowDialog);
                     if (loginFrm.DialogResult == DialogResult.OK)
                     {
                         Options.UserTicket = loginFrm.UserTicket;
@@ -107,8 +106,8 @@ namespace openlab2mcds
                 {
                     try
                     {
-                        FormSelection formSelectionWorkflowDA = (FormSelection)Invoke(new Func<Form>(() => new FormSelection(Options)));
-                        if ((DialogResult)Invoke(new Func<DialogResult>(formSelectionWorkflowDA.ShowDialog)) == DialogResult.OK)
+                        FormSelection formSelectionWorkflowDA = OnFormThread(() => new FormSelection(Options));
+                        if (OnFormThread(formSelectionWorkflowDA.ShowDialog) == DialogResult.OK)
                         {
                             TOpenlabInstance openLabInstance = new TOpenlabInstance(formSelectionWorkflowDA.Options);
                             SetReturnCode(openLabInstance.Run());
@@ -120,7 +119,7 @@ namespace openlab2mcds
                     }
                     catch (Exception e)
                     {
-                        SomethingWrong((e is System.Reflection.TargetInvocationException ? e.InnerException : e).Message);
+                        SomethingWrong(e.Message);
                         // True makes RunWrapper close the form.
                         return true;
                     }
@@ -133,7 +132,7 @@ namespace openlab2mcds
             }
             catch (Exception e)
             {
-                SomethingWrong((e is System.Reflection.TargetInvocationException ? e.InnerException : e).Message);
+                SomethingWrong(e.Message);
                 return true;
             } 
             return false;
@@ -141,6 +140,22 @@ namespace openlab2mcds
         #endregion
 
         #region Thread-safe methods
+        /// <summary>
+        /// Runs aFunction on this form's thread. Mono's Invoke wraps an exception thrown there in a
+        /// TargetInvocationException; the original one is thrown instead.
+        /// </summary>
+        private T OnFormThread<T>(Func<T> aFunction)
+        {
+            try
+            {
+                return (T)Invoke(aFunction);
+            }
+            catch (System.Reflection.TargetInvocationException e)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
+        }
         private void SomethingWrong(string aMessage)
         {
             TLogger.Error(aMessage);
