@@ -104,8 +104,7 @@ namespace openlab2mcds
         private void FillInjections()
         {
             listViewInjections.Items.Clear();
-            IEnumerable<ListViewItem> results = listViewSequences.SelectedItems.Count > 0 ? listViewSequences.SelectedItems.Cast<ListViewItem>() : listViewSequences.Items.Cast<ListViewItem>();
-            foreach (ListViewItem resultItem in results)
+            foreach (ListViewItem resultItem in SelectedOrAll(listViewSequences))
             {
                 IResult result = ((IResultMetadata)resultItem.Tag).GetVersions().Last().GetResult();
                 foreach (ISample sample in result.GetSamples())
@@ -113,6 +112,13 @@ namespace openlab2mcds
                         listViewInjections.Items.Add(new ListViewItem(new[] { injection.Name, sample.Name, resultItem.Text }));
             }
             UpdateButtons();
+        }
+        /// <summary>
+        /// The selected rows, or every row when none is selected.
+        /// </summary>
+        private static IEnumerable<ListViewItem> SelectedOrAll(ListView aListView)
+        {
+            return aListView.SelectedItems.Count > 0 ? aListView.SelectedItems.Cast<ListViewItem>() : aListView.Items.Cast<ListViewItem>();
         }
         private void listView_ColumnClick(object sender, ColumnClickEventArgs e)
         {
@@ -147,9 +153,9 @@ namespace openlab2mcds
             if (radioButtonSingleSamples.Checked)
                 Options.SequenceList = new List<string>() { "" };
             else
-                Options.SequenceList = (listViewSequences.SelectedItems.Count > 0 ? listViewSequences.SelectedItems.Cast<ListViewItem>() : listViewSequences.Items.Cast<ListViewItem>()).Select(x => x.Text).ToList();
+                Options.SequenceList = SelectedOrAll(listViewSequences).Select(x => x.Text).ToList();
             // Single samples are chosen by injection name: with none picked, the ones listed for the selected results.
-            IEnumerable<ListViewItem> injections = listViewInjections.SelectedItems.Count == 0 && radioButtonSingleSamples.Checked ? listViewInjections.Items.Cast<ListViewItem>() : listViewInjections.SelectedItems.Cast<ListViewItem>();
+            IEnumerable<ListViewItem> injections = radioButtonSingleSamples.Checked ? SelectedOrAll(listViewInjections) : listViewInjections.SelectedItems.Cast<ListViewItem>();
             Options.InjectionList = injections.Select(x => x.Text).Distinct().ToList();
             Options.BaseDirectoryPath = textBoxDirectory.Text;
             TOptions.Overwrite = checkBoxOverwrite.Checked;
