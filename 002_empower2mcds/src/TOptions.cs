@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using empower2mcds;
 using empower2mcds.Mcds;
 
@@ -206,6 +207,15 @@ namespace empower2mcds {
       if (!IsInteractive && string.IsNullOrEmpty(FolderPath) ) {
         // Checked against IsInteractive, which only -b or the static default can clear.
         ErrorMessages.Add("Non-interactive mode requires an output directory (-f)");
+      }
+      // The filters are regular expressions; one that does not parse is reported here.
+      foreach (string wPattern in SampleSetNameInputList.Concat(SampleNameInputList).Concat(VialInputList)) {
+        try {
+          new Regex(wPattern);
+        }
+        catch (ArgumentException e) {
+          ErrorMessages.Add("Invalid filter pattern '" + wPattern + "': " + e.Message);
+        }
       }
 
       return ErrorMessages.Count == 0;
