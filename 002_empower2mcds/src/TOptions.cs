@@ -185,8 +185,16 @@ namespace empower2mcds {
         }
         else if (lOption.Equals("-i")) {
           if ( OptionHasValue(lOption, ++idx, optLength) ) {
-            // A non-numeric entry throws from int.Parse instead of adding to ErrorMessages.
-            InjectionInputList = aArgs[idx++].Split('|').Select(int.Parse).ToList();
+            // A non-numeric entry adds to ErrorMessages.
+            try {
+              InjectionInputList = aArgs[idx++].Split('|').Select(int.Parse).ToList();
+            }
+            catch (FormatException) {
+              ErrorMessages.Add("Invalid value for '" + lOption + "' option");
+            }
+            catch (OverflowException) {
+              ErrorMessages.Add("Invalid value for '" + lOption + "' option");
+            }
             CommandLineArgs = CommandLineArgs + " -i " + string.Join("|",InjectionInputList);
           }
         }
