@@ -110,6 +110,8 @@ internal sealed partial class _DLSSDataExplorerEvents_EventProvider : global::So
 	{
 		lock (this)
 		{
+			if (null == m_aEventSinkHelpers)
+				return;
 			// Count is read before RemoveAt, so count <= 1 below means the listener being removed
 			// is the last one.
 			int count = m_aEventSinkHelpers.Count;
@@ -158,6 +160,8 @@ internal sealed partial class _DLSSDataExplorerEvents_EventProvider : global::So
 	{
 		lock (this)
 		{
+			if (null == m_aEventSinkHelpers)
+				return;
 			int count = m_aEventSinkHelpers.Count;
 			for (int index = 0; index < count; ++index)
 			{
@@ -200,6 +204,8 @@ internal sealed partial class _DLSSDataExplorerEvents_EventProvider : global::So
 	{
 		lock (this)
 		{
+			if (null == m_aEventSinkHelpers)
+				return;
 			int count = m_aEventSinkHelpers.Count;
 			for (int index = 0; index < count; ++index)
 			{
