@@ -1018,9 +1018,9 @@ internal partial class Module1
                 etq((gm*)a).QarrayV = acquisitionEvent.QarrayV;
                 etq((gm*)a).IsAutoQarray = acquisitionEvent.IsAutoQarray;
                 // The DL voltage and its auto flag are reset along with the Q-array values and
-                // take the same defaults.
-                etq((gm*)a).DlV = acquisitionEvent.QarrayV;
-                etq((gm*)a).IsAutoDl = acquisitionEvent.IsAutoQarray;
+                // take the template's own DL defaults.
+                etq((gm*)a).DlV = acquisitionEvent.DlV;
+                etq((gm*)a).IsAutoDl = acquisitionEvent.IsAutoDl;
                 break;
         }
         if (flag)
