@@ -234,11 +234,6 @@ namespace LansaRio
         public virtual extern int HasLTS(out bool bLTS);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(113)]
         public virtual extern int Image2Pdf([In, MarshalAs(UnmanagedType.Struct)] ref object byteImage, [In] uint size);
-        /// <summary>
-        /// DispId 114 here differs from the 450 the interface declares for Image2PdfEx, so the same
-        /// method reaches the control under different dispatch ids depending on the static type
-        /// used.
-        /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(114)]
         public virtual extern int Image2PdfEx([In, MarshalAs(UnmanagedType.Struct)] ref object byteImage, [In] uint size, [In] ushort dpi, [In] double pageWidth, [In] double pageHeight, [In] int aspectRatioflag);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(117)]

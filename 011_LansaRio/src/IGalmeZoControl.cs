@@ -254,12 +254,7 @@ namespace LansaRio
         int GetImage([MarshalAs(UnmanagedType.Interface)] out SPImage image);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x71)]
         int Image2Pdf([In, MarshalAs(UnmanagedType.Struct)] ref object byteImage, [In] uint size);
-        /// <summary>
-        /// DispId 450 here is not the 114 that GalmeZoControlClass declares for Image2PdfEx; the
-        /// two declarations resolve to different dispatch ids depending on which type the call goes
-        /// through.
-        /// </summary>
-        [DispId(450), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        [DispId(0x72), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         int Image2PdfEx([In, MarshalAs(UnmanagedType.Struct)] ref object byteImage, [In] uint size, [In] ushort dpi, [In] double pageWidth, [In] double pageHeight, [In] int aspectRatioflag);
         [DispId(0x73), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         int ImageFile2Pdf([In, MarshalAs(UnmanagedType.BStr)] string ImageFileName);
