@@ -214,13 +214,20 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The results of esg, esh and esi are ignored, and the method always returns 0. Callers cannot
-    /// see a failed centroid allocation through this return value.
+    /// The first failing result of esg, esh or esi is returned; otherwise the method returns 0.
     /// </summary>
     internal unsafe static int AllocateCentroid(S_MASS_SPECTRUM* a, uint dwPoints, [MarshalAs(UnmanagedType.U1)] bool allocateHighPrecision, [MarshalAs(UnmanagedType.U1)] bool zeroInit)
     {
-        esg(&a->pCentroidMass, dwPoints, zeroInit);
-        esh(&a->pCentroidData, dwPoints, zeroInit);
+        int result = esg(&a->pCentroidMass, dwPoints, zeroInit);
+        if (result < 0)
+        {
+            return result;
+        }
+        result = esh(&a->pCentroidData, dwPoints, zeroInit);
+        if (result < 0)
+        {
+            return result;
+        }
         uint highPrecisionPoints;
         // When high precision is off, a zero-length high-precision buffer is requested, so that
         // array is left empty rather than sized to dwPoints.
@@ -232,7 +239,11 @@ internal partial class Module1
         {
             highPrecisionPoints = dwPoints;
         }
-        esi(&a->pCentroidHighPrecisionMZ, highPrecisionPoints, zeroInit);
+        result = esi(&a->pCentroidHighPrecisionMZ, highPrecisionPoints, zeroInit);
+        if (result < 0)
+        {
+            return result;
+        }
         return 0;
     }
 
@@ -245,13 +256,21 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Works the same way as AllocateCentroid, for profile points. Sub-allocation results are
-    /// ignored here too, and 0 is always returned.
+    /// Works the same way as AllocateCentroid, for profile points. The first failing
+    /// sub-allocation result is returned; otherwise 0 is returned.
     /// </summary>
     internal unsafe static int AllocateProfile(S_MASS_SPECTRUM* a, uint dwPoints, [MarshalAs(UnmanagedType.U1)] bool allocateHighPrecision, [MarshalAs(UnmanagedType.U1)] bool zeroInit)
     {
-        esm(&a->pProfileMass, dwPoints, zeroInit);
-        esh(&a->pProfileData, dwPoints, zeroInit);
+        int result = esm(&a->pProfileMass, dwPoints, zeroInit);
+        if (result < 0)
+        {
+            return result;
+        }
+        result = esh(&a->pProfileData, dwPoints, zeroInit);
+        if (result < 0)
+        {
+            return result;
+        }
         uint highPrecisionPoints;
         if (!allocateHighPrecision)
         {
@@ -261,7 +280,11 @@ internal partial class Module1
         {
             highPrecisionPoints = dwPoints;
         }
-        esi(&a->pProfileHighPrecisionMZ, highPrecisionPoints, zeroInit);
+        result = esi(&a->pProfileHighPrecisionMZ, highPrecisionPoints, zeroInit);
+        if (result < 0)
+        {
+            return result;
+        }
         return 0;
     }
 
