@@ -121,9 +121,9 @@ namespace Landavel.IO.Axel
                     return false;
                 }
                 FunctionIndex = i_functionIndex;
-                // Only lock-mass data has per-function k files. Drift or plain calibration is
+                // Only split lock-mass data has per-function k files. Drift or plain calibration is
                 // shared by all functions.
-                if (_isValirableCalibrationEnabled)
+                if (_isValirableCalibrationEnabled && _isDataSplitting)
                 {
                     _metadataLoader.ChangeFunction(_folderName, i_functionIndex, _calibrationCoefficients);
                     SetCalibration(_calibrationCoefficients, Calibration);

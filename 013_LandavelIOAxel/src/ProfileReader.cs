@@ -119,9 +119,9 @@ namespace Landavel.IO.Axel
                     return false;
                 }
                 FunctionIndex = i_functionIndex;
-                // Without lock mass the calibration and axis stay as they were, so the m/z array
-                // computed at open remains valid.
-                if (_isValirableCalibrationEnabled)
+                // Without split lock-mass data the calibration and axis stay as they were, so the
+                // m/z array computed at open remains valid.
+                if (_isValirableCalibrationEnabled && _isDataSplitting)
                 {
                     _metadataLoader.ChangeFunction(_folderName, i_functionIndex, _calibrationCoefficients);
                     SetCalibration(_calibrationCoefficients, Calibration);
