@@ -67,7 +67,7 @@ namespace openlab2mcds
                 }
             }
             if (!loadOK) labelError.Text = "OpenLab2 components cannot be loaded from this path";
-            return true;
+            return loadOK;
         }
         private void buttonCancel_Click(object sender, EventArgs e)
         {
