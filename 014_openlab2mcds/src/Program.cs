@@ -86,8 +86,21 @@ namespace openlab2mcds {
             // The OpenLab assemblies are not beside the executable, so both normal and
             // reflection-only loads are resolved from the install path; this is hooked in the
             // static constructor so it applies before any OpenLab type is loaded.
-            AppDomain.CurrentDomain.ReflectionOnlyAssemblyResolve += CurrentDomain_AssemblyResolve;
+            AppDomain.CurrentDomain.ReflectionOnlyAssemblyResolve += CurrentDomain_ReflectionOnlyAssemblyResolve;
             AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
+        }
+
+        [ThreadStatic]
+        private static bool reflectionOnlyResolve;
+
+        private static Assembly CurrentDomain_ReflectionOnlyAssemblyResolve(object sender, ResolveEventArgs args) {
+            bool previous = reflectionOnlyResolve;
+            reflectionOnlyResolve = true;
+            try {
+                return CurrentDomain_AssemblyResolve(sender, args);
+            } finally {
+                reflectionOnlyResolve = previous;
+            }
         }
 
         /// <summary>
@@ -97,6 +110,8 @@ namespace openlab2mcds {
         /// <param name="args"></param>
         /// <returns></returns>
         private static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args) {
+            bool reflectionOnly = reflectionOnlyResolve;
+            reflectionOnlyResolve = false;
             TLogger.Debug("[ASS] ondemand loading " + args.Name + " ...");
             string path = "";
             // Matches on the start of the full assembly name, so version and culture are ignored;
@@ -134,6 +149,27 @@ namespace openlab2mcds {
             else if (args.Name.StartsWith("CoreTypes"))
                 path = Path.Combine(agilentPath, dllCoreTypes);
 
+            else if (args.Name.StartsWith("Agilent.OpenLab.Communication"))
+                path = Path.Combine(agilentPath, dllAgilentOpenLabCommunication);
+
+            else if (args.Name.StartsWith("Agilent.OpenLab.Information"))
+                path = Path.Combine(agilentPath, dllAgilentOpenLabInformation);
+
+            else if (args.Name.StartsWith("Agilent.OpenLab.SharedServices.Common"))
+                path = Path.Combine(agilentPath, dllAgilentOpenLabSharedServicesCommon);
+
+            else if (args.Name.StartsWith("Agilent.OpenLab.SharedServices"))
+                path = Path.Combine(agilentPath, dllAgilentOpenLabSharedServices);
+
+            else if (args.Name.StartsWith("Agilent.OpenLab.Storage.Dialogs"))
+                path = Path.Combine(agilentPath, dllAgilentOpenLabStorageDialogs);
+
+            else if (args.Name.StartsWith("Agilent.OpenLab.Storage"))
+                path = Path.Combine(agilentPath, dllAgilentOpenLabStorage);
+
+            else if (args.Name.StartsWith("Agilent.OpenLab.UI.Environment"))
+                path = Path.Combine(agilentPath, dllAgilentOpenLabUIEnvironment);
+
             // Returning null lets the runtime keep searching and finally fail the load itself.
             if (string.IsNullOrEmpty(path)) {
                 TLogger.Debug("Assembly " + args.Name + " not loaded...");
@@ -142,9 +178,9 @@ namespace openlab2mcds {
 
             Assembly assembly = null;
             try {
-                // LoadFile loads from an exact path; on failure null is returned and the error is
+                // The file is loaded from an exact path; on failure null is returned and the error is
                 // only logged.
-                assembly = Assembly.LoadFile(path);
+                assembly = reflectionOnly ? Assembly.ReflectionOnlyLoadFrom(path) : Assembly.LoadFile(path);
             } catch (Exception ex) {
                 TLogger.Error(ex.Message);
             }
