@@ -83,8 +83,8 @@ namespace RalveBex
             // 共通パラメータクラスから調整に必要なパラメータを取得する
             var tP_CoMSCmm = _commonParameter.GetCommonTuningParameter();
             // detHV is the running voltage being adjusted. It starts from the value held in the
-            // common parameter.
-            var detHV = tP_CoMSCmm.InitialSetting.DetectorHVkV;
+            // common parameter plus Detector_Adjust_Voltage.
+            var detHV = tP_CoMSCmm.InitialSetting.DetectorHVkV + _instrumentCommonFunctions.Detector_Adjust_Voltage;
 
 			//PA37ピーク位置、ピーク検出範囲(kV)
 			UInt32 peakMonitorMz = 125/*125Da*/;
