@@ -644,14 +644,14 @@ namespace RalveBex
 
                         initialResolutionDA -= ConvertRFCalibRationDAUnit.ToFW(2);
                         _logger.WriteComment("-[Down offset 2]" + ConvertRFCalibRationDAUnit.ToSW(initialResolutionDA));
-                        voltageTablePosi.MsVoltageTable.CalibrationTable.SetResolutionDA(scanSpeedup: adjScanSpeed, mz10mu: adjMass10uList[0], rda: initialResolutionDA);
+                        voltageTablePosi.MsVoltageTable.CalibrationTable.SetResolutionDA(scanSpeedup: adjScanSpeed, mz10mu: adjMass10uList[1], rda: initialResolutionDA);
                     }
                     else
                     {
                         _logger.WriteComment("-[peakHalfWidth thick]");
                         initialResolutionDA += ConvertRFCalibRationDAUnit.ToFW(2);
                         _logger.WriteComment("-[Up offset 2]" + ConvertRFCalibRationDAUnit.ToSW(initialResolutionDA));
-                        voltageTablePosi.MsVoltageTable.CalibrationTable.SetResolutionDA(scanSpeedup: adjScanSpeed, mz10mu: adjMass10uList[0], rda: initialResolutionDA);
+                        voltageTablePosi.MsVoltageTable.CalibrationTable.SetResolutionDA(scanSpeedup: adjScanSpeed, mz10mu: adjMass10uList[1], rda: initialResolutionDA);
                     }
                 }
                 else
@@ -675,9 +675,7 @@ namespace RalveBex
                         }
                         initialResolutionDA -= ConvertRFCalibRationDAUnit.ToFW(2);
                         _logger.WriteComment("-[Down offset 2]" + ConvertRFCalibRationDAUnit.ToSW(initialResolutionDA));
-                        // In the second stage the offset changes are written at the first
-                        // reference mass.
-                        voltageTablePosi.MsVoltageTable.CalibrationTable.SetResolutionDA(scanSpeedup: adjScanSpeed, mz10mu: adjMass10uList[0], rda: initialResolutionDA);
+                        voltageTablePosi.MsVoltageTable.CalibrationTable.SetResolutionDA(scanSpeedup: adjScanSpeed, mz10mu: adjMass10uList[1], rda: initialResolutionDA);
                     }
                     else if (trialDetectorVoltagekV >= initDetectorHVkV + DETECTOR_VOLTAGE_X1_KV)
                     {
@@ -689,7 +687,7 @@ namespace RalveBex
                         _logger.WriteComment("-[Init DetectorHVkV]" + trialDetectorVoltagekV);
                         initialResolutionDA -= ConvertRFCalibRationDAUnit.ToFW(20);
                         _logger.WriteComment("-[Down offset 20]" + ConvertRFCalibRationDAUnit.ToSW(initialResolutionDA));
-                        voltageTablePosi.MsVoltageTable.CalibrationTable.SetResolutionDA(scanSpeedup: adjScanSpeed, mz10mu: adjMass10uList[0], rda: initialResolutionDA);
+                        voltageTablePosi.MsVoltageTable.CalibrationTable.SetResolutionDA(scanSpeedup: adjScanSpeed, mz10mu: adjMass10uList[1], rda: initialResolutionDA);
                     }
                     // 検出器電圧を0.2kV 増やす
                     else
