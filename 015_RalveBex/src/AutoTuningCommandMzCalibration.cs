@@ -1628,7 +1628,7 @@ namespace RalveBex
 
                     var actualMzInfo = new ResultActualMzMzInfo();
                     actualMzInfo.TargetMz10Mu = targetMzInfo.Mz10Mu;
-                    actualMzInfo.ActualMz10mu = MzConverter.From1uTo10Mu(centerOfGravityMz_u);
+                    actualMzInfo.ActualMz10mu = (0.0 < centerOfGravityMz_u) ? MzConverter.From1uTo10Mu(centerOfGravityMz_u) : targetMzInfo.Mz10Mu;
 
                     resultMzInfo.MzInfoList.Add(actualMzInfo);
                 }
@@ -2096,6 +2096,11 @@ namespace RalveBex
             foreach (var scanSpeed in voltageTable.MsVoltageTable.CalibrationTable.ScanSpeedupersList)
             {
                 _logger.WriteComment("-[scanSpeed]" + scanSpeed);
+                if (0 == scanSpeed)
+                {
+                    _logger.WriteComment("-[0 == scanSpeed]break");
+                    break;
+                }
 
                 var rfVoltageTableNega = voltageTable.MsVoltageTable.CalibrationTable.GetRFVoltageTableRef(scanSpeed);
                 if (null == rfVoltageTableNega)
