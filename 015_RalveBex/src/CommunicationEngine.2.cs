@@ -328,8 +328,8 @@ namespace RalveBex
                             {
                                 // A door close, or an interface type change at line 305, runs the
                                 // same check. Either change raises INTERFACE_UNKNOWN_ERROR when
-                                // the door is closed and the type is not Unknown.
-                                if (isClose && _instStatus.Value.Interface.MainInterfaceType != InterfaceType.Unknown)
+                                // the door is closed and the type is Unknown.
+                                if (isClose && _instStatus.Value.Interface.MainInterfaceType == InterfaceType.Unknown)
                                 {
                                     ProcessSWError(ErrorCodeDefinition.ErrorCode.INTERFACE_UNKNOWN_ERROR);
                                 }
@@ -353,7 +353,7 @@ namespace RalveBex
                         .DistinctUntilChanged()
                         .Subscribe(x =>
                             {
-                                if (_instStatus.Value.Interface.IsInterfaceDoorClosed && x != InterfaceType.Unknown)
+                                if (_instStatus.Value.Interface.IsInterfaceDoorClosed && x == InterfaceType.Unknown)
                                 {
                                     ProcessSWError(ErrorCodeDefinition.ErrorCode.INTERFACE_UNKNOWN_ERROR);
                                 }
