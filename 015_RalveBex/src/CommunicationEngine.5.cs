@@ -201,7 +201,16 @@ namespace RalveBex
 			if (updaterequiredresult.errorCode.IsSucceeded() && updaterequiredresult.isRequire == true)
 			{
 				//firmwareUpdate 以降は必ず更新終了処理に
-				if (UpdateMainFirmware().IsFailed())
+				ErrorCodeDefinition.ErrorCode updateResult;
+				try
+				{
+					updateResult = UpdateMainFirmware();
+				}
+				catch (InvalidOperationException)
+				{
+					updateResult = ErrorCodeDefinition.ErrorCode.FIRMWARE_UPDATE_ERROR;
+				}
+				if (updateResult.IsFailed())
 				{
 					ProcessSWError(ErrorCodeDefinition.ErrorCode.FIRMWARE_UPDATE_ERROR);
 					ResetFirmware();
