@@ -244,7 +244,7 @@ namespace RalveBex
         /// <summary>
         /// 操作ログ用
         /// </summary>
-        public IObservable<OperationLogItem> OperationLog => _operationItem.AsObservable().ToReadOnlyReactiveProperty();
+        public IObservable<OperationLogItem> OperationLog => _operationItem.AsObservable().ToReadOnlyReactiveProperty(mode: ReactivePropertyMode.None);
 
         /// <summary>
         /// 取得/停止中
