@@ -241,7 +241,7 @@ namespace RalveBex
                 try
                 {
                     var folder = Path.GetDirectoryName(filePath);
-                    if (!File.Exists(folder))
+                    if (!string.IsNullOrEmpty(folder) && !Directory.Exists(folder))
                     {
                         Directory.CreateDirectory(folder);
                     }
