@@ -270,6 +270,7 @@ namespace RalveBex
 
             // Output Voltage table To Instrunent
             errorCode = this._firmware.OutputAcquisitionVoltageTable(true);
+            if (!errorCode.IsSucceeded()) return errorCode;
 
             // Check Vacuum State
             if (_status.State.Vacuum.Status == ControlStatus.ON)
@@ -347,6 +348,7 @@ namespace RalveBex
 
                 if (_firmware.StartStandardSampleInjection().IsFailed())
                 {
+                    _sampleInjectionCounter = 0;
                     return ErrorCodeDefinition.ErrorCode.TUNE_STDSMP_INJ_ERR_AUTOTUNING_ERROR;
                 }
             }
@@ -545,7 +547,7 @@ namespace RalveBex
 
             // PeakMonitorDataSetSlim
             // Clear PeakMonitorDataSetSlim
-            errorCode = ClearPeakMonitorData();
+            if (IsContinue(errorCode, cancelToken)) errorCode = ClearPeakMonitorData();
             if (IsContinue(errorCode, cancelToken))
             {
                 // Wait
@@ -749,6 +751,7 @@ namespace RalveBex
 
             // Get it
             var baseLevelData = _firmware.GetBaseLevelData();
+            errorCode = baseLevelData.Item1;
 
             // Success ?
             if (errorCode == ErrorCodeDefinition.ErrorCode.SUCCEED)
