@@ -10,6 +10,7 @@ namespace RalveBex
     public class SynchronizedInstrumentState : IObserver<InstrumentStatus>
     {
         InstrumentStatus _state = new InstrumentStatus();
+        readonly object _lock = new object();
 
         /// <summary>
         /// thread safe な InstrumentStatus
@@ -20,17 +21,17 @@ namespace RalveBex
             {
                 // The getter returns a clone, so callers can change their copy without touching
                 // the shared state.
-                lock (_state)
+                lock (_lock)
                 {
                     return _state.Clone();
                 }
             }
             set
             {
-                lock (_state)
+                lock (_lock)
                 {
-                    // The setter stores the given reference without cloning it, unlike OnNext.
-                    _state = value;
+                    // The setter stores a clone, like OnNext.
+                    _state = value.Clone();
                 }
             }
         }
@@ -49,7 +50,7 @@ namespace RalveBex
 
         void IObserver<InstrumentStatus>.OnNext(InstrumentStatus value)
         {
-            lock (_state)
+            lock (_lock)
             {
                 // OnNext stores a clone, so later changes to the publisher's object do not show
                 // through State.
