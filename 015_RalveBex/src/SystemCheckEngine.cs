@@ -149,40 +149,46 @@ namespace RalveBex
         {
             // A check that has not been cleared, even one already completed, blocks a new start
             // until ClearSystemCheck is called.
-            if (GetSystemCheckState() != SystemCheckStatus.Stop)
+            RalveBex.SystemCheckResult finalResult;
+            InstrumentCommonFunctions instComFunc;
+            List<IDeviceControlCommand> commands;
+            lock (_syncObject)
             {
-                return ErrorCodeDefinition.ErrorCode.E_COMMAND_FAIL;
+                if (GetSystemCheckState() != SystemCheckStatus.Stop)
+                {
+                    return ErrorCodeDefinition.ErrorCode.E_COMMAND_FAIL;
+                }
+                _deviceControlRequestNotifyStatus.Value = SysChkDeviceControlRequestNotify.None;
+                // SUCCEED is published first so that subscribers drop any error left from the previous
+                // run.
+                _nonstopError.OnNext(ErrorCodeDefinition.ErrorCode.SUCCEED);
+
+                finalResult = RalveBex.SystemCheckResultFactory.Create(condition, _ConfigInformation);
+
+                _cancelTokenSource = new CancellationTokenSource();
+                _cancelToken = _cancelTokenSource.Token;
+
+                instComFunc = new InstrumentCommonFunctions(_firmware, _instrumentStatusStream, _ceState);
+                instComFunc.SetNegativeMz10Mu(_ConfigInformation.SystemCheckInformation.NegativeMzLow10Mu,
+                    _ConfigInformation.SystemCheckInformation.NegativeMzHigh10Mu);
+
+                // The condition is cloned so the running commands see a fixed copy of it.
+                SystemCheckCommandProperties prop = new SystemCheckCommandProperties(condition.Clone(), finalResult, instComFunc, logger, _cancelToken, _changeManualTuningStateNotifyStatus, _deviceControlRequestNotifyStatus, _nonstopError);
+                _logFilePath = logger.GetFilePath();
+
+                commands = SystemCheckCommandFactory.GetCommands(prop);
+                // The estimate is fixed once at start and is used as the denominator for progress.
+                _estimateTime = SystemCheckTimeCalculator.GetEstimatedTime(commands);
+                // Execting is set last, so a start that throws above leaves the state at Stop.
+                _startingTime = GetTickTimeNow();
+                ChangeStatus(SystemCheckStatus.Execting);
             }
-            _deviceControlRequestNotifyStatus.Value = SysChkDeviceControlRequestNotify.None;
-            // SUCCEED is published first so that subscribers drop any error left from the previous
-            // run.
-            _nonstopError.OnNext(ErrorCodeDefinition.ErrorCode.SUCCEED);
-
-            var finalResult = RalveBex.SystemCheckResultFactory.Create(condition, _ConfigInformation);
-
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelToken = _cancelTokenSource.Token;
-
-            var instComFunc = new InstrumentCommonFunctions(_firmware, _instrumentStatusStream, _ceState);
-            instComFunc.SetNegativeMz10Mu(_ConfigInformation.SystemCheckInformation.NegativeMzLow10Mu,
-                _ConfigInformation.SystemCheckInformation.NegativeMzHigh10Mu);
-
-            // The condition is cloned so the running commands see a fixed copy of it.
-            SystemCheckCommandProperties prop = new SystemCheckCommandProperties(condition.Clone(), finalResult, instComFunc, logger, _cancelToken, _changeManualTuningStateNotifyStatus, _deviceControlRequestNotifyStatus, _nonstopError);
-            _logFilePath = logger.GetFilePath();
-
-            var commands = SystemCheckCommandFactory.GetCommands(prop);
-            // The estimate is fixed once at start and is used as the denominator for progress.
-            _estimateTime = SystemCheckTimeCalculator.GetEstimatedTime(commands);
 
             var factory = new TaskFactory();
             // The run happens on a worker task and the method returns at once; the outcome is seen
             // only through Status.
             factory.StartNew(() =>
             {
-                _startingTime = GetTickTimeNow();
-                ChangeStatus(SystemCheckStatus.Execting);
-
                 ErrorCodeDefinition.ErrorCode errorCode = ErrorCodeDefinition.ErrorCode.SUCCEED;
                 try
                 {
