@@ -17,14 +17,14 @@ namespace RalveBex
         private List<ChromatogramDisplayParameter> _chromatogramDisplayParameter = new List<ChromatogramDisplayParameter>();
 
         /// <summary>
-        /// Returns the live list, not a copy, so callers reading it outside the lock can race with
-        /// ResetChromatogramBuffer.
+        /// Returns a copy of the list taken under the lock, so callers can read it outside the lock
+        /// while ResetChromatogramBuffer runs.
         /// </summary>
         public IEnumerable<ChromatogramDisplayParameter> GetChromatogramDisplayParameter()
         {
             lock (_replicationServerToClientRawDataWrapper)
             {
-                return _chromatogramDisplayParameter;
+                return _chromatogramDisplayParameter.ToList();
             }
         }
 
