@@ -205,11 +205,13 @@ namespace empower2mcds.Tests {
         }
 
         [Theory]
-        [InlineData("--", 0)]
-        [InlineData("-x", -101)]
-        public void TestOnlyRunAndBadOptions(string aOption, int aExitCode) {
+        [InlineData(0, "--")]
+        [InlineData(-101, "-x")]
+        [InlineData(-101, "-i", "x")]
+        [InlineData(-101, "-s", "(")]
+        public void TestOnlyRunAndBadOptions(int aExitCode, params string[] aOptions) {
             string dir = NewDir();
-            Assert.Equal(aExitCode, Run(Path.Combine(dir, "out"), "-p", "Pharma", aOption));
+            Assert.Equal(aExitCode, Run(Path.Combine(dir, "out"), new[] { "-p", "Pharma" }.Concat(aOptions).ToArray()));
             Assert.False(Directory.Exists(Path.Combine(dir, "out")));
         }
     }
