@@ -13,7 +13,8 @@ static class EventLog
 {
     // TEvent made over the stand-in as the runtime makes it over the component: each event gets a
     // handler, each callback fired through the sinks reaches its handler with its arguments; after
-    // `-=` of one handler its callback no longer arrives, and after Dispose none does.
+    // `-=` of one handler its callback no longer arrives, and after Dispose none does and `-=` does
+    // nothing.
     public static void Check<TEvent, TSource>(string removed)
     {
         var source = new EventSource(typeof(TSource));
@@ -34,6 +35,8 @@ static class EventLog
         ((IDisposable)events).Dispose();
         FireAll<TSource>(source.Fire);
         Assert.Empty(log);
+        // With no sinks left, removing a handler does nothing.
+        typeof(TEvent).GetEvent(removed).RemoveEventHandler(events, handlers[removed]);
     }
 
     // A delegate of type t that logs "name(args)".
