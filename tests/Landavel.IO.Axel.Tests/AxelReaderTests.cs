@@ -110,6 +110,32 @@ namespace Landavel.IO.Axel.Tests
             reader.CloseFile();
         }
 
+        // Unsplit lock-mass data keeps its one k file when function 0 is chosen again.
+        [Fact]
+        public void ChangeFunctionOnUnsplitLockMass()
+        {
+            Folder(false, -1, 0);
+            Directory.CreateDirectory(Path.Combine(m_dir, "RD"));
+            WriteProfile("MsData", 3, 0);
+            var bars = new BarWriter();
+            Assert.True(bars.NewData(Param(Path.Combine(m_dir, "RD", "MsData")), ref m_err), m_err);
+            for (int s = 0; s < 3; s++)
+                Assert.True(bars.AddSpectrum(new BarSpectrum { ScanIndex = s, RetTimeSec = s, NumPeaks = 1, XArray = new[] { 22.0 }, YArray = new[] { 5.0 }, OverflowBitArray = new BitArray(1) }, ref m_err), m_err);
+            bars.CloseData();
+
+            var profile = new Landavel.IO.Axel.ProfileReader();
+            Assert.True(profile.OpenFile(m_dir, ref m_err), m_err);
+            Assert.True(profile.ChangeFunction(0, ref m_err), m_err);
+            Assert.True(profile.ReadSpectrum(1, ref m_err), m_err);
+            Assert.Equal(1.02 * 0.8, profile.Calibration.Coefficient[1], 12);
+            profile.CloseFile();
+            var centroid = new CentroidReader();
+            Assert.True(centroid.OpenFile(m_dir, ref m_err), m_err);
+            Assert.True(centroid.ChangeFunction(0, ref m_err), m_err);
+            Assert.True(centroid.ReadSpectrum(0, ref m_err), m_err);
+            centroid.CloseFile();
+        }
+
         [Fact]
         public void CentroidReaderDrift()
         {
