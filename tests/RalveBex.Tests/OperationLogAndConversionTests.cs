@@ -5,13 +5,14 @@ using Xunit;
 
 public class OperationLogAndConversionTests
 {
-    // Job 5: a comment is split into 16-character chunks (at most three), stamped and published.
+    // Job 5: a comment is split into 16-character chunks (at most three), stamped and published;
+    // a subscriber gets only published items.
     [Fact]
     public void Operation_log_comment_is_split_stamped_and_published()
     {
         var engine = new CommunicationEngine(new DemoFirmware());
         var published = new List<OperationLogItem>();
-        engine.OperationLog.Subscribe(new Observer(x => { if (x != null) published.Add(x); }));
+        engine.OperationLog.Subscribe(new Observer(published.Add));
 
         engine.AddOperationLog(new OperationLogItem { Comment1 = "0123456789ABCDEF0123456789abcdefXYZ" });
 
