@@ -255,11 +255,21 @@ namespace openlab2mcds.Tests
             }
         }
 
-        // Job 4: AgilentPath from the registry, else asked in FormAgilentPath and stored.
+        // Job 4: AgilentPath from the registry, else asked in FormAgilentPath (which takes only a folder
+        // holding the components) and stored.
         [Fact]
         public void InstallPath_FromRegistryElseAskedAndStored()
         {
             Assert.Equal(0, Run(NewHome(Install), null, "--"));
+
+            // An existing folder without the components keeps the dialog open.
+            FormAgilentPath ask = new FormAgilentPath(Install, new List<string> { "BaseCommon.dll" });
+            ask.Show();
+            SetText(ask, "textBoxPath", Path.GetTempPath());
+            Click(ask, "buttonOk");
+            Assert.NotEqual(DialogResult.OK, ask.DialogResult);
+            Assert.Equal("OpenLab2 components cannot be loaded from this path", ((Label)Find(ask, "labelError")).Text);
+            ask.Close();
 
             Type program = typeof(FormMain).Assembly.GetType("openlab2mcds.Program");
             program.GetField("agilentPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.Combine(Install, "missing"));
