@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Landavel.IO.Axel.Tests
 {
-    // Job 7: profile and centroid spectra of an acquisition folder, with m/z from the calibration polynomial.
+    // Profile and centroid spectra of an acquisition folder, with m/z from the calibration polynomial.
     public class AxelReaderTests : IDisposable
     {
         const int NumPoints = 256;

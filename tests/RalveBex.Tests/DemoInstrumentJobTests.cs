@@ -9,12 +9,12 @@ using CEEvent = RalveBex.CommunicationEngineEvent;
 using CEState = RalveBex.CommunicationEngineState;
 using SW = RalveBex.ErrorCodeDefinition.ErrorCode;
 
-// The issue-8 jobs, each run through CommunicationEngine on the demo instrument. One collection
+// The RalveBex jobs, each run through CommunicationEngine on the demo instrument. One collection
 // with the error tests, so the engines (they share a static lock) never run side by side.
 [Collection(nameof(DemoInstrument))]
 public class DemoInstrumentJobTests
 {
-    // Job 1: connect, initialise, read status, device information and safety parameters, close.
+    // Connect, initialise, read status, device information and safety parameters, close.
     [Fact]
     public void Connect_initialise_read_and_close()
     {
@@ -32,7 +32,7 @@ public class DemoInstrumentJobTests
         demo.Engine.Dispose();
     }
 
-    // Job 2: auto-configuration, power off and start-up again, activation.
+    // Auto-configuration, power off and start-up again, activation.
     [Fact]
     public void Auto_config_shut_down_start_up_and_activate()
     {
@@ -50,7 +50,7 @@ public class DemoInstrumentJobTests
         }
     }
 
-    // Job 3: an analysis run extended by a second delivers its scans and its events in order; a
+    // An analysis run extended by a second delivers its scans and its events in order; a
     // second run is aborted.
     [Fact]
     public void Acquisition_runs_extends_and_aborts()
@@ -77,7 +77,7 @@ public class DemoInstrumentJobTests
         }
     }
 
-    // Job 4: the base level, a manual scan of two masses and a single-ion step.
+    // The base level, a manual scan of two masses and a single-ion step.
     [Fact]
     public void Base_level_and_manual_acquisition()
     {
@@ -98,7 +98,7 @@ public class DemoInstrumentJobTests
         }
     }
 
-    // Job 5: the peak monitor scans, takes new parameters while scanning, clears and stops.
+    // The peak monitor scans, takes new parameters while scanning, clears and stops.
     [Fact]
     public void Peak_monitor_scans_and_stops()
     {
@@ -123,7 +123,7 @@ public class DemoInstrumentJobTests
         }
     }
 
-    // Job 6: auto-tuning runs its status stream to the end and applies the tuning; a second run is stopped.
+    // Auto-tuning runs its status stream to the end and applies the tuning; a second run is stopped.
     [Fact]
     public void Auto_tuning_runs_to_the_end_and_stops()
     {
@@ -146,7 +146,7 @@ public class DemoInstrumentJobTests
         }
     }
 
-    // Job 7: a system check completes with its results; a second one is stopped and cleared.
+    // A system check completes with its results; a second one is stopped and cleared.
     [Fact]
     public void System_check_completes_stops_and_clears()
     {
@@ -173,7 +173,7 @@ public class DemoInstrumentJobTests
         }
     }
 
-    // Job 8: the voltage tables saved to a file come back as AT parameters and are applied.
+    // The voltage tables saved to a file come back as AT parameters and are applied.
     [Fact]
     public void Voltage_tables_saved_to_file_download_as_AT_parameters()
     {
@@ -193,7 +193,7 @@ public class DemoInstrumentJobTests
         }
     }
 
-    // Job 9: tuning and configuration data round-trip, a manual command reaches the status, the
+    // Tuning and configuration data round-trip, a manual command reaches the status, the
     // operation log is split into 16-character comments.
     [Fact]
     public void Maintenance_data_manual_commands_and_operation_log()

@@ -6,7 +6,7 @@ using SW = RalveBex.ErrorCodeDefinition.ErrorCode;
 
 public class ErrorLogConverterTests
 {
-    // Job 1: the instrument's error log becomes software error information; SUCCEED entries are dropped.
+    // The instrument's error log becomes software error information; SUCCEED entries are dropped.
     [Fact]
     public void Error_log_becomes_software_error_information()
     {

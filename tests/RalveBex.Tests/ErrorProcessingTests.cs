@@ -43,7 +43,7 @@ public class ErrorProcessingTests
         }
     }
 
-    // Job 2: an error code becomes its message text; success has none.
+    // An error code becomes its message text; success has none.
     [Theory]
     [InlineData(SW.DL_HEATER_ERROR, ErrorResource.IDS_MSG_SMZSQCL_ERR_DL_TC_HEATER)]
     [InlineData(SW.E_DISCONNECT, ErrorResource.IDS_MSG_SMZSQCL_DISCONNECT)]
@@ -53,7 +53,7 @@ public class ErrorProcessingTests
         Assert.Equal(message, new CommunicationEngine(new DemoFirmware()).ConvertErrorCodeToMessage(code));
     }
 
-    // Job 2: a command the instrument refuses and an error in the instrument's error log each
+    // A command the instrument refuses and an error in the instrument's error log each
     // reach the host's logger as a log item with its message.
     [Fact]
     public void Software_and_firmware_errors_write_log_items()

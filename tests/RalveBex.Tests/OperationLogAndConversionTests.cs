@@ -5,7 +5,7 @@ using Xunit;
 
 public class OperationLogAndConversionTests
 {
-    // Job 5: a comment is split into 16-character chunks (at most three), stamped and published;
+    // A comment is split into 16-character chunks (at most three), stamped and published;
     // a subscriber gets only published items.
     [Fact]
     public void Operation_log_comment_is_split_stamped_and_published()

@@ -14,7 +14,7 @@ public class RealTimeRawDataBufferTests
         return new ChromatogramDisplayData { EventNo = eventNo, DisplayIndex = displayIndex, RetentionTimeMsecList = { rt }, IntensityList = { intensity } };
     }
 
-    // Job 6: the server stores display data and serialises it; the client serves the same data.
+    // The server stores display data and serialises it; the client serves the same data.
     [Fact]
     public void Client_serves_what_the_server_stored()
     {

@@ -28,7 +28,7 @@ public class RomInfoConverterTests
         return data;
     }
 
-    // Job 3: a 512-byte ROM header becomes ROMHeaderInfo (Shift_JIS device name, eight records).
+    // A 512-byte ROM header becomes ROMHeaderInfo (Shift_JIS device name, eight records).
     [Fact]
     public void Rom_header_is_read()
     {

@@ -13,7 +13,7 @@ public class SystemCheckTimeCalculatorTests
         };
     }
 
-    // Job 4: the estimate is the sum of the steps the condition selects.
+    // The estimate is the sum of the steps the condition selects.
     [Fact]
     public void Estimate_sums_the_selected_steps()
     {

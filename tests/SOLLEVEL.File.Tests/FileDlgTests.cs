@@ -7,7 +7,7 @@ using Xunit;
 
 namespace SOLLEVEL.File.Tests
 {
-    // Job 8: the dialogs open under Xvfb with the callback's settings; a timer types a name and presses the button.
+    // The dialogs open under Xvfb with the callback's settings; a timer types a name and presses the button.
     public class FileDlgTests
     {
         static Control Find(Control c, Func<Control, bool> match)

@@ -82,7 +82,7 @@ namespace SOLLEVEL.File.Tests
 
         static double[] Even(int n, double intervalSec) { return Enumerable.Range(0, n).Select(i => 1.0 + i * intervalSec).ToArray(); }
 
-        // Job 1: profile write and read back, whole axis and selected ranges, 2/3/4 bytes per point with overflow.
+        // Profile write and read back, whole axis and selected ranges, 2/3/4 bytes per point with overflow.
         [Theory]
         [InlineData(10, 255, 2)]
         [InlineData(1000, 255, 3)]
@@ -121,7 +121,7 @@ namespace SOLLEVEL.File.Tests
             reader.CloseData();
         }
 
-        // Job 2: scans by retention time.
+        // Scans by retention time.
         [Fact]
         public void RetentionTimeLookups()
         {
@@ -144,7 +144,7 @@ namespace SOLLEVEL.File.Tests
             reader.CloseData();
         }
 
-        // Job 3: bar (centroid) write and read back.
+        // Bar (centroid) write and read back.
         [Fact]
         public void BarWriteRead()
         {
@@ -164,7 +164,7 @@ namespace SOLLEVEL.File.Tests
             reader.CloseData();
         }
 
-        // Job 4: split an interleaved data set by function; the gap after scan 2 skips function 1.
+        // Split an interleaved data set by function; the gap after scan 2 skips function 1.
         [Fact]
         public void SplitByFunction()
         {
@@ -211,7 +211,7 @@ namespace SOLLEVEL.File.Tests
             br.CloseData();
         }
 
-        // Job 5: delete both file pairs.
+        // Delete both file pairs.
         [Fact]
         public void DeleteDataSets()
         {
@@ -226,7 +226,7 @@ namespace SOLLEVEL.File.Tests
             Assert.False(new ProfileReader().OpenData(p.FileNameWithoutType, ref m_err));
         }
 
-        // Job 6: flight-time ranges to merged index ranges, many with the same start.
+        // Flight-time ranges to merged index ranges, many with the same start.
         [Fact]
         public void MergeTofRanges()
         {

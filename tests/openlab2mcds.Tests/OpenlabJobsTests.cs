@@ -97,7 +97,7 @@ namespace openlab2mcds.Tests
             }, null, 500, 300);
         }
 
-        // Job 1: batch export of a whole project, skipping existing files unless -o.
+        // Batch export of a whole project, skipping existing files unless -o.
         [Fact]
         public void BatchExport_WritesEachInjection()
         {
@@ -138,7 +138,7 @@ namespace openlab2mcds.Tests
             Assert.True(File.Exists(stdPath));
         }
 
-        // Job 2: FormMain, FormLogin, FormSelection, the run with its log, Restart, a single-sample run, Done.
+        // FormMain, FormLogin, FormSelection, the run with its log, Restart, a single-sample run, Done.
         [Fact]
         public void InteractiveExport_LogsInSelectsAndRuns()
         {
@@ -222,7 +222,7 @@ namespace openlab2mcds.Tests
             return true;
         }
 
-        // Job 3: user and password (a wrong one shows the error), and the integrated ticket.
+        // User and password (a wrong one shows the error), and the integrated ticket.
         [Fact]
         public void Login_WithPasswordOrIntegratedTicket()
         {
@@ -255,7 +255,7 @@ namespace openlab2mcds.Tests
             }
         }
 
-        // Job 4: AgilentPath from the registry, else asked in FormAgilentPath (which takes only a folder
+        // AgilentPath from the registry, else asked in FormAgilentPath (which takes only a folder
         // holding the components) and stored.
         [Fact]
         public void InstallPath_FromRegistryElseAskedAndStored()
@@ -280,7 +280,7 @@ namespace openlab2mcds.Tests
             Assert.Equal(Install, WindowsRegistry.GetValue(WindowsRegistry.cKeyAgilentPath));
         }
 
-        // Job 5: exchange file and log file, test-only run, bad options.
+        // Exchange file and log file, test-only run, bad options.
         [Fact]
         public void ExchangeAndLogFiles()
         {
