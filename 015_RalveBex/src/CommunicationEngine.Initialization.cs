@@ -326,7 +326,7 @@ namespace RalveBex
                         .DistinctUntilChanged()
                         .Subscribe(isClose =>
                             {
-                                // A door close, or an interface type change at line 305, runs the
+                                // A door close, or an interface type change (below), runs the
                                 // same check. Either change raises INTERFACE_UNKNOWN_ERROR when
                                 // the door is closed and the type is Unknown.
                                 if (isClose && _instStatus.Value.Interface.MainInterfaceType == InterfaceType.Unknown)
