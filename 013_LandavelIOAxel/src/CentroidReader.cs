@@ -13,7 +13,7 @@ namespace Landavel.IO.Axel
 
         public bool IsOpen => _sollevelBarReader.IsOpened;
 
-        public bool IsVariableCalibrationEnabled => _isValirableCalibrationEnabled;
+        public bool IsVariableCalibrationEnabled => _isVariableCalibrationEnabled;
 
         public int NumScans => _sollevelBarReader.NumSpectra;
 
@@ -45,7 +45,7 @@ namespace Landavel.IO.Axel
 
         private readonly SOLLEVEL.File.BarReader _sollevelBarReader = new SOLLEVEL.File.BarReader();
 
-        private bool _isValirableCalibrationEnabled;
+        private bool _isVariableCalibrationEnabled;
 
         /// <summary>
         /// Buffers are allocated once at maximum size and overwritten by every ReadSpectrum call.
@@ -83,7 +83,7 @@ namespace Landavel.IO.Axel
             try
             {
                 int numFunctions;
-                _metadataLoader.Load(i_folderName, Metadata, _calibrationCoefficients, out _isValirableCalibrationEnabled, out _isDataSplitting, out numFunctions);
+                _metadataLoader.Load(i_folderName, Metadata, _calibrationCoefficients, out _isVariableCalibrationEnabled, out _isDataSplitting, out numFunctions);
                 NumFunctions = numFunctions;
                 FunctionIndex = 0;
                 // Split acquisitions store function 0 in MsData0, while unsplit ones use plain
@@ -123,7 +123,7 @@ namespace Landavel.IO.Axel
                 FunctionIndex = i_functionIndex;
                 // Only split lock-mass data has per-function k files. Drift or plain calibration is
                 // shared by all functions.
-                if (_isValirableCalibrationEnabled && _isDataSplitting)
+                if (_isVariableCalibrationEnabled && _isDataSplitting)
                 {
                     _metadataLoader.ChangeFunction(_folderName, i_functionIndex, _calibrationCoefficients);
                     SetCalibration(_calibrationCoefficients, Calibration);
@@ -195,7 +195,7 @@ namespace Landavel.IO.Axel
         {
             _folderName = "";
             _sollevelBarReader.CloseData();
-            _isValirableCalibrationEnabled = false;
+            _isVariableCalibrationEnabled = false;
             FunctionIndex = 0;
             NumFunctions = 0;
             SetCalibration(null, Calibration);

@@ -13,7 +13,7 @@ namespace Landavel.IO.Axel
 
         public bool IsOpen => _sollevelProfileReader.IsOpened;
 
-        public bool IsVariableCalibrationEnabled => _isValirableCalibrationEnabled;
+        public bool IsVariableCalibrationEnabled => _isVariableCalibrationEnabled;
 
         public int NumScans => _sollevelProfileReader.NumSpectra;
 
@@ -44,7 +44,7 @@ namespace Landavel.IO.Axel
 
         private readonly SOLLEVEL.File.ProfileReader _sollevelProfileReader = new SOLLEVEL.File.ProfileReader();
 
-        private bool _isValirableCalibrationEnabled;
+        private bool _isVariableCalibrationEnabled;
 
         /// <summary>
         /// The k array has one slot per chromatogram point, which limits how many scans lock-mass
@@ -82,7 +82,7 @@ namespace Landavel.IO.Axel
             try
             {
                 int numFunctions;
-                _metadataLoader.Load(i_folderName, Metadata, _calibrationCoefficients, out _isValirableCalibrationEnabled, out _isDataSplitting, out numFunctions);
+                _metadataLoader.Load(i_folderName, Metadata, _calibrationCoefficients, out _isVariableCalibrationEnabled, out _isDataSplitting, out numFunctions);
                 NumFunctions = numFunctions;
                 FunctionIndex = 0;
                 // Split acquisitions store function 0 in MsData0, while unsplit ones use MsData.
@@ -121,7 +121,7 @@ namespace Landavel.IO.Axel
                 FunctionIndex = i_functionIndex;
                 // Without split lock-mass data the calibration and axis stay as they were, so the
                 // m/z array computed at open remains valid.
-                if (_isValirableCalibrationEnabled && _isDataSplitting)
+                if (_isVariableCalibrationEnabled && _isDataSplitting)
                 {
                     _metadataLoader.ChangeFunction(_folderName, i_functionIndex, _calibrationCoefficients);
                     SetCalibration(_calibrationCoefficients, Calibration);
@@ -200,7 +200,7 @@ namespace Landavel.IO.Axel
         {
             _folderName = "";
             _sollevelProfileReader.CloseData();
-            _isValirableCalibrationEnabled = false;
+            _isVariableCalibrationEnabled = false;
             FunctionIndex = 0;
             NumFunctions = 0;
             // Null zeroes Start and Interval.
