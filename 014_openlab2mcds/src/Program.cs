@@ -90,28 +90,21 @@ namespace openlab2mcds {
             AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
         }
 
-        [ThreadStatic]
-        private static bool reflectionOnlyResolve;
-
         private static Assembly CurrentDomain_ReflectionOnlyAssemblyResolve(object sender, ResolveEventArgs args) {
-            bool previous = reflectionOnlyResolve;
-            reflectionOnlyResolve = true;
-            try {
-                return CurrentDomain_AssemblyResolve(sender, args);
-            } finally {
-                reflectionOnlyResolve = previous;
-            }
+            return Resolve(args, true);
+        }
+
+        private static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args) {
+            return Resolve(args, false);
         }
 
         /// <summary>
         /// Try to load the needed Agilent dlls
         /// </summary>
-        /// <param name="sender"></param>
         /// <param name="args"></param>
+        /// <param name="reflectionOnly">true for a reflection-only load</param>
         /// <returns></returns>
-        private static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args) {
-            bool reflectionOnly = reflectionOnlyResolve;
-            reflectionOnlyResolve = false;
+        private static Assembly Resolve(ResolveEventArgs args, bool reflectionOnly) {
             TLogger.Debug("[ASS] ondemand loading " + args.Name + " ...");
             string path = "";
             // Matches on the start of the full assembly name, so version and culture are ignored;
