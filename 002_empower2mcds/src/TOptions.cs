@@ -189,10 +189,7 @@ namespace empower2mcds {
             try {
               InjectionInputList = aArgs[idx++].Split('|').Select(int.Parse).ToList();
             }
-            catch (FormatException) {
-              ErrorMessages.Add("Invalid value for '" + lOption + "' option");
-            }
-            catch (OverflowException) {
+            catch (Exception e) when (e is FormatException || e is OverflowException) {
               ErrorMessages.Add("Invalid value for '" + lOption + "' option");
             }
             CommandLineArgs = CommandLineArgs + " -i " + string.Join("|",InjectionInputList);
