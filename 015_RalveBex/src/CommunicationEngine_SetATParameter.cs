@@ -250,7 +250,7 @@ namespace RalveBex
                 catch (Exception ex)
                 {
                     DebugLog.OutputDebug($"{ex}");
-                    return ErrorCodeDefinition.ErrorCode.SUCCEED;
+                    return ErrorCodeDefinition.ErrorCode.E_COMMAND_FAIL;
                 }
             }
             return ErrorCodeDefinition.ErrorCode.SUCCEED;

@@ -173,7 +173,8 @@ public class DemoInstrumentJobTests
         }
     }
 
-    // The voltage tables saved to a file come back as AT parameters and are applied.
+    // The voltage tables saved to a file come back as AT parameters and are applied; a failed
+    // save is reported.
     [Fact]
     public void Voltage_tables_saved_to_file_download_as_AT_parameters()
     {
@@ -189,6 +190,8 @@ public class DemoInstrumentJobTests
 
             Assert.Equal(CommunicationEngine.ATParamSetResult.SUCCEED, demo.Engine.DownloadATParameter(method));
             Assert.Equal(TuningState.TuningStateApplied, demo.Engine.GetAcquisitionVoltageTable(false).Item2.TuningState);
+            // A file that cannot be written (its folder is a file) is reported, not passed as saved.
+            Assert.Equal(SW.E_COMMAND_FAIL, demo.Engine.SaveVoltageTableToFile(Path.Combine(path, "table.txt")));
             Directory.Delete(Path.GetDirectoryName(path), true);
         }
     }
