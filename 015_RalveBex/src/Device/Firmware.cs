@@ -2038,7 +2038,7 @@ namespace RalveBex.Device
             Array.Copy(BitConverter.GetBytes(offset), 0, sendData, 0, 4);
             Array.Copy(BitConverter.GetBytes(size), 0, sendData, 4, 4);
 
-            var returnValue = ExecuteCommand(CommandCode.UPDATE_FIRMWARE_ERASE, sendData);
+            var returnValue = ExecuteCommand(CommandCode.UPDATE_FIRMWARE_ROM_READ, sendData);
 
             ErrorCode errCode = returnValue.Item1;
             byte[] receiveData = returnValue.Item2;

@@ -74,5 +74,6 @@ namespace Calvetix.Driver.CommunicationInterfaces
         UPDATE_FIRMWARE_COMFIRM_IMAGE,
         UPDATE_FIRMWARE_FINISH_UPDATE,
         UPDATE_FIRMWARE_ROM_IMAGE_INFO,
+        UPDATE_FIRMWARE_ROM_READ,
     }
 }
